@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class CLuckyTreeDropDownItem : MonoBehaviour
+{
+	
+	
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using LitJson;
+
+/// <summary>
+/// Holds no behaviour; both Unity callbacks are empty.
+/// </summary>
+public class CRoleInfo : MonoBehaviour {
+    // Use this for initialization
+    void Start () {
+	}
+	// Update is called once per frame
+	void Update () {
+	}
+}

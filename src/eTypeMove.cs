@@ -1,0 +1,9 @@
+public enum eTypeMove
+{
+	//分解动画
+	_delete,
+	//抖动动画
+	_trembling,
+	//出现
+	_yield
+}
