@@ -688,7 +688,7 @@ public partial class UIManager:MonoBehaviour {
 		}
 	}
 	//即時戰報
-	public void Load_Tx_Warming(string tex,int type)
+	public void Load_Tx_Warming(string tex,int type=1)
 	{
 		// Empty text is dropped so no blank notice is queued.
 		if(tex==string.Empty)
@@ -1062,26 +1062,26 @@ public partial class UIManager:MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Turns NGUI widgets and colliders on or off through the whole subtree. set_own decides
+	/// Turns NGUI widgets and colliders on or off through the whole subtree. sweep decides
 	/// whether the root itself changes, and the recursive calls pass false because each child was
 	/// already set by its parent.
 	/// </summary>
-	public void set_enable(Transform _tran,bool type,bool set_own)
+	public void set_enable(Transform _tran,bool enable=true,bool sweep=true)
 	{
 		if(_tran==null)
 		{
 			return;
 		}
 		int count=_tran.GetChildCount();
-		if(set_own)
-			Set_objectEnable(_tran,type);
+		if(sweep)
+			Set_objectEnable(_tran,enable);
 		if(count==0)
 			return;
 		for(int i=0;i<count;i++)
 		{
 			Transform child=_tran.GetChild(i);
-			Set_objectEnable(child,type);
-			set_enable(child,type,false);
+			Set_objectEnable(child,enable);
+			set_enable(child,enable,false);
 		}
 	}
 	void Set_objectEnable(Transform tran,bool type)

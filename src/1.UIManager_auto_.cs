@@ -236,6 +236,9 @@ public partial class UIManager {
 		isClickScreen=false;
 	}
 
+	//Team fight state, reset when a battle scene is torn down (BattleResourceRecycle).
+	public MyTeam myTeam=new MyTeam();
+
 	public OptionBoxCommon.SaveData OptionBoxSaveData;
 
     /// <summary>

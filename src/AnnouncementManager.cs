@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using _WorkSpaces;
 
 /// <summary>
 /// 跑馬燈公告系統

@@ -257,7 +257,7 @@ public class ArmyBossInfo : MonoBehaviour {
 		case 3: //boss死亡
 
 			// State 3 opens a single-button popup whose action closes the activity.
-			GameObject ok_go = UISystemManager.uiManager.GetComponent<PopUpsManager>().InstancePopUps();
+			Transform ok_go = UISystemManager.uiManager.GetComponent<PopUpsManager>().InstancePopUps();
 			PopUps ok_script = ok_go.GetComponent<PopUps>();
 			ok_script.InitInfo(MutliLanguage.GetText("sure_tip"),"chance",MutliLanguage.GetText("legion_boss_textip9"),PopUps.EnType.singleType , PopUps.EnScence.Scenc,PopUps.ActionType.activityClose);
 

@@ -62,6 +62,20 @@ public class BattlerUI : MonoBehaviour
             _System.music_manager.Play(music_name.battle_boss, 1f);
         }
     }
+    /// <summary>
+    /// Current round, set by StartBattart as the report advances; Update shows a change in the
+    /// info panel. (A property cannot be used: its setter would clash with set_round.)
+    /// </summary>
+    public int round = 1;
+    private int shownRound = 1;
+    void Update()
+    {
+        if (round != shownRound && battleInfo != null)
+        {
+            shownRound = round;
+            set_round(round);
+        }
+    }
     public void set_round(int round)
     {
         UILabel round_label = battleInfo.round;

@@ -38,6 +38,184 @@ public class ChatDate : MonoBehaviour
     public string legion_tx = string.Empty;
     public string private_tx = string.Empty;
 
+    /// <summary>
+    /// Messages of each channel in arrival order, keyed by mes_num; system messages go with world.
+    /// The chat panels rebuild their lists from these.
+    /// </summary>
+    public Dictionary<int, chat_mesage> world_mesage = new Dictionary<int, chat_mesage>();
+    public Dictionary<int, chat_mesage> legion_mesage = new Dictionary<int, chat_mesage>();
+    public Dictionary<int, chat_mesage> private_mesage = new Dictionary<int, chat_mesage>();
+    /// <summary>
+    /// Unread legion and private messages, shown on the chat panel's tabs.
+    /// </summary>
+    public int legion_new_num = 0;
+    public int private_new_num = 0;
+    /// <summary>
+    /// Most messages and name links kept per channel, and most rows a chat list holds.
+    /// </summary>
+    public int max_num = 100;
+    /// <summary>
+    /// Formatted lines that came in while no chat panel showed them, waiting to be printed.
+    /// </summary>
+    public ArrayList save_world_mes = new ArrayList();
+    public ArrayList save_legion_mes = new ArrayList();
+    public ArrayList save_private_mes = new ArrayList();
+    /// <summary>
+    /// Clickable name links of each channel, keyed by mes_num.
+    /// </summary>
+    public Dictionary<int, name_link> world_list = new Dictionary<int, name_link>();
+    public Dictionary<int, name_link> legion_list = new Dictionary<int, name_link>();
+    public Dictionary<int, name_link> private_list = new Dictionary<int, name_link>();
+    /// <summary>
+    /// Name links of the saved lines; instance_link takes them over when a line is printed.
+    /// </summary>
+    public Dictionary<int, name_link> link_list = new Dictionary<int, name_link>();
+
+    public Dictionary<int, name_link> get_save_link_list()
+    {
+        return link_list;
+    }
+
+    /// <summary>
+    /// Stores a received message in its channel and hands it to an open mini chat.
+    /// </summary>
+    public void save_chat_mes(link_type type, string mes, sender sender_info)
+    {
+        chat_mesage cm = new chat_mesage();
+        cm.mes = mes;
+        cm.sender_info = sender_info;
+        int key = ++mes_num;
+        switch (type)
+        {
+            case link_type.legion_name:
+                legion_mesage = Keep(legion_mesage, key, cm);
+                break;
+            case link_type.private_name:
+                private_mesage = Keep(private_mesage, key, cm);
+                break;
+            default:
+                world_mesage = Keep(world_mesage, key, cm);
+                break;
+        }
+        Transform mini = UISystemManager.uiManager.transform.FindChild("MiniChat");
+        if (mini != null)
+        {
+            mini.GetComponent<MiniChat>().outset(type, cm);
+        }
+    }
+
+    /// <summary>
+    /// Returns a copy of list with the entry added and the oldest beyond max_num dropped. A new
+    /// dictionary each time keeps the entries in arrival order and leaves a panel that is still
+    /// walking the old one undisturbed.
+    /// </summary>
+    Dictionary<int, T> Keep<T>(Dictionary<int, T> list, int key, T value)
+    {
+        Dictionary<int, T> kept = new Dictionary<int, T>();
+        int skip = list.Count + 1 - max_num;
+        foreach (KeyValuePair<int, T> pair in list)
+        {
+            if (skip-- <= 0)
+            {
+                kept.Add(pair.Key, pair.Value);
+            }
+        }
+        kept.Add(key, value);
+        return kept;
+    }
+
+    /// <summary>
+    /// Takes a chat push that no chat panel shows (the panel is closed or on another channel):
+    /// shows its marquee copies when the panel is closed, stores the message and counts it as
+    /// unread.
+    /// </summary>
+    public void outset(ISFSObject result)
+    {
+        bool panelOpen = UISystemManager.uiManager.transform.FindChild("_Chat") != null;
+        string content = result.GetUtfString("content");
+        bool isChat = false;
+        ISFSArray area = result.GetSFSArray("area");
+        for (int i = 0; i < area.Count; i++)
+        {
+            switch (area.GetInt(i))
+            {
+                case 1:
+                    isChat = true;
+                    break;
+                case 2:
+                    if (!panelOpen)
+                        UISystemManager.uiManager.AnnouncementUI.Set_ann1(content.Replace("\n", string.Empty));
+                    break;
+                case 3:
+                    if (!panelOpen)
+                        UISystemManager.uiManager.AnnouncementUI.Set_ann2(content);
+                    break;
+            }
+        }
+        if (!isChat)
+            return;
+
+        int channel = result.GetInt("channel");
+        sender _sender = null;
+        bool own = false;
+        if (channel != 1)
+        {
+            ISFSObject senderinfo = result.GetSFSObject("sender");
+            // An own private line is written with the chat panel's partner, so it counts as own
+            // only while that panel is open.
+            own = channel == 4 && panelOpen && senderinfo.GetInt("userId") == _System.gamedate.GetMainDate().userId;
+            _sender = new sender();
+            _sender.own_mes = own;
+            _sender.userid = senderinfo.GetInt("userId");
+            _sender.account = senderinfo.GetUtfString("userAccount");
+            _sender.roleid = senderinfo.GetInt("userRoleId");
+            _sender.name = senderinfo.GetUtfString("userRoleName");
+            _sender.contry = senderinfo.GetUtfString("contryName");
+            _sender.userAccount = senderinfo.GetUtfString("userAccount");
+            _sender.userroleId = senderinfo.GetInt("userRoleId");
+            _sender.legion = senderinfo.GetUtfString("legionName");
+            _sender.vip_level = senderinfo.GetInt("vipLevel");
+            if (senderinfo.GetBool("isAdmin"))
+            {
+                _sender.vip_level = 10000;
+            }
+            _sender.sexal = senderinfo.GetInt("gender") == 1 ? "♂" : "♀";
+        }
+
+        link_type type = link_type.world_name;
+        ArrayList saved = save_world_mes;
+        if (channel == 3)
+        {
+            type = link_type.legion_name;
+            saved = save_legion_mes;
+            legion_new_num++;
+        }
+        else if (channel == 4)
+        {
+            type = link_type.private_name;
+            saved = save_private_mes;
+            if (!own)
+                private_new_num++;
+        }
+
+        string mes = set_mes(Chat_Type.world, content, _sender, channel);
+        save_chat_mes(type, mes, _sender);
+        saved.Add(mes);
+        ReMoveMessage(saved);
+        if (_sender != null)
+        {
+            name_link link = new name_link();
+            link.type = type;
+            link.sender_info = _sender;
+            link_list = Keep(link_list, mes_num, link);
+        }
+
+        if (panelOpen && (channel == 3 || channel == 4))
+        {
+            UISystemManager.uiManager.chatUI.show_new_chat(channel == 3 ? Chat_Type.legion : Chat_Type.Private);
+        }
+    }
+
     public void delete_link_list()
     {
     }
@@ -139,8 +317,8 @@ public class ChatDate : MonoBehaviour
                 else 
                 {
                     mes = pink + "【" + sender_info.contry + "·" + sender_info.name + sender_info.sexal + st + "】[-n]" + nomal + send;
-                    string te = pink + "【" + MutliLanguage.GetText("chat_info") + "】" + nomal + send;
-                    UISystemManager.uiManager.AnnouncementUI.Set_ann2(te);
+                    string te2 = pink + "【" + MutliLanguage.GetText("chat_info") + "】" + nomal + send;
+                    UISystemManager.uiManager.AnnouncementUI.Set_ann2(te2);
                 }
                 break;
         }

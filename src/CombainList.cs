@@ -57,7 +57,7 @@ public class CombainList : MonoBehaviour {
             UISprite pubian = gobj.transform.FindChild("head").GetComponent<UISprite>();
             CombainClick scp = gobj.transform.GetComponent<CombainClick>();
             scp.id = item.myToolId;
-            Tools info = _System.dateBase.roleInfo[item.subtype];
+            RoleInfo info = _System.dateBase.roleInfo[item.subtype];
             pubian.spriteName = info.headName;
             pinzhi.spriteName = "soul" + item.quality;
             count.text = item.count.ToString();

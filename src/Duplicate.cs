@@ -2,10 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Debug = UnityEngine.Debug;
 using UnityEngine;
-using g_Analysis;
 using Sfs2X.Entities.Data;
 using System.Collections.Generic;
-using DupHero;
 
 /// <summary>
 /// Campaign map screen component. Server reply handlers fill it, and it also drives the one-time
@@ -429,7 +427,7 @@ public class Duplicate : MonoBehaviour
     void Awake()
     {
         onself = this.transform;
-        DupHero.DupHeroManager.g_selected = -1;
+        DupHeroManager.g_selected = -1;
         if (StrongGuidanceManager.isStrongGuide)
         {
             SetActive(transform.FindChild("Info/Challenge").gameObject, false);

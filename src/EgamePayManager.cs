@@ -8,6 +8,14 @@ public class EgamePayManager : MonoBehaviour {
         others,//其他
     }
 
+    /// <summary>
+    /// Pay channels by their Egame names; EgameSMC is the SMS pay.
+    /// </summary>
+    public static class TypePay
+    {
+        public const PayType EgameSMC = PayType.sms;
+    }
+
     //短信
     public Transform[] m_CheckBoxSms;
     //首冲

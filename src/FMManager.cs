@@ -413,9 +413,9 @@ public class FMManager : MonoBehaviour
 			stone_num.text = string.Empty;
 			stone_cost.text = result.GetUtfString("stoneName");
 			UISystemManager.uiManager.set_enable(gold_cost, enable: true, sweep: false);
-			int int2 = result.GetInt("costGold");
-			fm_cost = int2;
-			gold.text = int2 + MutliLanguage.GetText("fengmo_text_cost_gold_buy_stone_hint");
+			int costGold = result.GetInt("costGold");
+			fm_cost = costGold;
+			gold.text = costGold + MutliLanguage.GetText("fengmo_text_cost_gold_buy_stone_hint");
 		}
 		if (now_level == 1)
 		{

@@ -26,7 +26,7 @@ public class JumpClick : MonoBehaviour {
 			yield break;
 		}
 		// Waits for the loading screen to start before switching screens.
-		yield return StartCoroutine(UISwitchLoading.StartLoading());
+		yield return UISwitchLoading.StartLoading();
 		UISystemManager.uiManager.jump_to_ui(jumtype, jumpFrom);
         if (ClickReceiverName != null && ClickReceiverName!= string.Empty 
             && ClickEndHandler != null && ClickEndHandler != string.Empty)

@@ -192,7 +192,7 @@ public class JumpManager :MonoBehaviour
 	//清除战斗的协程
 	IEnumerator ClearBattleRoutine()
 	{
-		yield return StartCoroutine(UISwitchLoading.StartLoading());
+		yield return UISwitchLoading.StartLoading();
 		_System.music_manager.Stop();
 		_System.music_manager.Play(music_name.main,1);
 		// Battle info is cleared only once, guarded by the inbattle flag.

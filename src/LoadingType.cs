@@ -41,7 +41,7 @@ public class LoadingType : MonoBehaviour {
 	public static void SetAtkLoadingAim()
 	{
 		UIManager ui = UISystemManager.uiManager;
-		GameObject load = ui.GetLoadUI(ui.transform, "LoadingAnm");
+		bool load = ui.GetLoadUI(ui.transform, "LoadingAnm");
 		Debug.Log("openAnm");
 	}
 	public static void StopLoadingAim()
@@ -57,7 +57,7 @@ public class LoadingType : MonoBehaviour {
 	public static void AtkLoading()
 	{
 		UIManager ui = UISystemManager.uiManager;
-		GameObject load = ui.GetLoadUI(ui.transform, "Loading_atk");
+		bool load = ui.GetLoadUI(ui.transform, "Loading_atk");
 	}
 
 	public void DeleteObject()

@@ -31,8 +31,8 @@ public class MailClick : MonoBehaviour {
 				UISystemManager.uiManager.mailUI.CloseFriendListUI();
 			}
 		} else if (type == UIType.OutboxUI) {
-			if(name.IndexOf(OutboxUI.ITEM_PREP)==0){
-				int pos = Convert.ToInt32 (name.Substring (OutboxUI.ITEM_PREP.Length));
+			if(name.IndexOf(MailOutboxUI.ITEM_PREP)==0){
+				int pos = Convert.ToInt32 (name.Substring (MailOutboxUI.ITEM_PREP.Length));
 				UISystemManager.uiManager.mailUI.ClickOutboxItem(pos);
 			}else if(name =="Delete"){
 				UISystemManager.uiManager.mailUI.OutBoxUIDeleteItem();

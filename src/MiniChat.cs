@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Sfs2X.Entities.Data;
 using System;
-using Norribex.Collections;
 /// <summary>
 /// Chat panel that rebuilds its row list from the stored messages of the selected channel and
 /// places emoticon sprites over each row's text.

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using EasyMotion2D;
-using SmartFoxClientAPI.Data;
-using dataOperate;
 using SpriteRenderer = EasyMotion2D.SpriteRenderer;
 public class MyActionInfo : MonoBehaviour
 {

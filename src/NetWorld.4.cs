@@ -846,7 +846,7 @@ public partial class NetWorld : MonoBehaviour
     /// Same one-at-a-time rule as the payloadless send. A queued request here keeps the default
     /// createUI of true, and the current-load UI is always created when it is sent.
     /// </summary>
-    public void Sendqestion(string value, SFSObject _sfsObj,bool showBigLoading = false)
+    public void Sendqestion(string value, ISFSObject _sfsObj,bool showBigLoading = false)
     {
 
         if(!isLinkServer)
@@ -856,7 +856,7 @@ public partial class NetWorld : MonoBehaviour
 
         if (msgSock)
         {
-            AddDicMsg(value, _sfsObj);
+            AddDicMsg(value, (SFSObject)_sfsObj);
             return;
         }
 
@@ -876,7 +876,7 @@ public partial class NetWorld : MonoBehaviour
 
 
 
-    public void Sendqestion(string value, SFSObject _sfsObj, int loadType)
+    public void Sendqestion(string value, ISFSObject _sfsObj, int loadType)
     {
         if (loadType != 0)
         {

@@ -19,7 +19,6 @@ using Sfs2X.Entities.Match;
 public partial class NetWorld : MonoBehaviour
 {
     
-    private List<SFSObject> battle;
 
     #region 车队
     void OnRelaySendCaravanResponse(ISFSObject result)

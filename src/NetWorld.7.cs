@@ -2,10 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using UnityEngine;
-using com.easyMotion2d.runtime;
 using Sfs2X.Entities.Data;
 using LitJson;
-using Common.Scripts;
 
 public partial class NetWorld : MonoBehaviour
 {

@@ -4,10 +4,6 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Entities;
 using Sfs2X;
 using LitJson;
-using SimpleJson;
-using EasyMotion2D.Arrow;
-using EasyMotion2D.Cube;
-using EasyMotion2D.Spine;
 
 //子項
 public partial class NetWorld : MonoBehaviour {
@@ -277,7 +273,7 @@ public partial class NetWorld : MonoBehaviour {
         }
     }
     void Set_xunbao_info(ISFSObject result) {
-        XunbaoManager xunbaoui = UISystemManager.uiManager.xunbaoUI;
+        XBManager xunbaoui = UISystemManager.uiManager.xunbaoUI;
         xunbaoui.set_startinfo(result);
     }
     /// <summary>
@@ -297,7 +293,7 @@ public partial class NetWorld : MonoBehaviour {
     /// </summary>
     /// <param name="result">Result.</param>
     void set_xunbao(ISFSObject result) {
-        XunbaoManager xunbaoui = UISystemManager.uiManager.xunbaoUI;
+        XBManager xunbaoui = UISystemManager.uiManager.xunbaoUI;
 
         xunbaoui.set_xunbao_info(result);
 

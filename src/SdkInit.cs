@@ -106,7 +106,25 @@ public class SdkInit : MonoBehaviour
         twofunfun = 203,
         mutillang_android = 205,
         mutillang_ios = 206,
-        end = 207
+        end = 207,
+        // Later channels take free numbers below 207: SplashHandle indexes its 207 splash lists by
+        // the channel number.
+        ggg1 = 106,
+        tencent = 107,
+        applediy = 108,
+        redtduiy = 109,
+        dj37wan = 110,
+        dynesty = 111,
+        hiapk = 112,
+        xunmg = 113,
+        backoo = 114,
+        fun41 = 115,
+        appchina = 116,
+        favorgo = 117,
+        downjoy_roysdk = 118,
+        velnevia_fantaiwufen = 119,
+        velnevia_fantaiduli = 120,
+        None = 204
     }
 
 	public class VesionCheckRespon

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Norribex.Collections;
 using LitJson;
 
 

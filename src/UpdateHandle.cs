@@ -248,12 +248,12 @@ public class UpdateHandle : MonoBehaviour
 		{
 			return false;
 		}
-		string baseDir = Path.GetFullPath(UpdateSystem.GetFileSystemPath(string.Empty));
-		if(!baseDir.EndsWith("/") && !baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
+		string baseDir = System.IO.Path.GetFullPath(UpdateSystem.GetFileSystemPath(string.Empty));
+		if(!baseDir.EndsWith("/") && !baseDir.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
 		{
-			baseDir += Path.DirectorySeparatorChar;
+			baseDir += System.IO.Path.DirectorySeparatorChar;
 		}
-		string fullPath = Path.GetFullPath(UpdateSystem.GetFileSystemPath(path));
+		string fullPath = System.IO.Path.GetFullPath(UpdateSystem.GetFileSystemPath(path));
 		return fullPath.Length > baseDir.Length && fullPath.StartsWith(baseDir, StringComparison.Ordinal);
 	}
 	

@@ -169,7 +169,19 @@ public class UpdateSystem : MonoBehaviour
 		Resources.UnloadUnusedAssets();
 	}
 	
-	public static void Unload(string path, bool mode)
+	/// <summary>
+	/// Releases every resource loaded through this class (bundles, objects and the internal
+	/// resource cache); the permanent maps are kept.
+	/// </summary>
+	public static void RecycleAll()
+	{
+		lock (g_pathMapInternalRes)
+		{
+			DestroyResource();
+		}
+	}
+	
+	public static void Unload(string path, bool mode=false)
 	{
 		lock (g_pathMapInternalRes)
 		{

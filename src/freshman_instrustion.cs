@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SFS2X.Entities.Data;
-using SFS2X.Entities;
 
 public class freshman_instrustion : MonoBehaviour
 {

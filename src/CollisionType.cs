@@ -1,0 +1,7 @@
+/// <summary>
+/// What a collision on a battle object means.
+/// </summary>
+public enum CollisionType
+{
+	Pickup
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Sfs2X.Entities.Data;
+
+/// <summary>
+/// The common rankings screen (UI/Common_rank). Ranking.getRanking{type} replies are listed in
+/// List; the type tabs (SendMessageToGameObject, named "type_N") ask for another ranking.
+/// </summary>
+public class Common_rank : MonoBehaviour
+{
+	public class RankRow
+	{
+		public int rankId;
+		public string name;
+		public int level;
+		public long value;
+	}
+
+	[SerializeField]
+	private Transform list;
+
+	int m_type = 1;
+	List<RankRow> m_rows = new List<RankRow>();
+
+	public void Get_list(ISFSObject result)
+	{
+		m_type = result.GetInt("type");
+		m_rows.Clear();
+		ISFSArray array = result.GetSFSArray("list");
+		foreach (ISFSObject o in array)
+		{
+			RankRow row = new RankRow();
+			row.rankId = o.GetInt("rankId");
+			row.name = o.GetUtfString("name");
+			row.level = o.GetInt("level");
+			row.value = o.GetLong("value");
+			m_rows.Add(row);
+		}
+		UpdateList();
+	}
+
+	void UpdateList()
+	{
+		for (int i = list.childCount - 1; i >= 0; i--)
+			Destroy(list.GetChild(i).gameObject);
+		GameObject res = Resources.Load("UI/Common_rank/RankItem") as GameObject;
+		for (int i = 0; i < m_rows.Count; i++)
+		{
+			GameObject go = Instantiate(res) as GameObject;
+			Transform t = go.transform;
+			t.parent = list;
+			t.localScale = res.transform.localScale;
+			t.localPosition = res.transform.localPosition;
+			t.name = "item_" + i;
+			t.FindChild("rank").GetComponent<UILabel>().text = m_rows[i].rankId.ToString();
+			t.FindChild("name").GetComponent<UILabel>().text = m_rows[i].name;
+			t.FindChild("level").GetComponent<UILabel>().text = "Lv" + m_rows[i].level;
+			t.FindChild("value").GetComponent<UILabel>().text = m_rows[i].value.ToString();
+		}
+		list.GetComponent<UIGrid>().repositionNow = true;
+	}
+
+	void ClickType(string btnName)
+	{
+		int type = System.Convert.ToInt32(btnName.Substring("type_".Length));
+		if (type == m_type)
+			return;
+		SFSObject param = new SFSObject();
+		param.PutInt("type", type);
+		_System.netWorld.Sendqestion("Ranking.getRanking", param);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Daily task screen referenced by TaskClick.
+/// </summary>
+public class DayTaskManager : MonoBehaviour
+{
+}

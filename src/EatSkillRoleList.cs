@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Picker of the god hero to be swallowed: one "head" item (ShenJiangclick with the hero id) for
+/// every god hero but the one being trained. Items are reused, more are cloned from the first.
+/// </summary>
+public class EatSkillRoleList : MonoBehaviour
+{
+	public void SetList(Dictionary<int, GodHero> list, int nowGodId)
+	{
+		Transform copy = transform.GetChild(0);
+		int have = transform.childCount;
+		int n = 0;
+		foreach (GodHero hero in list.Values)
+		{
+			if (hero.id == nowGodId)
+				continue;
+			Transform item;
+			if (n < have)
+				item = transform.GetChild(n);
+			else
+			{
+				GameObject go = Instantiate(copy.gameObject) as GameObject;
+				item = go.transform;
+				item.parent = transform;
+				item.localScale = copy.localScale;
+			}
+			item.gameObject.SetActiveRecursively(true);
+			item.name = "head";
+			item.GetComponent<ShenJiangclick>().heroId = hero.id;
+			item.GetComponent<UISprite>().spriteName = hero.icon;
+			item.FindChild("name").GetComponent<UILabel>().text = "[dd23ff]" + hero.name + "[-] Lv" + hero.level;
+			n++;
+		}
+		// With no hero to pick, the template is hidden.
+		if (n == 0)
+			copy.gameObject.SetActiveRecursively(false);
+		for (int i = Mathf.Max(n, 1); i < have; i++)
+			Destroy(transform.GetChild(i).gameObject);
+		GetComponent<UIGrid>().Reposition();
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// How the player logged in on the FaceLogin screen.
+/// </summary>
+public enum FanTiLoginType
+{
+	Visitor,
+	FaceBook,
+	King
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whose lucky tree the lucky tree screen shows.
+/// </summary>
+public enum LuckyTreeMainType
+{
+	self,
+	other
+}

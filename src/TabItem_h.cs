@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// One tab of a TabManager_h. A click selects it and opens its page: the screen's current page is
+/// removed (the screen manager's DeleteObject), uiName is loaded under the screen and request is
+/// sent, as the other tab handlers do.
+/// </summary>
+public class TabItem_h : MonoBehaviour
+{
+    [SerializeField]
+    private TabManager_h manager;
+    /// <summary>
+    /// Page prefab under UI/(screen name)/; empty for a tab without a page of its own.
+    /// </summary>
+    [SerializeField]
+    private string uiName = string.Empty;
+    /// <summary>
+    /// Server request that fills the page; empty for none.
+    /// </summary>
+    [SerializeField]
+    private string request = string.Empty;
+
+    public void OnClick()
+    {
+        if (!manager.Select(this))
+        {
+            return;
+        }
+        Transform screen = manager.transform;
+        if (uiName != string.Empty)
+        {
+            screen.SendMessage("DeleteObject", SendMessageOptions.DontRequireReceiver);
+            UISystemManager.uiManager.GetLoadUI(screen.name, screen, uiName, false);
+        }
+        if (request != string.Empty)
+        {
+            _System.netWorld.SendQuestionScenceInfo(request, false, true);
+        }
+    }
+}

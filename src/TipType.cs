@@ -1,0 +1,12 @@
+/// <summary>
+/// What ClickTip does when a tip box is confirmed.
+/// </summary>
+public enum TipType
+{
+	none,
+	message,
+	tip,
+	exit,
+	update,
+	Login
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Currency paid: silver, gold ingots or hero souls.
+/// </summary>
+public enum TypeYuanWu
+{
+	Monery,
+	YuanBao,
+	WuHun
+}

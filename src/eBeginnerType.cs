@@ -1,0 +1,6 @@
+/// <summary>
+/// Kind of beginner guide; BeginnersguideManager.SetBeginnersGuide handles none yet.
+/// </summary>
+public enum eBeginnerType
+{
+}

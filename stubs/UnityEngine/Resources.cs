@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine (UnityEngine): Resources (prefab views, text assets, blank art) and TextAsset. Called members only.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+
+        internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
+
+        public byte[] bytes { get { return data; } }
+
+        public string text
+        {
+            get { using (var r = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) return r.ReadToEnd(); }
+        }
+    }
+
+    public sealed class Resources
+    {
+        static readonly string root = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly string[] textExtensions = { ".csv", ".txt", ".bytes" };
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+        public static Object Load(string path) { return Load(path, null); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        // Resources/<path>.json -> prefab (GameObject, or its component when a component type is asked);
+        // .csv/.txt/.bytes -> TextAsset; a typed load of art with no file -> a blank object of that type; else null.
+        public static Object Load(string path, Type type)
+        {
+            string file = System.IO.Path.Combine(root, path);
+            if (File.Exists(file + ".json"))
+            {
+                var go = (GameObject)Cached("prefab:" + path, () => PrefabLoader.Load(file + ".json", LastPart(path)));
+                if (type == null || type.IsAssignableFrom(typeof(GameObject))) return go;
+                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+                return null;
+            }
+            if (type == null || type.IsAssignableFrom(typeof(TextAsset)))
+                foreach (var ext in textExtensions)
+                    if (File.Exists(file + ext))
+                        return Cached("text:" + path, () => new TextAsset(LastPart(path), File.ReadAllBytes(file + ext)));
+            if (type != null && typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Object)
+                && type != typeof(GameObject) && type != typeof(TextAsset) && !typeof(Component).IsAssignableFrom(type))
+                return Cached("art:" + type.FullName + ":" + path, () =>
+                {
+                    var art = (Object)Activator.CreateInstance(type, true);
+                    art.name = LastPart(path);
+                    return art;
+                });
+            return null;
+        }
+
+        public static Object[] LoadAll(string path)
+        {
+            string dir = System.IO.Path.Combine(root, path);
+            var list = new List<Object>();
+            if (Directory.Exists(dir))
+            {
+                var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+                Array.Sort(files, StringComparer.Ordinal);
+                foreach (var f in files)
+                {
+                    string ext = System.IO.Path.GetExtension(f);
+                    if (ext != ".json" && Array.IndexOf(textExtensions, ext) < 0) continue;
+                    string rel = System.IO.Path.GetRelativePath(root, f);
+                    var o = Load(rel.Substring(0, rel.Length - ext.Length).Replace('\\', '/'));
+                    if (o != null && !list.Contains(o)) list.Add(o);
+                }
+            }
+            else
+            {
+                var o = Load(path);
+                if (o != null) list.Add(o);
+            }
+            return list.ToArray();
+        }
+
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+
+        // Unity refuses GameObjects and components here; other assets are loaded afresh next time.
+        public static void UnloadAsset(Object assetToUnload) { if (!(assetToUnload is GameObject || assetToUnload is Component)) Forget(assetToUnload); }
+
+        // A destroyed or unloaded asset is loaded afresh next time.
+        internal static void Forget(Object asset)
+        {
+            foreach (var kv in new List<KeyValuePair<string, Object>>(cache))
+                if (ReferenceEquals(kv.Value, asset)) cache.Remove(kv.Key);
+        }
+
+        static Object Cached(string key, Func<Object> load)
+        {
+            if (!cache.TryGetValue(key, out var o)) cache[key] = o = load();
+            return o;
+        }
+
+        static string LastPart(string path) { return path.Substring(path.LastIndexOf('/') + 1); }
+    }
+}

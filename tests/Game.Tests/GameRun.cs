@@ -1,0 +1,33 @@
+using System.Diagnostics;
+
+/// <summary>
+/// Runs the built game as the player does: a fresh process, a command script on standard input,
+/// its own reply folder; returns what the game printed.
+/// </summary>
+static class GameRun
+{
+    static readonly string TestDir = AppContext.BaseDirectory;
+    public static readonly string Root = Path.GetFullPath(Path.Combine(TestDir, "../../../../.."));
+
+    /// <summary>The reply folder of a test case, under tests/Game.Tests/data.</summary>
+    public static string Data(string name) => Path.Combine(Root, "tests/Game.Tests/data", name);
+
+    public static string Run(string serverDir, string script)
+    {
+        string config = new DirectoryInfo(TestDir).Parent!.Name;
+        var psi = new ProcessStartInfo("dotnet", $"\"{Path.Combine(Root, "bin", config, "net10.0", "Game.dll")}\" --server \"{serverDir}\"")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            WorkingDirectory = Root,
+        };
+        using var p = Process.Start(psi)!;
+        var err = p.StandardError.ReadToEndAsync();
+        var output = p.StandardOutput.ReadToEndAsync();
+        p.StandardInput.Write(script.Replace("\r", "") + "\nquit\n");
+        p.StandardInput.Close();
+        if (!p.WaitForExit(120_000)) { p.Kill(true); throw new TimeoutException(output.Result); }
+        return output.Result + err.Result;
+    }
+}
