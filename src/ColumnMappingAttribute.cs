@@ -59,15 +59,15 @@ public class ColumnMappingAttribute : Attribute
         object value;
         if (type == typeof(int))
         {
-            value = cell == string.Empty ? 0 : int.Parse(cell, CultureInfo.InvariantCulture);
+            value = string.IsNullOrEmpty(cell) ? 0 : int.Parse(cell, CultureInfo.InvariantCulture);
         }
         else if (type == typeof(float))
         {
-            value = cell == string.Empty ? 0f : float.Parse(cell, CultureInfo.InvariantCulture);
+            value = string.IsNullOrEmpty(cell) ? 0f : float.Parse(cell, CultureInfo.InvariantCulture);
         }
         else if (type == typeof(GameObject))
         {
-            value = cell == string.Empty ? null : Resources.Load(string.Format(ImportParam, cell)) as GameObject;
+            value = string.IsNullOrEmpty(cell) ? null : Resources.Load(string.Format(ImportParam, cell)) as GameObject;
         }
         else
         {

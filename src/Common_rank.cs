@@ -4,7 +4,7 @@ using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The common rankings screen (UI/Common_rank). Ranking.getRanking{type} replies are listed in
-/// List; the type tabs (SendMessageToGameObject, named "type_N") ask for another ranking.
+/// List.
 /// </summary>
 public class Common_rank : MonoBehaviour
 {
@@ -19,12 +19,10 @@ public class Common_rank : MonoBehaviour
 	[SerializeField]
 	private Transform list;
 
-	int m_type = 1;
 	List<RankRow> m_rows = new List<RankRow>();
 
 	public void Get_list(ISFSObject result)
 	{
-		m_type = result.GetInt("type");
 		m_rows.Clear();
 		ISFSArray array = result.GetSFSArray("list");
 		foreach (ISFSObject o in array)
@@ -58,15 +56,5 @@ public class Common_rank : MonoBehaviour
 			t.FindChild("value").GetComponent<UILabel>().text = m_rows[i].value.ToString();
 		}
 		list.GetComponent<UIGrid>().repositionNow = true;
-	}
-
-	void ClickType(string btnName)
-	{
-		int type = System.Convert.ToInt32(btnName.Substring("type_".Length));
-		if (type == m_type)
-			return;
-		SFSObject param = new SFSObject();
-		param.PutInt("type", type);
-		_System.netWorld.Sendqestion("Ranking.getRanking", param);
 	}
 }

@@ -26,11 +26,6 @@ public class GDClick : MonoBehaviour
 		id = _id;
 	}
 
-	public int GetId()
-	{
-		return id;
-	}
-
 	public void OnClick()
 	{
 		GDManager gd = UISystemManager.uiManager.gdUI;

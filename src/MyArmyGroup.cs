@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The "my guild" page under ArmyGroup. ArmyGroup parses the Legion.* replies and hands the data
 /// here; this page passes it to the child screen that shows it (ActivitieUI, members, log, audit,
-/// offering god, money tree). The page tabs (SendMessageToGameObject to ClickTab, named after the
-/// child screen) load a child screen and ask for its data.
+/// offering god, money tree).
 /// </summary>
 public class MyArmyGroup : MonoBehaviour
 {
@@ -35,24 +33,6 @@ public class MyArmyGroup : MonoBehaviour
 		if (t == null)
 			return null;
 		return t.GetComponent<T>();
-	}
-
-	void ClickTab(string childName)
-	{
-		if (transform.FindChild(childName) != null)
-			return;
-		UISystemManager.uiManager.GetLoadUI("ArmyGroup", transform, childName);
-		if (childName == members)
-		{
-			// Level 0 asks for every member; the transfer list asks for level 2 only.
-			SFSObject o = new SFSObject();
-			o.PutInt("memberLevel", 0);
-			_System.netWorld.Sendqestion("Legion.getLegionMemberList", o);
-		}
-		else if (childName == log)
-			_System.netWorld.SendQuestionScenceInfo("Legion.getLegionLogList", false, true);
-		else if (childName == audit)
-			_System.netWorld.SendQuestionScenceInfo("Legion.getLegionApplyList", false, true);
 	}
 
 	public void SetMyArmyGroupInfo(CgetMyLegionInfo info)

@@ -1,10 +1,8 @@
 using UnityEngine;
-using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The common player option box (UI/Common/Option_Box_Common), built by the Friend.getOptionInfo
-/// reply from the data UIManager.OptionBox saved. Its buttons report through
-/// SendMessageToGameObject to ClickOption with their own name.
+/// reply from the data UIManager.OptionBox saved.
 /// </summary>
 public class OptionBoxCommon : MonoBehaviour
 {
@@ -54,36 +52,5 @@ public class OptionBoxCommon : MonoBehaviour
 		UISystemManager.uiManager.set_enable(btnVisit, m_data.enableVisit, true);
 		UISystemManager.uiManager.set_enable(btnAddFriend, m_type == OptionType.show, true);
 		UISystemManager.uiManager.set_enable(btnDelete, m_type == OptionType.friend, true);
-	}
-
-	void ClickOption(string btnName)
-	{
-		SFSObject param = new SFSObject();
-		switch (btnName)
-		{
-			case "Btn_Visit":
-				param.PutInt("friendRoleId", m_data.roleId);
-				param.PutInt("friendUserId", m_data.userId);
-				_System.netWorld.Sendqestion("Friend.visitFriend", param, false);
-				break;
-			case "Btn_Add_Friend":
-				param.PutInt("friendUserId", m_data.userId);
-				param.PutInt("friendRoleId", m_data.roleId);
-				_System.netWorld.Sendqestion("Friend.sendAddRequest", param, false);
-				break;
-			case "Btn_Delete":
-				param.PutInt("friendUserId", m_data.userId);
-				param.PutInt("friendRoleId", m_data.roleId);
-				_System.netWorld.Sendqestion("Friend.deleteFriend", param, false);
-				break;
-			case "Btn_Chat":
-				param.PutInt("userId", m_data.userId);
-				param.PutInt("roleId", m_data.roleId);
-				_System.netWorld.Sendqestion("Chat.getPrivateChatInfo", param, false);
-				break;
-		}
-		// Every button, Close included, ends the box.
-		UISystemManager.uiManager.OptionBoxSaveData = null;
-		Destroy(gameObject);
 	}
 }

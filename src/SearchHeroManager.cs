@@ -70,14 +70,6 @@ public class SearchHeroManager : MonoBehaviour
 		ShowPage(COMBAIN);
 	}
 
-	/// <summary>
-	/// Tab buttons (SendMessageToGameObject) pass their name, which is the page name.
-	/// </summary>
-	void ClickTab(string pageName)
-	{
-		ShowPage(pageName);
-	}
-
 	void ShowPage(string pageName)
 	{
 		if (uiname == pageName)

@@ -22,11 +22,6 @@ public class YSTClick : MonoBehaviour
 		id = _id;
 	}
 
-	public int GetId()
-	{
-		return id;
-	}
-
 	public void OnClick()
 	{
 		YSTManager yst = UISystemManager.uiManager.ystUI;

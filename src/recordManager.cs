@@ -2,16 +2,10 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /// <summary>
-/// Challenge record panel of the arena (recordscense, opened by RankManager.click_record); asks
-/// for the record when it opens.
+/// Challenge record panel of the arena (recordscense, opened by RankManager.click_record).
 /// </summary>
 public class recordManager : MonoBehaviour
 {
-	void Start()
-	{
-		_System.netWorld.SendQuestionScenceInfo("Challenge.getChallengeRecord", false, true);
-	}
-
 	/// <summary>
 	/// Reply of Challenge.getChallengeRecord: ends the loading that click_record started.
 	/// </summary>

@@ -2,16 +2,10 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /// <summary>
-/// Ranking panel of the arena (Top_UI, opened by RankManager.click_top); asks for the hero
-/// ranking when it opens.
+/// Ranking panel of the arena (Top_UI, opened by RankManager.click_top).
 /// </summary>
 public class topManager : MonoBehaviour
 {
-	void Start()
-	{
-		_System.netWorld.SendQuestionScenceInfo("Challenge.getHeroRanking", false, true);
-	}
-
 	/// <summary>
 	/// Reply of Challenge.getHeroRanking: ends the loading that click_top started.
 	/// </summary>

@@ -46,6 +46,7 @@ namespace UnityEngine
             if (srcGo == null)
             {
                 var clone = (Object)original.MemberwiseClone();
+                CopyFields(original, clone, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
                 clone.name = original.name + "(Clone)";
                 return clone;
             }
@@ -85,9 +86,9 @@ namespace UnityEngine
             return go;
         }
 
-        static void CopyFields(Component from, Component to, Dictionary<object, object> map)
+        static void CopyFields(Object from, Object to, Dictionary<object, object> map)
         {
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != null; t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly) continue;
