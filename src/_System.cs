@@ -18,9 +18,14 @@ public class _System : MonoBehaviour
     public static Music_Manager music_manager;
     public static ChatDate chatDate;
     /// <summary>
-    /// The town scene; set by NetWorld.LoadCity and cleared when a battle replaces the town.
+    /// The town scene: the "Scence" object's ScenceManager, whichever of LoadRes.LoadScencManager and
+    /// NetWorld.LoadCity made it; cleared when a battle replaces the town.
     /// </summary>
-    public static ScenceManager scence;
+    public static ScenceManager scence
+    {
+        get { return ScenceManager.Instation; }
+        set { ScenceManager.Instation = value; }
+    }
     /// <summary>
     /// True while the texts use the default (Chinese) layout, false for a language with a texture
     /// suffix such as English.

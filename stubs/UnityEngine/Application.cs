@@ -49,6 +49,7 @@ namespace UnityEngine
             Scene.Unload();
             loadedLevel = index;
             Time.levelStart = Time.now;
+            Console.WriteLine("level: " + levels[index].Key);
             try { levels[index].Value(); }
             catch (Exception e) { Messages.LogException(e); }
             foreach (var op in ops) op.isDone = true;
