@@ -24,6 +24,7 @@ namespace UnityEngine
     {
         static readonly string root = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly string[] textExtensions = { ".csv", ".txt", ".bytes" };
+        static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type> { { ".ogg", typeof(AudioClip) }, { ".png", typeof(Texture2D) } };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         public static Object Load(string path) { return Load(path, null); }
@@ -31,7 +32,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         // Resources/<path>.json -> prefab (GameObject, or its component when a component type is asked);
-        // .csv/.txt/.bytes -> TextAsset; a typed load of art with no file -> a blank object of that type; else null.
+        // .csv/.txt/.bytes -> TextAsset; .ogg/.png (blank placeholders) -> AudioClip/Texture2D; a typed load of art with no file -> a blank object of that type; else null.
         public static Object Load(string path, Type type)
         {
             string file = System.IO.Path.Combine(root, path);
@@ -46,6 +47,9 @@ namespace UnityEngine
                 foreach (var ext in textExtensions)
                     if (File.Exists(file + ext))
                         return Cached("text:" + path, () => new TextAsset(LastPart(path), File.ReadAllBytes(file + ext)));
+            // A blank placeholder file of art stands for the asset its extension names.
+            foreach (var art in artExtensions)
+                if (type == null && File.Exists(file + art.Key)) type = art.Value;
             if (type != null && typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Object)
                 && type != typeof(GameObject) && type != typeof(TextAsset) && !typeof(Component).IsAssignableFrom(type))
                 return Cached("art:" + type.FullName + ":" + path, () =>
