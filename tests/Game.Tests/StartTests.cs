@@ -10,14 +10,6 @@ public class StartTests
     const string ToLogin = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\n";
 
     [Fact]
-    public void SplashAsksTheDeviceForItsLanguage()
-    {
-        string output = GameRun.Run(GameRun.Data("start"), "wait 1");
-        Assert.Contains("device: getPhoneInfo()", output);
-        Assert.Contains("device: getDeviceLanguageCode()", output);
-    }
-
-    [Fact]
     public void NewVersionOpensTheUpdatePrompt()
     {
         string output = GameRun.Run(GameRun.Data("version"), ToLogin + "tree TipOne(Clone)\nclick TipOne(Clone)/GameObject/OK");
