@@ -52,12 +52,12 @@ public class Main_Info : MonoBehaviour
 
 	#region player values
 	/// <summary>
-	/// Fills the whole HUD from the main data: values, country, tool bar and task marker.
+	/// Fills the HUD from the main data: values, country and task marker. The tool bar follows the
+	/// opened features when BuildingManager has built them.
 	/// </summary>
 	public void SetMainData()
 	{
 		update_value();
-		SetShowMainUI();
 		Set_newTask();
 	}
 
