@@ -57,4 +57,11 @@ public class GameTests
         string output = GameRun.Run(GameRun.Data("city"), ToCity + "disconnect\nwait 1\ntree UIManager/load_lost2");
         Assert.Contains("load_lost2\n  GameObject\n    lost2", output.Replace("\r", ""));
     }
+
+    [Fact]
+    public void ServerMessageReplacesTheScreen()
+    {
+        string output = GameRun.Run(GameRun.Data("city"), ToCity + "tap palace\nwait 1\ntree UIManager");
+        Assert.Contains("The palace is closed today. \"[ff2222]The palace is closed today.\"", output);
+    }
 }

@@ -30,8 +30,9 @@ public class StartTests
     public void UpdateDownloadsTheChangedFilesThenOpensTheLogin()
     {
         File.Delete("/mnt/sdcard/selsaren/test/patch.txt");
-        string output = GameRun.Run(GameRun.Data("update"), ToLogin + "tree Update/NeedDownTips\nclick Update/NeedDownTips/ConfirmBtn\nwait 1");
+        string output = GameRun.Run(GameRun.Data("update"), ToLogin + "tree Update/NeedDownTips\ntree Update/TipsLabel\nclick Update/NeedDownTips/ConfirmBtn\nwait 1");
         Assert.Contains("Tips2 \"本次更新: 0.1MB\"", output);
+        Assert.Contains("TipsLabel \"[228B22]Tip: upgrade your generals in the hero hall.\"", output);
         Assert.Contains("http <- file://tests/Game.Tests/data/update/http/Update_Andfanti/test/patch.txt", output);
         Assert.Contains("level: FaceLogin", output);
         Assert.Equal("patch", File.ReadAllText("/mnt/sdcard/selsaren/test/patch.txt"));
@@ -44,6 +45,14 @@ public class StartTests
         Assert.Contains("VelneViaRegister loginChannel=205", output);
         Assert.Contains("clientLogin loginChannel=205&loginParams={\"type\":0,\"uid\":\"\",\"selsarenUserName\":\"guest1\",\"selsarenPassWord\":\"guestpass\"}", output);
         Assert.Contains("level: Game", output);
+    }
+
+    [Fact]
+    public void RefusedLoginShowsTheServersMessage()
+    {
+        string output = GameRun.Run(GameRun.Data("badlogin"), ToLogin + "click CreateUser/Visiterlogin\nwait 1\ntree CreateUser/MessageBox");
+        Assert.Contains("Label \"This account is locked.\"", output);
+        Assert.DoesNotContain("level: Game", output);
     }
 
     [Fact]
