@@ -51,6 +51,5 @@ namespace Kent.Boogaart.KBCsv
         readonly string[] cells;
         internal DataRecord(string[] cells) { this.cells = cells; }
         public string this[int index] { get { return index < cells.Length ? cells[index] : null; } }
-        public int Count { get { return cells.Length; } }
     }
 }

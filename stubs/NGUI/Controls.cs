@@ -15,28 +15,17 @@ public class UISlider : MonoBehaviour
 }
 
 /// <summary>
-/// A text field shown through its label. Typing arrives as the NGUI message OnInput(string): '\b' deletes
-/// the last character, '\n' or '\r' submits (sends functionName, "OnSubmit", with the text to eventReceiver,
-/// by default this object), any other character is added while the text is shorter than maxChars (0: no limit).
+/// A text field shown through its label: the label shows the text, or the label's first text while the text is empty.
 /// </summary>
 public class UIInput : MonoBehaviour
 {
     public UILabel label;
     public int maxChars;
-    public GameObject eventReceiver;
-    public string functionName = "OnSubmit";
 
     string mText = "";
     string mDefaultText = "";
     bool mDoInit = true;
     bool mSelected;
-
-    /// <summary>The label's text when the input woke; shown while the text is empty.</summary>
-    public string defaultText
-    {
-        get { Init(); return mDefaultText; }
-        set { Init(); mDefaultText = value ?? ""; }
-    }
 
     public string text
     {
@@ -64,25 +53,6 @@ public class UIInput : MonoBehaviour
         mDoInit = false;
         if (label == null) label = GetComponentInChildren<UILabel>();
         if (label != null) mDefaultText = label.text;
-    }
-
-    void OnInput(string input)
-    {
-        Init();
-        mSelected = true;
-        foreach (char c in input)
-        {
-            if (c == '\b') { if (mText.Length > 0) text = mText.Substring(0, mText.Length - 1); }
-            else if (c == '\n' || c == '\r') Submit();
-            else if (maxChars <= 0 || mText.Length < maxChars) text = mText + c;
-        }
-    }
-
-    void Submit()
-    {
-        GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
-        receiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
-        mSelected = false;
     }
 }
 
@@ -150,19 +120,16 @@ public class UICheckbox : MonoBehaviour
     }
 }
 
-/// <summary>A button that shows normalSprite, hoverSprite or pressedSprite on its target sprite.</summary>
+/// <summary>A button that shows normalSprite or pressedSprite on its target sprite.</summary>
 public class UIImageButton : MonoBehaviour
 {
     public UISprite target;
     public string normalSprite;
-    public string hoverSprite;
     public string pressedSprite;
 
     void Awake() { if (target == null) target = GetComponentInChildren<UISprite>(); }
 
     void OnEnable() { Show(normalSprite); }
-
-    void OnHover(bool isOver) { if (enabled) Show(isOver ? hoverSprite : normalSprite); }
 
     void OnPress(bool pressed) { if (enabled) Show(pressed ? pressedSprite : normalSprite); }
 

@@ -17,9 +17,6 @@ public class UIPanel : MonoBehaviour
 /// <summary>Lays its active children out in cells, maxPerLine to a line (0: one line).</summary>
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -59,9 +56,7 @@ public class UIGrid : MonoBehaviour
         foreach (Transform t in list)
         {
             float z = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, cellHeight * -y, z)
-                : new Vector3(cellWidth * y, cellHeight * -x, z);
+            t.localPosition = new Vector3(cellWidth * x, cellHeight * -y, z);
             if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
         }
     }

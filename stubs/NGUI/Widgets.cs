@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>Base of every drawn NGUI element: colour, depth and pivot. Nothing is drawn here.</summary>
 public abstract class UIWidget : MonoBehaviour
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { TopLeft, TopRight, Center, Right }
 
     public Color color = Color.white;
     public Pivot pivot = Pivot.Center;

@@ -22,16 +22,10 @@ namespace Sfs2X.Entities.Data
         ISFSArray GetSFSArray(string key);
         int[] GetIntArray(string key);
         string[] GetUtfStringArray(string key);
-        double[] GetDoubleArray(string key);
-        bool[] GetBoolArray(string key);
         void PutInt(string key, int value);
-        void PutLong(string key, long value);
-        void PutDouble(string key, double value);
         void PutBool(string key, bool value);
         void PutUtfString(string key, string value);
         void PutSFSObject(string key, ISFSObject value);
-        void PutSFSArray(string key, ISFSArray value);
-        void PutIntArray(string key, int[] value);
         bool ContainsKey(string key);
         int Size();
         string[] GetKeys();
@@ -48,7 +42,6 @@ namespace Sfs2X.Entities.Data
         ISFSObject GetSFSObject(int index);
         ISFSArray GetSFSArray(int index);
         void AddSFSObject(ISFSObject value);
-        string ToJson();
     }
 
     public class SFSObject : ISFSObject

@@ -6,16 +6,12 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public readonly string className;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         static string Show(string method, object[] args) =>
             "device: " + method + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString())) + ")";
 
         public void Call(string methodName, params object[] args) { Console.Out.WriteLine(Show(methodName, args)); }
-        public T Call<T>(string methodName, params object[] args) { Console.Out.WriteLine(Show(methodName, args)); return default(T); }
-        public void CallStatic(string methodName, params object[] args) { Console.Out.WriteLine(Show(methodName, args)); }
-        public T CallStatic<T>(string methodName, params object[] args) { Console.Out.WriteLine(Show(methodName, args)); return default(T); }
 
         /// <summary>A static field; an object-typed field (UnityPlayer.currentActivity) is a device object of that name.</summary>
         public T GetStatic<T>(string fieldName)

@@ -22,7 +22,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) { Request(index, index.ToString()); }
         public static void LoadLevel(string name) { Request(levels.FindIndex(l => l.Key == name), name); }
 
-        public static AsyncOperation LoadLevelAsync(int index) { return Request(index, index.ToString()) ? Op() : null; }
         public static AsyncOperation LoadLevelAsync(string name) { return Request(levels.FindIndex(l => l.Key == name), name) ? Op() : null; }
 
         static AsyncOperation Op() { var op = new AsyncOperation(); pendingOps.Add(op); return op; }
@@ -38,7 +37,7 @@ namespace UnityEngine
             return true;
         }
 
-        // At the end of the frame: old scene out (but DontDestroyOnLoad objects), the level's set-up in.
+        // At the end of the frame: old scene out, the level's set-up in.
         internal static void ProcessLevelLoad()
         {
             if (pendingLevel < 0) return;

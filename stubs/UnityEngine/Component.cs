@@ -15,11 +15,9 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 
         public Collider collider { get { return go.GetComponent<Collider>(); } }
         public AudioSource audio { get { return go.GetComponent<AudioSource>(); } }
@@ -29,13 +27,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
-        public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { go.SendMessageUpwards(methodName, options); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
     }
 
@@ -69,15 +61,10 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { CoroutineRunner.Stop(this, c => c.methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { CoroutineRunner.Stop(this, c => c.routine == routine); }
         public void StopAllCoroutines() { CoroutineRunner.Stop(this, c => true); }
 
         // ---- Invoke ----
-        public void Invoke(string methodName, float time) { CoroutineRunner.AddInvoke(this, methodName, time, 0f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { CoroutineRunner.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { CoroutineRunner.invokes.RemoveAll(i => i.owner == (object)this); }
-        public void CancelInvoke(string methodName) { CoroutineRunner.invokes.RemoveAll(i => i.owner == (object)this && i.methodName == methodName); }
-        public bool IsInvoking() { return CoroutineRunner.invokes.Exists(i => i.owner == (object)this); }
         public bool IsInvoking(string methodName) { return CoroutineRunner.invokes.Exists(i => i.owner == (object)this && i.methodName == methodName); }
     }
 }

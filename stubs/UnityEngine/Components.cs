@@ -4,10 +4,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum AnimationPlayMode { Stop = 0, Queue = 1, Mix = 2 }
+    public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum AnimationPlayMode { Stop = 0, Mix = 2 }
     public enum Space { World = 0, Self = 1 }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum SystemLanguage { Chinese = 6, English = 10 }
 
     public class Collider : Component
     {
@@ -49,12 +49,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
     }
 
-    public class Collision
-    {
-        public Collider collider;
-        public Transform transform => collider != null ? collider.transform : null;
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
-    }
+    public class Collision { }
 
     public class Camera : Behaviour
     {
@@ -108,20 +103,15 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        float startTime = -1f;
-        /// <summary>Playing from Play() until the clip's length has passed (for ever when looping).</summary>
-        public bool isPlaying => startTime >= 0f && clip != null && (loop || Time.time - startTime < clip.length);
-        public void Play() { startTime = Time.time; }
-        public void Stop() { startTime = -1f; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AnimationState
     {
-        public string name;
         public WrapMode wrapMode;
         public float speed = 1f;
         public float length;
-        public bool enabled;
     }
 
     /// <summary>Legacy animation player. Clips are placeholders, so a state's length is 0 unless set.</summary>
@@ -138,7 +128,7 @@ namespace UnityEngine
             get
             {
                 if (!states.TryGetValue(name, out AnimationState s))
-                    states[name] = s = new AnimationState { name = name, wrapMode = wrapMode };
+                    states[name] = s = new AnimationState { wrapMode = wrapMode };
                 return s;
             }
         }
@@ -147,19 +137,13 @@ namespace UnityEngine
         public bool Play(string animation) => Play(animation, AnimationPlayMode.Stop);
         public bool Play(string animation, AnimationPlayMode mode)
         {
-            if (current != null) current.enabled = false;
             current = this[animation];
-            current.enabled = true;
             startTime = Time.time;
             return true;
         }
 
-        public void Stop() { if (current != null) current.enabled = false; current = null; }
-        public void Stop(string name) { if (current != null && current.name == name) Stop(); }
-
         static bool Endless(WrapMode m) => m == WrapMode.Loop || m == WrapMode.PingPong || m == WrapMode.ClampForever;
 
-        public bool IsPlaying(string name) => isPlaying && current.name == name;
         public bool isPlaying =>
             current != null && (Endless(current.wrapMode) || (Time.time - startTime) * current.speed < current.length);
     }

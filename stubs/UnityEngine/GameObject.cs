@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool activeFlag = true;
         internal bool asset;        // meaningful on a root: a prefab asset (or an object being built), not in the scene
         internal bool live;         // active in the hierarchy and in the scene (kept by Scene.Refresh)
-        internal bool keepOnLoad;
 
         public int layer;
 
@@ -126,10 +125,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
-
         // ---- messages ----
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -140,9 +135,6 @@ namespace UnityEngine
             if (!got && options == SendMessageOptions.RequireReceiver) Messages.NoReceiver(methodName);
         }
 
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
         {
             bool got = false;
@@ -150,9 +142,6 @@ namespace UnityEngine
             if (!got && options == SendMessageOptions.RequireReceiver) Messages.NoReceiver(methodName);
         }
 
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             bool got = Broadcast(this, methodName, parameter);

@@ -4,17 +4,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public enum KeyCode
     {
-        None = 0, Escape = 27, A = 97,
+        Escape = 27, A = 97,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
     }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public int tapCount;
@@ -22,7 +21,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Input as the console sets it. The host sets the state (or calls Tap/PressKey, which play a
+    /// Input as the console sets it. The host sets the state (or calls Tap, which plays a
     /// press over successive frames); "down"/"up" flags last one frame. A frame is noticed by
     /// Time.frameCount changing between reads.
     /// </summary>
@@ -35,7 +34,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { Sync(); return touches[index]; }
 
         static readonly HashSet<int> buttons = new HashSet<int>(), buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>();
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
         public static bool GetMouseButtonDown(int button) { Sync(); return buttonsDown.Contains(button); }
         public static bool GetMouseButtonUp(int button) { Sync(); return buttonsUp.Contains(button); }
         public static bool GetKey(KeyCode key) { Sync(); return keys.Contains(key); }
@@ -43,7 +42,6 @@ namespace UnityEngine
 
         // Host side.
         public static void SetMouseButton(int button, bool pressed) { Change(buttons, buttonsDown, buttonsUp, button, pressed); }
-        public static void SetKey(KeyCode key, bool pressed) { Change(keys, keysDown, keysUp, key, pressed); }
 
         /// <summary>A one-finger tap at a screen point: touch Began + mouse down this frame, Ended + mouse up the next.</summary>
         public static void Tap(Vector3 pos)
@@ -51,12 +49,6 @@ namespace UnityEngine
             Play(() => { mousePosition = pos; touches = new[] { Finger(pos, TouchPhase.Began) }; SetMouseButton(0, true); },
                  () => { touches = new[] { Finger(pos, TouchPhase.Ended) }; SetMouseButton(0, false); },
                  () => { touches = new Touch[0]; });
-        }
-
-        /// <summary>A key press: down this frame, up the next.</summary>
-        public static void PressKey(KeyCode key)
-        {
-            Play(() => SetKey(key, true), () => SetKey(key, false));
         }
 
         static Touch Finger(Vector3 pos, TouchPhase phase) => new Touch { position = pos, phase = phase, tapCount = 1 };
@@ -81,7 +73,7 @@ namespace UnityEngine
 
         static void EndFrame()
         {
-            buttonsDown.Clear(); buttonsUp.Clear(); keysDown.Clear(); keysUp.Clear();
+            buttonsDown.Clear(); buttonsUp.Clear(); keysUp.Clear();
         }
 
         // The state set by the host belongs to the first frame that reads it; the next frame moves on one step.
@@ -111,7 +103,6 @@ namespace UnityEngine
         /// <summary>The object the console last tapped; every ray hits it while it is active and its collider (if any) is enabled.</summary>
         public static Transform tapped;
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) => Raycast(ray, out hitInfo, distance, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
         {
@@ -120,9 +111,6 @@ namespace UnityEngine
             Collider collider = tapped.GetComponent<Collider>();
             if (collider != null && !collider.enabled) return false;
             hitInfo.hitTransform = tapped;
-            hitInfo.collider = collider;
-            hitInfo.point = tapped.position;
-            hitInfo.distance = Vector3.Distance(ray.origin, hitInfo.point);
             return true;
         }
     }

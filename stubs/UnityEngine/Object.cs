@@ -152,18 +152,10 @@ namespace UnityEngine
             Scene.pendingDestroys.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
         }
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
             if (IsNull(obj)) return;
             Scene.DestroyNow(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.Root.gameObject.keepOnLoad = true;
         }
 
         public static Object FindObjectOfType(Type type)
@@ -173,15 +165,5 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var list = new List<Object>();
-            foreach (var go in Scene.LiveObjects())
-                foreach (var c in go.components)
-                    if (type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
-        }
-
-        public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
     }
 }

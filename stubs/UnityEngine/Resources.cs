@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -13,11 +12,6 @@ namespace UnityEngine
         internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 
         public byte[] bytes { get { return data; } }
-
-        public string text
-        {
-            get { using (var r = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) return r.ReadToEnd(); }
-        }
     }
 
     public sealed class Resources

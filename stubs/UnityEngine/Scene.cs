@@ -160,11 +160,11 @@ namespace UnityEngine
             foreach (var c in t.children) Subtree(c, all);
         }
 
-        // Level change: every root object not kept by DontDestroyOnLoad goes.
+        // Level change: every root object goes.
         internal static void Unload()
         {
             foreach (var go in roots.ToArray())
-                if (!go.keepOnLoad) DestroyNow(go);
+                DestroyNow(go);
         }
     }
 }

@@ -139,7 +139,6 @@ namespace UnityEngine
         }
 
         public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
         public void Rotate(Vector3 eulerAngles, Space relativeTo) { ApplyRotation(Quaternion.Euler(eulerAngles), relativeTo); }
         public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
@@ -160,7 +159,6 @@ namespace UnityEngine
 
         public void LookAt(Transform target) { LookAt(target.position, new Vector3(0f, 1f, 0f)); }
         public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, new Vector3(0f, 1f, 0f)); }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
             Vector3 f = Sub(worldPosition, position);
