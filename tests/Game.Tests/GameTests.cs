@@ -64,4 +64,13 @@ public class GameTests
         string output = GameRun.Run(GameRun.Data("city"), ToCity + "tap palace\nwait 1\ntree UIManager");
         Assert.Contains("The palace is closed today. \"[ff2222]The palace is closed today.\"", output);
     }
+
+    [Fact]
+    public void UnansweredRequestTimesOut()
+    {
+        string output = GameRun.Run(GameRun.Data("city"), ToCity + "tap blacksmith\nwait 14\ntree UIManager/load_lost1\nwait 2\ntree UIManager/load_lost1");
+        Assert.Contains("server <- Blacksmith.getHeroList {}", output);
+        Assert.Contains("error: no object UIManager/load_lost1", output);
+        Assert.Contains("load_lost1\n  GameObject\n    lost1", output.Replace("\r", ""));
+    }
 }
