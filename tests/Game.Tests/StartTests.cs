@@ -29,7 +29,7 @@ public class StartTests
     [Fact]
     public void UpdateDownloadsTheChangedFilesThenOpensTheLogin()
     {
-        File.Delete("/mnt/sdcard/selsaren/test/patch.txt");
+        if (File.Exists("/mnt/sdcard/selsaren/test/patch.txt")) File.Delete("/mnt/sdcard/selsaren/test/patch.txt");
         string output = GameRun.Run(GameRun.Data("update"), ToLogin + "tree Update/NeedDownTips\ntree Update/TipsLabel\nclick Update/NeedDownTips/ConfirmBtn\nwait 1");
         Assert.Contains("Tips2 \"本次更新: 0.1MB\"", output);
         Assert.Contains("TipsLabel \"[228B22]Tip: upgrade your generals in the hero hall.\"", output);
