@@ -61,14 +61,7 @@ public class DJTManeger : MonoBehaviour
 
 	Transform FindPage()
 	{
-		Transform found = null;
-		for (int i = 0; i < transform.childCount; i++)
-		{
-			Transform t = transform.GetChild(i);
-			if (System.Array.IndexOf(pages, t.name) >= 0)
-				found = t;
-		}
-		return found;
+		return TabManager_h.FindPage(transform, pages);
 	}
 
 	/// <summary>

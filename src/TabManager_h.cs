@@ -12,6 +12,21 @@ public class TabManager_h : MonoBehaviour
     int current = -1;
 
     /// <summary>
+    /// The last child of screen whose name is one of its tab pages; null when no page is shown.
+    /// </summary>
+    public static Transform FindPage(Transform screen, string[] pages)
+    {
+        Transform found = null;
+        for (int i = 0; i < screen.childCount; i++)
+        {
+            Transform t = screen.GetChild(i);
+            if (System.Array.IndexOf(pages, t.name) >= 0)
+                found = t;
+        }
+        return found;
+    }
+
+    /// <summary>
     /// Marks tab n as the open one; the caller opens its page.
     /// </summary>
     public void set_first(int n)

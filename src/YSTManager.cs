@@ -206,19 +206,7 @@ public class YSTManager : MonoBehaviour
 		int i = 0;
 		foreach (CitemInfo item in _list.Values)
 		{
-			Transform card;
-			if (i < panel.childCount)
-			{
-				card = panel.GetChild(i);
-			}
-			else
-			{
-				GameObject go = Instantiate(copy.gameObject) as GameObject;
-				card = go.transform;
-				card.parent = panel;
-				card.localScale = copy.localScale;
-				card.name = copy.name;
-			}
+			Transform card = SBFManager.BagCard(panel, i);
 			YSTClick click = card.GetComponent<YSTClick>();
 			click.SetId(item.myToolId);
 			click.equipid = item.myToolId;
