@@ -12,10 +12,10 @@ static class GameRun
     /// <summary>The reply folder of a test case, under tests/Game.Tests/data.</summary>
     public static string Data(string name) => Path.Combine(Root, "tests/Game.Tests/data", name);
 
-    public static string Run(string serverDir, string script)
+    public static string Run(string serverDir, string script, string settings = "")
     {
         string config = new DirectoryInfo(TestDir).Parent!.Name;
-        var psi = new ProcessStartInfo("dotnet", $"\"{Path.Combine(Root, "bin", config, "net10.0", "Game.dll")}\" --server \"{serverDir}\"")
+        var psi = new ProcessStartInfo("dotnet", $"\"{Path.Combine(Root, "bin", config, "net10.0", "Game.dll")}\" --server \"{serverDir}\" {settings}")
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,

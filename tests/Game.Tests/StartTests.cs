@@ -77,6 +77,17 @@ public class StartTests
     }
 
     [Fact]
+    public void LegacyBuildLogsInOnTheSelsarenScreen()
+    {
+        string output = GameRun.Run(GameRun.Data("login"), ToLogin
+            + "input Selsaren/account ann\ninput Selsaren/password secret1\nclick Selsaren/start\nwait 1", "--channel ggg1");
+        Assert.Contains("GetGameVersion version=12&platformId=106&language=tw", output);
+        Assert.Contains("level: Selsaren", output);
+        Assert.Contains("clientLogin loginChannel=0&loginParams={\"userName\":\"ann\"", output);
+        Assert.Contains("level: Game", output);
+    }
+
+    [Fact]
     public void FacebookLogsInThroughTheSdk()
     {
         string output = GameRun.Run(GameRun.Data("login"), ToLogin
