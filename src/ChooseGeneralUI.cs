@@ -55,17 +55,7 @@ public class ChooseGeneralUI : MonoBehaviour
 		int n = 0;
 		foreach (CHero hero in list.Values)
 		{
-			Transform item;
-			if (n < have)
-				item = panel.GetChild(n);
-			else
-			{
-				GameObject go = Instantiate(copy.gameObject) as GameObject;
-				item = go.transform;
-				item.parent = panel;
-				item.localScale = copy.localScale;
-				item.name = copy.name;
-			}
+			Transform item = UISystemManager.ListItem(panel, n);
 			item.GetComponent<DJTClick>().SetId(hero.id);
 			UISprite head = item.FindChild("head").FindChild("head").GetComponent<UISprite>();
 			head.spriteName = hero.head;

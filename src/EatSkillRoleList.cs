@@ -16,16 +16,7 @@ public class EatSkillRoleList : MonoBehaviour
 		{
 			if (hero.id == nowGodId)
 				continue;
-			Transform item;
-			if (n < have)
-				item = transform.GetChild(n);
-			else
-			{
-				GameObject go = Instantiate(copy.gameObject) as GameObject;
-				item = go.transform;
-				item.parent = transform;
-				item.localScale = copy.localScale;
-			}
+			Transform item = UISystemManager.ListItem(transform, n);
 			item.gameObject.SetActiveRecursively(true);
 			item.name = "head";
 			item.GetComponent<ShenJiangclick>().heroId = hero.id;

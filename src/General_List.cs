@@ -10,22 +10,12 @@ public class General_List : MonoBehaviour
 {
 	public void InitHaveRoleInfo(Dictionary<int, CHero> heros, int[] pos)
 	{
-		Transform copy = transform.GetChild(0);
 		int have = transform.childCount;
 		string[] colors = _System.pubElemt.GetCol();
 		int n = 0;
 		foreach (CHero hero in heros.Values)
 		{
-			Transform item;
-			if (n < have)
-				item = transform.GetChild(n);
-			else
-			{
-				GameObject go = Instantiate(copy.gameObject) as GameObject;
-				item = go.transform;
-				item.parent = transform;
-				item.localScale = copy.localScale;
-			}
+			Transform item = UISystemManager.ListItem(transform, n);
 			item.name = hero.id.ToString();
 			string head = hero.id == 0 ? _System.pubElemt.GetHeadName(_System.gamedate.GetMainDate().avataId) : hero.head;
 			BuZhenClick click = item.GetComponent<BuZhenClick>();

@@ -380,22 +380,6 @@ public class SBFManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Card n of a bag list panel (the blacksmith's and the jade hall's): the first card is the
-	/// pattern, a missing one is cloned from it.
-	/// </summary>
-	public static Transform BagCard(Transform panel, int n)
-	{
-		if (n < panel.childCount)
-			return panel.GetChild(n);
-		Transform copy = panel.GetChild(0);
-		Transform card = (Instantiate(copy.gameObject) as GameObject).transform;
-		card.parent = panel;
-		card.localScale = copy.localScale;
-		card.name = copy.name;
-		return card;
-	}
-
-	/// <summary>
 	/// Fills the bag window BB_UI/BB_list/Panel with one "RoleHead_b" card per item: the first card
 	/// is the pattern, more are cloned from it and spare ones are removed. Each card's SBFClick
 	/// carries the item's myToolId and its "equip/equip" sprite shows the item.
@@ -410,7 +394,7 @@ public class SBFManager : MonoBehaviour
 		int i = 0;
 		foreach (CitemInfo item in _list.Values)
 		{
-			Transform card = BagCard(panel, i);
+			Transform card = UISystemManager.ListItem(panel, i);
 			card.GetComponent<SBFClick>().SetId(item.myToolId);
 			UISprite icon = card.FindChild("equip").FindChild("equip").GetComponent<UISprite>();
 			icon.spriteName = _System.dateBase.toolinfo[item.toolIndexName].tu_name;

@@ -206,7 +206,7 @@ public class YSTManager : MonoBehaviour
 		int i = 0;
 		foreach (CitemInfo item in _list.Values)
 		{
-			Transform card = SBFManager.BagCard(panel, i);
+			Transform card = UISystemManager.ListItem(panel, i);
 			YSTClick click = card.GetComponent<YSTClick>();
 			click.SetId(item.myToolId);
 			click.equipid = item.myToolId;
