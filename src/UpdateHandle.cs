@@ -57,6 +57,8 @@ public class UpdateHandle : MonoBehaviour
 	
 	private List<int> m_firstDownList = new List<int>();
 	private List<int> m_secondDownList = new List<int>();
+	// The second pass tries each file of m_secondDownList once; what still fails stays in the list.
+	private int m_secondPos = 0;
 	private int m_curLoadPos = -1;
 	
 	private int m_totalDownSize = 0;
@@ -176,6 +178,7 @@ public class UpdateHandle : MonoBehaviour
 				{
 					if(info.www.isDone && (!IsInsideUpdateFolder(info.path) || !MatchesMd5(info.www.bytes, info.md5)))
 					{
+						m_firstDownList.Remove(m_curLoadPos);
 						if(!m_secondDownList.Contains(m_curLoadPos))
 							m_secondDownList.Add(m_curLoadPos);
 						UpdateNext();
@@ -192,13 +195,14 @@ public class UpdateHandle : MonoBehaviour
 						}
 						else if(m_status == UpdateStatus.secondupdate)
 						{
-							m_secondDownList.RemoveAt(0);
+							m_secondDownList.RemoveAt(--m_secondPos);
 						}
 						UpdateNext();
 					}
 					else if(m_curTimeout > m_firstDownLoadTimeout)
 					{
 						info.www = null;
+						m_firstDownList.Remove(m_curLoadPos);
 						if(m_status != UpdateStatus.secondupdate && !m_secondDownList.Contains(m_curLoadPos))
 							m_secondDownList.Add(m_curLoadPos);
 						UpdateNext();
@@ -206,6 +210,7 @@ public class UpdateHandle : MonoBehaviour
 				}
 				else
 				{
+					m_firstDownList.Remove(m_curLoadPos);
 					if(!m_secondDownList.Contains(m_curLoadPos))
 						m_secondDownList.Add(m_curLoadPos);
 					UpdateNext();
@@ -455,9 +460,9 @@ public class UpdateHandle : MonoBehaviour
 			
 			m_status = UpdateStatus.updating;
 		}
-		else if(m_secondDownList.Count > 0)
+		else if(m_secondPos < m_secondDownList.Count)
 		{
-			m_curLoadPos = m_secondDownList[0];
+			m_curLoadPos = m_secondDownList[m_secondPos++];
 			
 			UpdateInfo info = m_updateInfoList[m_curLoadPos];
 			info.www = new WWW(UpdateSystem.GetRemotePath(info.path));

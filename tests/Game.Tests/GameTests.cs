@@ -32,6 +32,17 @@ public class GameTests
     }
 
     [Fact]
+    public void ChoosingOnePortraitThenTheOtherCreatesTheLastChosen()
+    {
+        // The screen opens on jk_n (Role2); each switch swaps Role and Role2 when the portraits' tween ends.
+        string output = GameRun.Run(GameRun.Data("newrole"), ToGame + "click UIManager/ChooseServer/Confirm\nwait 2\n"
+            + "click UIManager/ChooseRole/heads/jk\nwait 2\nclick UIManager/ChooseRole/heads/js_n\nwait 2\nclick UIManager/ChooseRole/heads/jk\nwait 2\n"
+            + "tree UIManager/ChooseRole/Des\nclick UIManager/ChooseRole/StartGo\nwait 1");
+        Assert.Contains("Des \"Swordsman: strong in close combat.\"", output);
+        Assert.Contains("\"avataId\":\"1\",\"occupationType\":1,\"gender\":1", output);
+    }
+
+    [Fact]
     public void MainCityShowsThePlayerAndOpensBuildings()
     {
         string output = GameRun.Run(GameRun.Data("city"), ToCity + "tree UIManager/Main_UI\n"

@@ -39,6 +39,17 @@ public class StartTests
     }
 
     [Fact]
+    public void FailedDownloadIsTriedTwiceThenShowsTheFailure()
+    {
+        if (File.Exists("/mnt/sdcard/selsaren/test/good.txt")) File.Delete("/mnt/sdcard/selsaren/test/good.txt");
+        string output = GameRun.Run(GameRun.Data("updatefail"), ToLogin + "click Update/NeedDownTips/ConfirmBtn\nwait 2\ntree Update/DetailLabel");
+        Assert.Equal(2, output.Split("http <- file://tests/Game.Tests/data/updatefail/http/Update_Andfanti/test/bad.txt").Length - 1);
+        Assert.Contains("DetailLabel \"[ff2222]有1個資源文件更新失敗！\"", output);
+        Assert.DoesNotContain("level: FaceLogin", output);
+        Assert.Equal("good", File.ReadAllText("/mnt/sdcard/selsaren/test/good.txt"));
+    }
+
+    [Fact]
     public void GuestPlayLogsIn()
     {
         string output = GameRun.Run(GameRun.Data("login"), ToLogin + "click CreateUser/Visiterlogin\nwait 1");
