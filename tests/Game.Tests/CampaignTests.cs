@@ -1,0 +1,29 @@
+using Xunit;
+
+public class CampaignTests
+{
+    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    // From the README start to the main city, then the campaign map and the second city's strongholds.
+    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
+        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n";
+
+    [Fact]
+    public void StrongholdFightPlaysToItsRewardAndReturnsToTheCity()
+    {
+        string output = GameRun.Run(Server, ToCity + "tree UIManager/Duplicate\nclick UIManager/Duplicate/InnerCity/Attack\nwait 1.2\n"
+            + "tree UIManager/BattlerUI/Damage\nwait 4\ntree UIManager/BattlerUI\ntree UIManager/BattleReward\nclick UIManager/BattleReward/OK\nwait 2");
+        Assert.Contains("server <- Dungeons.getDungeonsPage {}", output);
+        Assert.Contains("master \"Xu Huang\"", output);
+        Assert.Contains("cur \"40\"", output);
+        Assert.Contains("server <- Dungeons.getStrongHoldPage {\"mainid\":2}", output);
+        Assert.Contains("ChengName \"樊城\"", output);
+        Assert.Contains("server <- Dungeons.attackStrongHold {\"mainid\":2,\"subid\":3}", output);
+        Assert.Contains("num_E1 \"[ff2222]-450\"", output);
+        Assert.Contains("round \"第2回合\"", output);
+        Assert.Contains("reward [Win]", output);
+        Assert.Contains("Des \"經驗 +120 銀兩 +1500 聲望 +30 \"", output);
+        string back = output.Substring(output.IndexOf("> click UIManager/BattleReward/OK"));
+        Assert.Contains("server <- Dungeons.getDungeonsPage {}", back);
+        Assert.Contains("server <- Dungeons.getStrongHoldPage {\"mainid\":2}", back);
+    }
+}
