@@ -12,6 +12,23 @@ static class GameRun
     /// <summary>The reply folder of a test case, under tests/Game.Tests/data.</summary>
     public static string Data(string name) => Path.Combine(Root, "tests/Game.Tests/data", name);
 
+    /// <summary>
+    /// A reply folder made of the README start's (stubs/server) with a test case's own replies
+    /// (tests/Game.Tests/data/NAME) laid over it: the case holds only the replies that differ.
+    /// </summary>
+    public static string Over(string name)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-" + name + "-" + Environment.ProcessId);
+        foreach (string from in new[] { Path.Combine(Root, "stubs/server"), Data(name) })
+            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(dir, Path.GetRelativePath(from, f));
+                Directory.CreateDirectory(Path.GetDirectoryName(to)!);
+                File.Copy(f, to, true);
+            }
+        return dir;
+    }
+
     public static string Run(string serverDir, string script, string settings = "")
     {
         string config = new DirectoryInfo(TestDir).Parent!.Name;
