@@ -567,6 +567,9 @@ public abstract class UIClickEvent : MonoBehaviour
             case "SpeedUp":
                 UISystemManager.uiManager.battlerUI.ClickSpeedUp();
                 break;
+            case "replay":
+                _System.battle.StartCoroutine(_System.battle.SetPlayBack(transform.parent));
+                break;
             case "OK":
                 UIManager ui = UISystemManager.uiManager;
                 if (UISystemManager.uiManager.transform.FindChild("share_btn") != null)
