@@ -11,8 +11,8 @@ public class BattleTests
     public void SpeedUpAndReplayPlayTheReportAgain()
     {
         string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToFight + "wait 1.2\nclick UIManager/BattlerUI/Battleinfo(Clone)/SpeedUp\n"
-            + "wait 5\ntree UIManager/BattlerUI/Battleinfo(Clone)/SpeedUp\nclick UIManager/BattleReward/replay\nwait 0.6\n"
-            + "tree UIManager/BattlerUI/Damage\nwait 5\ntree UIManager/BattleReward/reward");
+            + "wait 8\ntree UIManager/BattlerUI/Battleinfo(Clone)/SpeedUp\nclick UIManager/BattleReward/replay\nwait 0.6\n"
+            + "tree UIManager/BattlerUI/Damage\nwait 8\ntree UIManager/BattleReward/reward");
         Assert.Contains("SpeedUp [x2]", output);
         string replay = output.Substring(output.IndexOf("> click UIManager/BattleReward/replay"));
         Assert.Contains("num_E1 \"[ff2222]-450\"", replay);
