@@ -20,6 +20,15 @@ public class BattleTests
     }
 
     [Fact]
+    public void TappingAFighterShowsItsBloodMoraleAndSkill()
+    {
+        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToFight + "wait 2\ntap Role\nwait 0.1\ntree UIManager/CombatWindow");
+        Assert.Contains("name \"[00aeef]Liu Bei\"", output);
+        Assert.Contains("t_blood \"1050/1200\"", output);
+        Assert.Contains("skillName \"橫掃千軍\"", output);
+    }
+
+    [Fact]
     public void LostFightOffersShortcutsToGetStronger()
     {
         string output = GameRun.Run(GameRun.Over("lostfight"), ToFight + "wait 5\ntree UIManager/BattleReward\nclick UIManager/BattleReward/lose/GD_BZ\nwait 1");
