@@ -27,7 +27,7 @@ public class CampaignTests
         Assert.Contains("3 \"臨\"", output);
         Assert.Contains("reward [Win]", output);
         Assert.Contains("Des \"經驗 +120 銀兩 +1500 聲望 +30 \"", output);
-        Assert.Contains("Label \"[00CC00]精煉鐵礦\"", output);
+        Assert.Contains("Label \"[00aeef]精煉鐵礦石\"", output);
         string back = output.Substring(output.IndexOf("> click UIManager/BattleReward/OK"));
         Assert.Contains("server <- Dungeons.getDungeonsPage {}", back);
         Assert.Contains("server <- Dungeons.getStrongHoldPage {\"mainid\":2}", back);
