@@ -18,7 +18,7 @@ namespace UnityEngine
     {
         static readonly string root = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly string[] textExtensions = { ".csv", ".txt", ".bytes" };
-        static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type> { { ".ogg", typeof(AudioClip) }, { ".png", typeof(Texture2D) } };
+        static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type> { { ".ogg", typeof(AudioClip) }, { ".png", typeof(Texture2D) }, { ".anim", typeof(EasyMotion2D.SpriteAnimationClip) } };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         public static Object Load(string path) { return Load(path, null); }
@@ -26,7 +26,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         // Resources/<path>.json -> prefab (GameObject, or its component when a component type is asked);
-        // .csv/.txt/.bytes -> TextAsset; .ogg/.png (blank placeholders) -> AudioClip/Texture2D; a typed load of art with no file -> a blank object of that type; else null.
+        // .csv/.txt/.bytes -> TextAsset; .ogg/.png/.anim (blank placeholders) -> AudioClip/Texture2D/sprite animation clip; a typed load of art with no file -> a blank object of that type; else null.
         public static Object Load(string path, Type type)
         {
             string file = System.IO.Path.Combine(root, path);

@@ -11,7 +11,7 @@ public class CampaignTests
     public void StrongholdFightPlaysToItsRewardAndReturnsToTheCity()
     {
         string output = GameRun.Run(Server, ToCity + "tree UIManager/Duplicate\nclick UIManager/Duplicate/InnerCity/Attack\nwait 1.2\n"
-            + "tree UIManager/BattlerUI/Damage\nwait 3\ntree UIManager/BattlerUI\nwait 2\ntree UIManager/BattlerUI/Damage\nwait 2\ntree UIManager/BattlerUI\nwait 4\ntree UIManager/BattleReward\n"
+            + "tree UIManager/BattlerUI/Damage\nwait 3\ntree UIManager/BattlerUI\nwait 2\ntree UIManager/BattlerUI/Damage\ntree BattleManager/Action/Enemy/1/RoleEffect\nwait 2\ntree UIManager/BattlerUI\nwait 4\ntree UIManager/BattleReward\n"
             + "click UIManager/BattleReward/OK\nwait 2");
         Assert.Contains("server <- Dungeons.getDungeonsPage {}", output);
         Assert.Contains("master \"Xu Huang\"", output);
@@ -23,6 +23,7 @@ public class CampaignTests
         Assert.Contains("round \"第2回合\"", output);
         Assert.Contains("3 \"月\"", output);
         Assert.Contains("num_E4 \"[ff2222]-180\"", output);
+        Assert.Contains("  Child_itselfBatttleEffect\n  5\n", output.Replace("\r", ""));
         Assert.Contains("head_left [jianying]", output);
         Assert.Contains("3 \"臨\"", output);
         Assert.Contains("reward [Win]", output);
