@@ -5,7 +5,8 @@ using Sfs2X.Entities.Data;
 /// The buttons of the campaign screen, chosen by GameObject name: a city of the map (named by its
 /// city id) opens its stages (InnerCity) and asks for the city page; the challenge entry opens its
 /// panel, whose buttons open the hero, elite and beast challenges; the hero dungeons and fire
-/// mountain entries open their screens; Close goes back to the main city.
+/// mountain entries open their screens; Close goes back to the main city. On the hero dungeons
+/// screen an item_N picks that hero, OneClick toggles the batch mode and HeroAttack attacks.
 /// </summary>
 public class DuplicateClick : MonoBehaviour
 {
@@ -32,10 +33,18 @@ public class DuplicateClick : MonoBehaviour
 		case "HeroDungeons":
 			ui.jump_to_ui(jump_type.FB_GGZJ);
 			break;
+		case "HeroAttack":
+			ui.heroDungeons.ClickAttack();
+			break;
+		case "OneClick":
+			ui.heroDungeons.ClickOneClick();
+			break;
 		case "FireHill":
 			UIManager.CreateAssestUnique("UI/Duplicate/FireHillFight", "FireHillFight", ui.transform, GameLayer.UI);
 			break;
 		default:
+			if (transform.name.StartsWith("item_"))
+				ui.heroDungeons.ClickItem(transform.name);
 			int id;
 			if (!int.TryParse(transform.name, out id))
 				return;
