@@ -20,6 +20,9 @@ public class InnerCityClick : MonoBehaviour {
                 this.Set_con_battle();
                 break;
             case "zhengji":
+                ClickZhengJi();
+                break;
+            case "buy_ration":
                 BuyRation();
                 break;
             case "Master":
