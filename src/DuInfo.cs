@@ -77,6 +77,8 @@ public class DuInfo : MonoBehaviour
         {
             time.enabled = true;
             clock.enabled = true;
+            StopAllCoroutines();
+            StartCoroutine(SetTime(info.remaintime));
         }
         else
         {
@@ -107,6 +109,8 @@ public class DuInfo : MonoBehaviour
         {
             time.enabled = true;
             clock.enabled = true;
+            StopAllCoroutines();
+            StartCoroutine(SetTime(p.remaintime));
         }
         else
         {

@@ -944,7 +944,8 @@ public class Duplicate : MonoBehaviour
 
     public void SetBuyRation(ISFSObject result)
     {
-        SetZhengJiJunLiang(result.GetInt("ration"));
+        curRation = result.GetInt("ration");
+        SetZhengJiJunLiang(curRation);
         UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("duplicate_text_buy_junliang_success"), 1);
        
     }

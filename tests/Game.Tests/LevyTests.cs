@@ -16,6 +16,7 @@ public class LevyTests
         Assert.Contains("  1\n    Num \"30\"\n    Time \"0\"\n  2\n    Num \"60\"\n    Time \"120\"", output);
         Assert.Contains("server <- Dungeons.putLevyRequest {\"levyid\":1}", output);
         Assert.Contains("cur \"70\"", output);
+        Assert.Contains("time \"0:1:28\"", output);
     }
 
     [Fact]
