@@ -163,17 +163,19 @@ public class Main_Info : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The forced guide is over: the weak guide starts at its first step and the tool bar is shown
-	/// in full.
+	/// The forced guide is over and its caller has loaded the weak guide: the weak guide goes to the
+	/// step the main data holds, as GameDate does when it loads one, and the tool bar shows the
+	/// opened features and the casino.
 	/// </summary>
 	public void StartWeakGuide()
 	{
-		WeakGuide.Setsteps((int)eWeakGuideType.eWeak_0);
+		WeakGuide.Setsteps(_System.gamedate.GetMainDate().newbieGuideWeakStageId);
 		SetShowMainUI();
 	}
 
 	/// <summary>
-	/// Shows the activity book button once the new-activity hint is closed.
+	/// The new-activity hint's book has flown to the tool bar (WeakClick.Change, just before the
+	/// hint closes): the activity book button shows.
 	/// </summary>
 	public void Show_NewActive()
 	{
