@@ -64,20 +64,25 @@ namespace UnityEngine
             return c;
         }
 
-        // Runs the routine up to its next yield.
+        // Runs the routine up to its next yield; a yielded coroutine that has already finished lets it go on at once.
         static void Step(Coroutine c)
+        {
+            while (StepOnce(c) is Coroutine k && k.done && c.wait == Wait.Poll) { }
+        }
+
+        static object StepOnce(Coroutine c)
         {
             bool more;
             try { more = c.routine.MoveNext(); }
-            catch (Exception e) { Messages.LogException(e); c.stopped = true; running.Remove(c); return; }
-            if (c.stopped) return;
+            catch (Exception e) { Messages.LogException(e); c.stopped = true; running.Remove(c); return null; }
+            if (c.stopped) return null;
             if (!more)
             {
                 c.done = true;
                 running.Remove(c);
                 foreach (var w in running.ToArray())
                     if (w.wait == Wait.Poll && ReferenceEquals(w.waitOn, c) && !w.stopped && !w.done) Step(w);
-                return;
+                return null;
             }
             object y = c.routine.Current;
             c.frame = Time.frame;
@@ -92,6 +97,7 @@ namespace UnityEngine
             }
             else if (y is IEnumerator nested) { c.waitOn = Start(c.owner, nested, null); if (c.waitOn != null) c.wait = Wait.Poll; }
             else if (y is Coroutine || y is WWW || y is AsyncOperation) { c.waitOn = y; c.wait = Wait.Poll; }
+            return c.waitOn;
         }
 
         static bool Ready(Coroutine c)

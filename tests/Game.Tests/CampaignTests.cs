@@ -10,9 +10,10 @@ public class CampaignTests
     [Fact]
     public void StrongholdFightPlaysToItsRewardAndReturnsToTheCity()
     {
-        string output = GameRun.Run(Server, ToCity + "tree UIManager/Duplicate\nclick UIManager/Duplicate/InnerCity/Attack\nwait 1.2\n"
-            + "tree UIManager/BattlerUI/Damage\nwait 3\ntree UIManager/BattlerUI\nwait 2\ntree UIManager/BattlerUI/Damage\ntree BattleManager/Action/Enemy/1/RoleEffect\nwait 2\ntree UIManager/BattlerUI\nwait 4\ntree UIManager/BattleReward\n"
-            + "click UIManager/BattleReward/OK\nwait 2");
+        // The battle view and the first enemy's effects, looked at every 0.2 s of the fight.
+        string watch = string.Concat(Enumerable.Repeat("wait 0.2\ntree UIManager/BattlerUI\ntree BattleManager/Action/Enemy/1/RoleEffect\n", 50));
+        string output = GameRun.Run(Server, ToCity + "tree UIManager/Duplicate\nclick UIManager/Duplicate/InnerCity/Attack\n" + watch
+            + "tree UIManager/BattleReward\nclick UIManager/BattleReward/OK\nwait 2");
         Assert.Contains("server <- Dungeons.getDungeonsPage {}", output);
         Assert.Contains("master \"Xu Huang\"", output);
         Assert.Contains("cur \"40\"", output);
