@@ -143,6 +143,9 @@ public class FriendManager : MonoBehaviour
 		if (box != null)
 			Destroy(box.gameObject);
 		m_chooseIndex = -1;
+		// The request list offers clear and agree-all, the recommend list ask-all and another batch.
+		UISystemManager.uiManager.set_enable(listUI.FindChild("Request"), m_type == List_Type.request, true);
+		UISystemManager.uiManager.set_enable(listUI.FindChild("Recommend"), m_type == List_Type.recommend, true);
 
 		List<FriendItem> list = CurrentList();
 		Transform tips = listUI.FindChild("NoFrindTips");
@@ -207,6 +210,9 @@ public class FriendManager : MonoBehaviour
 		box.transform.localScale = res.transform.localScale;
 		box.transform.localPosition = res.transform.localPosition;
 		box.transform.FindChild("name").GetComponent<UILabel>().text = f.name;
+		UISystemManager.uiManager.set_enable(box.transform.FindChild("Btn_Add_Friend"), m_type == List_Type.recommend, true);
+		UISystemManager.uiManager.set_enable(box.transform.FindChild("Btn_Agree"), m_type == List_Type.request, true);
+		UISystemManager.uiManager.set_enable(box.transform.FindChild("Btn_Refuse"), m_type == List_Type.request, true);
 		foreach (Transform btn in box.transform)
 		{
 			SendMessageToGameObject click = btn.GetComponent<SendMessageToGameObject>();

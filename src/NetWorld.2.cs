@@ -470,6 +470,9 @@ public partial class NetWorld : MonoBehaviour
             case "Friend.clearRequest":
                 OnFriendClearRequest(result);
                 break;
+            case "Friend.approveAddRequest":
+                OnFriendApproveAddRequest(result);
+                break;
         }
     }
     

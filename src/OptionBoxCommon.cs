@@ -1,8 +1,10 @@
 using UnityEngine;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The common player option box (UI/Common/Option_Box_Common), built by the Friend.getOptionInfo
-/// reply from the data UIManager.OptionBox saved.
+/// reply from the data UIManager.OptionBox saved. Its buttons report their names to ClickOption
+/// through SendMessageToGameObject.
 /// </summary>
 public class OptionBoxCommon : MonoBehaviour
 {
@@ -52,5 +54,35 @@ public class OptionBoxCommon : MonoBehaviour
 		UISystemManager.uiManager.set_enable(btnVisit, m_data.enableVisit, true);
 		UISystemManager.uiManager.set_enable(btnAddFriend, m_type == OptionType.show, true);
 		UISystemManager.uiManager.set_enable(btnDelete, m_type == OptionType.friend, true);
+	}
+
+	/// <summary>
+	/// Each button sends the Friend command its name tells of, about the player the box is for; any
+	/// button, Close included, ends the box.
+	/// </summary>
+	void ClickOption(string btnName)
+	{
+		SFSObject param = new SFSObject();
+		param.PutInt("friendUserId", m_data.userId);
+		param.PutInt("friendRoleId", m_data.roleId);
+		switch (btnName)
+		{
+			case "Btn_Add_Friend":
+				_System.netWorld.Sendqestion("Friend.sendAddRequest", param, false);
+				break;
+			case "Btn_Delete":
+				_System.netWorld.Sendqestion("Friend.deleteFriend", param, false);
+				break;
+			case "Btn_Chat":
+				_System.netWorld.Sendqestion("Friend.chatToUser", param, false);
+				break;
+			case "Btn_Visit":
+				_System.netWorld.Sendqestion("Friend.visitFriend", param, false);
+				break;
+			case "Btn_Compare":
+				_System.netWorld.Sendqestion("Friend.compareHero", param, false);
+				break;
+		}
+		Destroy(gameObject);
 	}
 }
