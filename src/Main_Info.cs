@@ -163,13 +163,15 @@ public class Main_Info : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The forced guide is over: the weak guide starts at its first step and the tool bar is shown
-	/// in full.
+	/// The forced guide is over: the weak guide starts at its first step, the tool bar is shown in
+	/// full, and the lucky tree the town skipped during the forced guide is asked for
+	/// (UIManager.NoviceProcessEnd).
 	/// </summary>
 	public void StartWeakGuide()
 	{
 		WeakGuide.Setsteps((int)eWeakGuideType.eWeak_0);
 		SetShowMainUI();
+		UISystemManager.uiManager.NoviceProcessEnd();
 	}
 
 	/// <summary>

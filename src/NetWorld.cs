@@ -183,8 +183,8 @@ public partial class NetWorld : MonoBehaviour
         // The loading screen is removed whether or not the login data reports success.
         _System.loadRes.DestryMain();
         Sfs2X.Entities.Data.SFSObject enoug = (Sfs2X.Entities.Data.SFSObject)evt.Params["data"];
-        // On success, an existing role goes straight to the main scene; otherwise the role
-        // creation screen is loaded.
+        // On success, an existing role goes straight to the main scene; otherwise the intro
+        // story is loaded, whose go button opens the role creation screen.
         if (enoug.GetBool("success"))
         {
 			string mac = enoug.GetUtfString("userAccount");
@@ -205,7 +205,7 @@ public partial class NetWorld : MonoBehaviour
         else
         {
             UISwitchLoading.StartLoading();
-            StartCoroutine(_System.loadRes.LoadChooseRole());
+            StartCoroutine(LoadStory());
         }
     }
 

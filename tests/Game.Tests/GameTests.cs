@@ -21,7 +21,7 @@ public class GameTests
     [Fact]
     public void NewAccountCreatesItsRole()
     {
-        string output = GameRun.Run(GameRun.Data("newrole"), ToGame + "click UIManager/ChooseServer/Confirm\nwait 2\n"
+        string output = GameRun.Run(GameRun.Data("newrole"), ToGame + "click UIManager/ChooseServer/Confirm\nwait 2\nclick UIManager/Story/go\nwait 1\n"
             + "click UIManager/ChooseRole/heads/js_n\ninput UIManager/ChooseRole/NameInput Sun Shang\nwait 1\n"
             + "tree UIManager/ChooseRole/Des\nclick UIManager/ChooseRole/StartGo\nwait 3\ntree UIManager/Main_UI/head/name");
         Assert.Contains("server <- User.createUserRoleInfo {}", output);
@@ -35,7 +35,7 @@ public class GameTests
     public void ChoosingOnePortraitThenTheOtherCreatesTheLastChosen()
     {
         // The screen opens on jk_n (Role2); each switch swaps Role and Role2 when the portraits' tween ends.
-        string output = GameRun.Run(GameRun.Data("newrole"), ToGame + "click UIManager/ChooseServer/Confirm\nwait 2\n"
+        string output = GameRun.Run(GameRun.Data("newrole"), ToGame + "click UIManager/ChooseServer/Confirm\nwait 2\nclick UIManager/Story/go\nwait 1\n"
             + "click UIManager/ChooseRole/heads/jk\nwait 2\nclick UIManager/ChooseRole/heads/js_n\nwait 2\nclick UIManager/ChooseRole/heads/jk\nwait 2\n"
             + "tree UIManager/ChooseRole/Des\nclick UIManager/ChooseRole/StartGo\nwait 1");
         Assert.Contains("Des \"Swordsman: strong in close combat.\"", output);
