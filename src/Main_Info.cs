@@ -164,11 +164,9 @@ public class Main_Info : MonoBehaviour
 
 	/// <summary>
 	/// The forced guide is over and its caller has loaded the weak guide: the weak guide goes to the
-	/// step the main data holds, as GameDate does when it loads one, and the tool bar shows the
-	/// opened features and the casino.
-	/// The forced guide is over: the weak guide starts at its first step, the tool bar is shown in
-	/// full, and the lucky tree the town skipped during the forced guide is asked for
-	/// (UIManager.NoviceProcessEnd).
+	/// step the main data holds, as GameDate does when it loads one, the tool bar shows the opened
+	/// features and the casino, and the lucky tree the town skipped during the forced guide is asked
+	/// for (UIManager.NoviceProcessEnd).
 	/// </summary>
 	public void StartWeakGuide()
 	{
