@@ -130,7 +130,8 @@ public class NoticeManager : MonoBehaviour {
                 icon_new.enabled = isnew;
                 if (NetWorld.ingame == true)
                 {
-                    set_effect(i);
+                    // The button follows row 0, the row that set_tx(0) selects below.
+                    set_effect(0);
                 }
                 
             }
