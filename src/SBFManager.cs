@@ -381,8 +381,8 @@ public class SBFManager : MonoBehaviour
 
 	/// <summary>
 	/// Fills the bag window BB_UI/BB_list/Panel with one "RoleHead_b" card per item: the first card
-	/// is the pattern, more are cloned from it and spare ones are removed. Each card's SBFClick
-	/// carries the item's myToolId and its "equip/equip" sprite shows the item.
+	/// is the pattern, more are cloned from it, spare ones are removed and the grid lays them out.
+	/// Each card's SBFClick carries the item's myToolId and its "equip/equip" sprite shows the item.
 	/// </summary>
 	public void SetBBDate(Dictionary<int, CitemInfo> _list)
 	{
@@ -409,6 +409,7 @@ public class SBFManager : MonoBehaviour
 		}
 		for (int j = panel.childCount - 1; j >= i; j--)
 			Destroy(panel.GetChild(j).gameObject);
+		panel.GetComponent<UIGrid>().repositionNow = true;
 	}
 	#endregion
 }

@@ -8,9 +8,11 @@ namespace UnityEngine
         internal static bool inFrame, endOfFrame;
 
         /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invokes, LateUpdate,
-        /// end-of-frame coroutines, deferred Destroy, pending level load.</summary>
+        /// end-of-frame coroutines, deferred Destroy, pending level load. A Destroy asked by console
+        /// input between frames is done first, as Unity does it at the end of the input's frame.</summary>
         public static void Frame()
         {
+            Scene.ProcessDestroys();
             inFrame = true;
             endOfFrame = false;
             Time.frame++;
