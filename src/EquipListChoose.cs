@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A choosable item list (BB_list, baoshi_list): cards under Panel, the first card being the
-/// pattern, and a highlight that follows the chosen card. The cards' click scripts (SBFClick,
-/// YSTClick) call SetChooseRolePos; choose_item is the chosen card.
+/// pattern, and a highlight that follows the chosen card. The cards' click scripts (SBFClick in
+/// the blacksmith, YSTClick in the jade hall) call SetChooseRolePos; choose_item is the chosen card.
 /// </summary>
 public class EquipListChoose : MonoBehaviour
 {
@@ -28,7 +28,19 @@ public class EquipListChoose : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fills one "Baoshi_role" card per jewel (SBFClick id = myToolId, icon, count), one card per
+	/// Binds a card to an item id through whichever click script it carries.
+	/// </summary>
+	static void SetCardId(Transform card, int id)
+	{
+		SBFClick sbf = card.GetComponent<SBFClick>();
+		if (sbf != null)
+			sbf.SetId(id);
+		else
+			card.GetComponent<YSTClick>().SetId(id);
+	}
+
+	/// <summary>
+	/// Fills one "Baoshi_role" card per jewel (click id = myToolId, icon, count), one card per
 	/// fixed update so a long list does not stall a frame; the first card is chosen.
 	/// </summary>
 	public IEnumerator SetEquipCount_baoshi_cost(Dictionary<int, CitemInfo> _list)
@@ -49,7 +61,7 @@ public class EquipListChoose : MonoBehaviour
 				card.localPosition = copy.localPosition;
 				card.name = copy.name;
 			}
-			card.GetComponent<SBFClick>().SetId(item.myToolId);
+			SetCardId(card, item.myToolId);
 			UISprite icon = card.FindChild("equip").FindChild("equip").GetComponent<UISprite>();
 			icon.spriteName = _System.dateBase.toolinfo[item.toolIndexName].tu_name;
 			icon.enabled = true;
@@ -73,7 +85,7 @@ public class EquipListChoose : MonoBehaviour
 		for (int j = panel.childCount - 1; j > 0; j--)
 			Destroy(panel.GetChild(j).gameObject);
 		Transform copy = panel.GetChild(0);
-		copy.GetComponent<SBFClick>().SetId(-1);
+		SetCardId(copy, -1);
 		copy.FindChild("equip").FindChild("equip").GetComponent<UISprite>().enabled = false;
 		copy.FindChild("num").GetComponent<UILabel>().text = string.Empty;
 		choose_item = null;

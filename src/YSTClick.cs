@@ -1,10 +1,12 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 /// <summary>
-/// Buttons of the jade hall (YST) drilling (DK_UI) and inlay (XQ_UI) pages, told apart by
-/// GameObject name: hero heads, the hero's four equipment slots, bag equipment and the two drill
-/// buttons. Nothing happens unless the jade hall is open.
+/// Buttons of the jade hall (YST), told apart by GameObject name: the DK, XQ and HC tabs, hero
+/// heads (drilling, inlay and divine weapon pages), the hero's four equipment slots, the bag
+/// button and bag equipment, the two drill buttons, and the compound page's gems and compound
+/// button. Nothing happens unless the jade hall is open.
 /// </summary>
 public class YSTClick : MonoBehaviour
 {
@@ -29,6 +31,27 @@ public class YSTClick : MonoBehaviour
 			return;
 		switch (transform.name)
 		{
+			case "DK":
+				yst.Click_DK();
+				break;
+			case "XQ":
+				yst.Click_XQ();
+				break;
+			case "HC":
+				yst.Click_HC();
+				break;
+			case "BB_UI":
+				UISystemManager.uiManager.GetLoadUI(yst.name, yst.transform, "BB_UI");
+				yst.SendToolList("TOOL_TYPE_EQUIPMENT");
+				break;
+			case "Baoshi_role":
+				if (id == -1)
+					return;
+				ChooseJewel(yst);
+				break;
+			case "hecheng":
+				Compound();
+				break;
 			case "RoleHead":
 				if (id == -1)
 					return;
@@ -79,6 +102,12 @@ public class YSTClick : MonoBehaviour
 	void ChooseRole(YSTManager yst)
 	{
 		transform.parent.parent.GetComponent<WJ_head_List>().Set_Head_Choose(transform);
+		SBManager sb = InParents<SBManager>();
+		if (sb != null)
+		{
+			sb.GetHeroInfo(id);
+			return;
+		}
 		heroequip eq = yst.get_eqlist()[id];
 		DKManager dk = InParents<DKManager>();
 		if (dk != null)
@@ -155,6 +184,35 @@ public class YSTClick : MonoBehaviour
 			xq.set_choose_info(item);
 		}
 		LoadEquip(yst, item);
+	}
+
+	/// <summary>
+	/// A gem of the compound list: it is chosen, the compound button keeps its id, its stock
+	/// fills the four slots and the server tells what compounding it gives.
+	/// </summary>
+	void ChooseJewel(YSTManager yst)
+	{
+		transform.parent.parent.GetComponent<EquipListChoose>().SetChooseRolePos(transform);
+		HCManager hc = yst.hc();
+		hc.transform.FindChild("hecheng").GetComponent<YSTClick>().SetId(id);
+		hc.Setbaoshi_info(yst.getitem_yushi(id));
+		SFSObject send = new SFSObject();
+		send.PutInt("myToolId", id);
+		_System.netWorld.Sendqestion("Jade.compoundJade", send, false);
+	}
+
+	/// <summary>
+	/// Compounds the chosen gem; nothing is sent while fewer than five are held (canhecheng).
+	/// </summary>
+	void Compound()
+	{
+		HCManager hc = transform.parent.GetComponent<HCManager>();
+		if (id == -1 || !hc.canhecheng)
+			return;
+		SFSObject send = new SFSObject();
+		send.PutInt("myToolId", id);
+		_System.netWorld.Sendqestion("Jade.confirmCompoundJade", send, false);
+		hc.canhecheng = false;
 	}
 
 	/// <summary>

@@ -132,7 +132,7 @@ public class YSTManager : MonoBehaviour
 	/// <summary>
 	/// Asks for the bag items of one kind; the reply (Jade.getToolList) fills the lists.
 	/// </summary>
-	void SendToolList(string _type)
+	public void SendToolList(string _type)
 	{
 		SFSObject obj = new SFSObject();
 		obj.PutUtfString("toolType", _type);
@@ -193,7 +193,8 @@ public class YSTManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps the bag equipment and redraws the bag window when it is open.
+	/// Keeps the bag equipment and redraws the bag window when it is open: one "RoleHead_b" card
+	/// per item, cloned from the first and laid out by the panel's grid.
 	/// </summary>
 	public void set_have_equip(Dictionary<int, CitemInfo> _list)
 	{
@@ -223,11 +224,23 @@ public class YSTManager : MonoBehaviour
 		}
 		for (int j = panel.childCount - 1; j >= i; j--)
 			Destroy(panel.GetChild(j).gameObject);
+		panel.GetComponent<UIGrid>().repositionNow = true;
 	}
 
 	public void set_jewellist(Dictionary<int, CitemInfo> _list)
 	{
 		jewellist = _list;
+	}
+
+	/// <summary>
+	/// Gem of the compound list by its myToolId (the list's keys are not always tool ids).
+	/// </summary>
+	public CitemInfo getitem_yushi(int _id)
+	{
+		foreach (CitemInfo item in jewellist.Values)
+			if (item.myToolId == _id)
+				return item;
+		return null;
 	}
 
 	public Dictionary<int, CitemInfo> get_numjewellist()
