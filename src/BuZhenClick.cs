@@ -16,12 +16,6 @@ public class BuZhenClick : MonoBehaviour
 
 	private BuZhenManager.ListType listType = BuZhenManager.ListType.buzhen;
 
-	/// <summary>
-	/// Static because the drag starts on one item and drops on another.
-	/// </summary>
-	static BuZhenClick dragFrom;
-	static bool isDragging;
-
 	public void SetListType(BuZhenManager.ListType type)
 	{
 		listType = type;
@@ -53,30 +47,29 @@ public class BuZhenClick : MonoBehaviour
 			Manager.SetChoosePos(RoleId.ToString());
 	}
 
+	/// <summary>
+	/// A press on a hero shows its head under the finger until the release.
+	/// </summary>
 	void OnPress(bool isPressed)
 	{
-		isDragging = isPressed && RoleId != -1;
-		if (isPressed)
-			dragFrom = null;
-		else if (Drag != null)
-			Drag.SetAtlas();
-	}
-
-	void OnDrag()
-	{
-		if (!isDragging || dragFrom == this)
+		if (Drag == null)
 			return;
-		dragFrom = this;
+		if (!isPressed || RoleId == -1)
+		{
+			Drag.SetAtlas();
+			return;
+		}
 		// A slot shows its hero as its first child, a list item in its "head" child.
 		UISprite icon = listType == BuZhenManager.ListType.genera ? transform.FindChild("head").GetComponent<UISprite>() : transform.GetChild(0).GetComponent<UISprite>();
-		if (Drag != null)
-			Drag.SetAtlas(transform, icon.atlas, icon.spriteName);
+		Drag.SetAtlas(transform, icon.atlas, icon.spriteName);
 	}
 
-	void OnDrop()
+	/// <summary>
+	/// NGUI's drop: drag is the object the finger brought here.
+	/// </summary>
+	void OnDrop(GameObject drag)
 	{
-		BuZhenClick from = dragFrom;
-		dragFrom = null;
+		BuZhenClick from = drag == null ? null : drag.GetComponent<BuZhenClick>();
 		if (from == null || from == this || from.RoleId == -1)
 			return;
 		Buzhen_List slots = Slots;

@@ -8,10 +8,6 @@ using Sfs2X.Entities.Data;
 public class GDClick : MonoBehaviour
 {
 	/// <summary>
-	/// Hero chosen on the generals page, the one bag equipment is put on.
-	/// </summary>
-	static int chooseHeroId;
-	/// <summary>
 	/// Bag equipment picked by the first tap; a second tap on it equips it.
 	/// </summary>
 	static int chooseToolId = -1;
@@ -37,14 +33,14 @@ public class GDClick : MonoBehaviour
 				if (id == -1)
 					return;
 				transform.parent.parent.GetComponent<WJ_head_List>().Set_Head_Choose(transform);
-				chooseHeroId = id;
+				gd.ShowHero(id);
 				chooseToolId = -1;
 				break;
 			case "RoleHead_b":
-				ChooseEquip();
+				ChooseEquip(gd);
 				break;
 			case "lingqu":
-				_System.netWorld.SendQuestionScenceInfo("Palace.getSalaryReply", false, true);
+				_System.netWorld.SendQuestionScenceInfo("Palace.getSalaryReply");
 				break;
 			case "qiangzheng":
 				Fenglu().More_Qiangzheng();
@@ -55,10 +51,10 @@ public class GDClick : MonoBehaviour
 				break;
 			case "Shengguan_UI":
 				UISystemManager.uiManager.GetLoadUI(gd.transform.name, gd.transform, "Shengguan_UI", false);
-				_System.netWorld.SendQuestionScenceInfo("Palace.getPostionPage", false, true);
+				_System.netWorld.SendQuestionScenceInfo("Palace.getPostionPage");
 				break;
 			case "Shengguan":
-				_System.netWorld.SendQuestionScenceInfo("Palace.getUpgradeReply", false, true);
+				_System.netWorld.SendQuestionScenceInfo("Palace.getUpgradeReply");
 				break;
 			case "black":
 				// Shengguan_UI/_Shengguan_UI/black: closes the rank-up window.
@@ -71,10 +67,10 @@ public class GDClick : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The first tap marks the bag slot, a second tap on the same slot puts the equipment on the
-	/// chosen hero.
+	/// The first tap marks the bag slot and shows the item's tip, a second tap on the same slot puts
+	/// the equipment on the chosen hero.
 	/// </summary>
-	void ChooseEquip()
+	void ChooseEquip(GDManager gd)
 	{
 		if (id == -1)
 			return;
@@ -82,11 +78,12 @@ public class GDClick : MonoBehaviour
 		{
 			chooseToolId = id;
 			transform.parent.parent.GetComponent<WJ_Bag_List_Manager>().Set_Bag_Choose(transform.localPosition);
+			gd.ShowTip(id);
 			return;
 		}
 		chooseToolId = -1;
 		SFSObject obj = new SFSObject();
-		obj.PutInt("heroId", chooseHeroId);
+		obj.PutInt("heroId", gd.cur_hero_id);
 		obj.PutInt("myToolId", id);
 		_System.netWorld.Sendqestion("Palace.changeEquip", obj, false);
 	}

@@ -20,8 +20,10 @@ public class GDManager : MonoBehaviour
 	Dictionary<int, CHero> hero_list = new Dictionary<int, CHero>();
 	Dictionary<int, heroequip> equip_list = new Dictionary<int, heroequip>();
 	Dictionary<int, CitemInfo> equiplist = new Dictionary<int, CitemInfo>();
-	// Hero whose model the generals page shows.
-	int cur_hero_id = -1;
+	/// <summary>
+	/// Hero the generals page shows; bag equipment is put on it.
+	/// </summary>
+	public int cur_hero_id = -1;
 
 	void Awake()
 	{
@@ -43,10 +45,11 @@ public class GDManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes the shown page and any rank-up or tip window opened over it.
+	/// Removes the shown page, the hero model it shows and any rank-up or tip window opened over it.
 	/// </summary>
 	public void DeleteObject()
 	{
+		close_show();
 		if (cur_page != null)
 			UISystemManager.uiManager.DestroyResources(cur_page.gameObject);
 		cur_page = null;
@@ -89,6 +92,7 @@ public class GDManager : MonoBehaviour
 		bz.SetGeneraList(_list, _pos);
 		bz.SetMaxWarCount(_max);
 		bz.SetBuZhenList(_pos);
+		bz.get_speed();
 	}
 
 	/// <summary>
@@ -134,12 +138,44 @@ public class GDManager : MonoBehaviour
 			if (i == _index)
 			{
 				heads.Set_Head_Choose(heads.list_panel.GetChild(i));
-				cur_hero_id = id;
-				ReloadShow();
+				ShowHero(id);
 				break;
 			}
 			i++;
 		}
+	}
+
+	/// <summary>
+	/// Shows a hero: its equipment in the page's slots "equip/1".."4" (weapon, armour, two
+	/// jewels) and its model.
+	/// </summary>
+	public void ShowHero(int id)
+	{
+		cur_hero_id = id;
+		heroequip h;
+		Transform slots = transform.FindChild("General_UI/equip");
+		if (slots == null || !equip_list.TryGetValue(id, out h))
+			return;
+		for (int i = 1; i < 5; i++)
+		{
+			UISprite icon = slots.FindChild(i.ToString()).GetComponent<UISprite>();
+			icon.enabled = h.equipments[i] != null;
+			if (icon.enabled)
+				icon.spriteName = _System.dateBase.toolinfo[h.equipments[i].toolIndexName].tu_name;
+		}
+		ReloadShow();
+	}
+
+	/// <summary>
+	/// Opens the item tip ("windows") for a bag equipment.
+	/// </summary>
+	public void ShowTip(int myToolId)
+	{
+		equip_save = equiplist[myToolId];
+		Transform old = transform.FindChild("windows");
+		if (old != null)
+			UISystemManager.uiManager.DestroyResources(old.gameObject);
+		UISystemManager.uiManager.GetLoadWondows("Ground/windows", transform);
 	}
 
 	/// <summary>
@@ -177,40 +213,38 @@ public class GDManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reply of an equipment change: the hero's slots ("heroId", "equipments" keyed "1".."4") and
-	/// the bag ("toolList") are taken over and the generals page is redrawn.
+	/// Reply of an equipment change, laid out as the hero page's: the heroes ("heroList", each with
+	/// "heroId" and its slots "equipments" keyed "1".."4") and the bag ("toolList"). The chosen
+	/// hero stays chosen.
 	/// </summary>
 	public void Set_change_equip_info(ISFSObject _result)
 	{
-		if (_result.ContainsKey("equipments"))
+		ISFSArray heroes = _result.GetSFSArray("heroList");
+		for (int n = 0; n < heroes.Count; n++)
 		{
 			heroequip h;
-			cur_hero_id = _result.GetInt("heroId");
-			if (equip_list.TryGetValue(cur_hero_id, out h))
+			ISFSObject hero = heroes.GetSFSObject(n);
+			if (!equip_list.TryGetValue(hero.GetInt("heroId"), out h))
+				continue;
+			ISFSObject eq = hero.GetSFSObject("equipments");
+			for (int i = 1; i < 5; i++)
 			{
-				ISFSObject eq = _result.GetSFSObject("equipments");
-				for (int i = 1; i < 5; i++)
-				{
-					ISFSObject item = eq.GetSFSObject(i.ToString());
-					h.equipments[i] = item == null ? null : _System.netWorld.getb_item(item);
-				}
+				ISFSObject item = eq.GetSFSObject(i.ToString());
+				h.equipments[i] = item == null ? null : _System.netWorld.getb_item(item);
 			}
 		}
-		if (_result.ContainsKey("toolList"))
+		Dictionary<int, CitemInfo> bag = new Dictionary<int, CitemInfo>();
+		ISFSArray tools = _result.GetSFSArray("toolList");
+		for (int i = 0; i < tools.Count; i++)
 		{
-			Dictionary<int, CitemInfo> bag = new Dictionary<int, CitemInfo>();
-			ISFSArray tools = _result.GetSFSArray("toolList");
-			for (int i = 0; i < tools.Count; i++)
-			{
-				CitemInfo item = _System.netWorld.getb_item(tools.GetSFSObject(i));
-				bag[item.myToolId] = item;
-			}
-			equiplist = bag;
+			CitemInfo item = _System.netWorld.getb_item(tools.GetSFSObject(i));
+			bag[item.myToolId] = item;
 		}
+		equiplist = bag;
 		Transform page = transform.FindChild("General_UI");
 		if (page != null)
 			page.GetComponentInChildren<WJ_Bag_List_Manager>().Set_bg_list(equiplist);
-		ReloadShow();
+		ShowHero(cur_hero_id);
 	}
 	#endregion
 
@@ -253,13 +287,16 @@ public class GDManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Salary reply: the salary button stays usable only while "CanGetSalary" is true.
+	/// Salary reply: the salary button stays usable only while "CanGetSalary" is true; the money
+	/// shows the salary taken.
 	/// </summary>
 	public void SetLingqu(ISFSObject _result)
 	{
 		FengluUI page = fenglu();
-		if (page != null)
-			page.SetLingqu(_result.GetBool("CanGetSalary"));
+		if (page == null)
+			return;
+		page.SetLingqu(_result.GetBool("CanGetSalary"));
+		page.Setmoney();
 	}
 
 	public void QZ_Event(FLManager.QZDate _data)
@@ -271,7 +308,8 @@ public class GDManager : MonoBehaviour
 
 	/// <summary>
 	/// Fills the rank-up window: the GZManager in Shengguan_UI names the label groups ("current" and
-	/// "after") and their position, reputation, effect and coin labels.
+	/// "after") and their position, reputation, effect and coin labels. The salary page shows the
+	/// current position.
 	/// </summary>
 	public void SetShengGuanUI(SGMannager.SGDate _data)
 	{
@@ -289,6 +327,9 @@ public class GDManager : MonoBehaviour
 		aft.FindChild(gz.aft_sw).GetComponent<UILabel>().text = _data.NextReputation.ToString();
 		aft.FindChild(gz.aft_sx).GetComponent<UILabel>().text = _data.NextMsg;
 		aft.FindChild(gz.aft_jb).GetComponent<UILabel>().text = _data.NextCoin.ToString();
+		FengluUI page = fenglu();
+		if (page != null)
+			page.zhiwei.text = _data.CurPostion;
 	}
 	#endregion
 }

@@ -26,15 +26,24 @@ public class TabItem_h : MonoBehaviour
         {
             return;
         }
-        Transform screen = manager.transform;
-        if (uiName != string.Empty)
-        {
-            screen.SendMessage("DeleteObject", SendMessageOptions.DontRequireReceiver);
-            UISystemManager.uiManager.GetLoadUI(screen.name, screen, uiName, false);
-        }
+        LoadPage();
         if (request != string.Empty)
         {
-            _System.netWorld.SendQuestionScenceInfo(request, false, true);
+            _System.netWorld.SendQuestionScenceInfo(request);
         }
+    }
+
+    /// <summary>
+    /// Puts this tab's page in place of the screen's current one.
+    /// </summary>
+    public void LoadPage()
+    {
+        if (uiName == string.Empty)
+        {
+            return;
+        }
+        Transform screen = manager.transform;
+        screen.SendMessage("DeleteObject", SendMessageOptions.DontRequireReceiver);
+        UISystemManager.uiManager.GetLoadUI(screen.name, screen, uiName, false);
     }
 }

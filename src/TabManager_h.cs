@@ -12,6 +12,19 @@ public class TabManager_h : MonoBehaviour
     int current = -1;
 
     /// <summary>
+    /// A screen opened without a jump that chose a tab shows its first tab's page; the opener has
+    /// sent its request.
+    /// </summary>
+    void Start()
+    {
+        if (current == -1)
+        {
+            set_first(0);
+            tabs[0].LoadPage();
+        }
+    }
+
+    /// <summary>
     /// The last child of screen whose name is one of its tab pages; null when no page is shown.
     /// </summary>
     public static Transform FindPage(Transform screen, string[] pages)
