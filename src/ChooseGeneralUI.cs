@@ -50,6 +50,9 @@ public class ChooseGeneralUI : MonoBehaviour
 		Transform panel = GetComponentInChildren<ChooseGeneral_list>().transform.FindChild("Panel");
 		Transform copy = panel.GetChild(0);
 		int have = panel.childCount;
+		// An empty list hides the last head and the details, so nothing is left to recruit.
+		copy.gameObject.SetActive(list.Count > 0);
+		transform.FindChild("info").gameObject.SetActive(list.Count > 0);
 		copy.GetComponent<DJTClick>().SetId(-1);
 		string[] colors = _System.pubElemt.GetCol();
 		int n = 0;

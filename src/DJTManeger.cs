@@ -51,12 +51,18 @@ public class DJTManeger : MonoBehaviour
 
 	/// <summary>
 	/// A page loaded after DeleteObject becomes the current one at the end of the frame, so a
-	/// page loaded just before DeleteObject (as the jumps do) is not the one deleted.
+	/// page loaded just before DeleteObject (as the jumps do) is not the one deleted. The new page
+	/// shows the lists kept here at once, as the tabs send no request for them.
 	/// </summary>
 	void LateUpdate()
 	{
+		if (cur_page != null)
+			return;
+		cur_page = FindPage();
 		if (cur_page == null)
-			cur_page = FindPage();
+			return;
+		cur_page.SendMessage("UpdateRoleDate", true, SendMessageOptions.DontRequireReceiver);
+		cur_page.SendMessage("SetChooseList", choose_list, SendMessageOptions.DontRequireReceiver);
 	}
 
 	Transform FindPage()
