@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The "my guild" page under ArmyGroup. ArmyGroup parses the Legion.* replies and hands the data
 /// here; this page passes it to the child screen that shows it (ActivitieUI, members, log, audit,
-/// offering god, money tree).
+/// offering god, money tree). ActivitieUI, the guild's main menu, is always there; the other pages
+/// open over it under this object, one at a time (ShowPage).
 /// </summary>
 public class MyArmyGroup : MonoBehaviour
 {
@@ -26,6 +27,43 @@ public class MyArmyGroup : MonoBehaviour
 	private string log = "LogUI";
 	[SerializeField]
 	private string audit = "AuditUI";
+
+	Transform page;
+
+	/// <summary>
+	/// A page button's click: its SendMessageToGameObject names the button.
+	/// </summary>
+	public void OpenPage(string button)
+	{
+		switch (button)
+		{
+			case "Members":
+				ShowPage(members, "Legion.getLegionMemberList");
+				break;
+			case "Audit":
+				ShowPage(audit, "Legion.getLegionApplyList");
+				break;
+			case "Log":
+				ShowPage(log, "Legion.getLegionLogList");
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Closes the page open before and loads pageName (a prefab under UI/ArmyGroup/) under this
+	/// object; command, when not empty, asks for its data, which ArmyGroup hands back through this
+	/// class. The page already open is left as it is.
+	/// </summary>
+	public void ShowPage(string pageName, string command)
+	{
+		if (page != null && page.name == pageName)
+			return;
+		if (page != null)
+			Destroy(page.gameObject);
+		page = UISystemManager.uiManager.GetLoadUI("ArmyGroup", transform, pageName);
+		if (command != string.Empty)
+			_System.netWorld.SendQuestionScenceInfo(command);
+	}
 
 	T GetChildScreen<T>(string childName) where T : Component
 	{

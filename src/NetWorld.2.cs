@@ -172,6 +172,7 @@ public partial class NetWorld : MonoBehaviour
             case "Legion.getLegionMemberList":
                 SetgetLegionMemberList(result);
                 break;
+            case "Legion.selectAutoApproveApply":
             case "Legion.getLegionApplyList":
                 SetgetLegionApplyList(result);
                 break;
