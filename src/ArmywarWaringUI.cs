@@ -8,6 +8,7 @@ using Sfs2X.Entities.Data;
 /// The army war's fighting panel (Armywar/Waring_UI), twin of LegionResourceWarWaringUI for the
 /// LegionWar.* commands. While choosing it lists the rivals (Choose_List, ArmywarDragList);
 /// afterwards it lists the round's fights (War_Record_List, ArmywarDragListResult).
+/// Its rank tabs ask for the legion and personal rankings, shown by ArmywarManager.
 /// </summary>
 public class ArmywarWaringUI : MonoBehaviour
 {
@@ -70,6 +71,11 @@ public class ArmywarWaringUI : MonoBehaviour
 	/// warId to index in m_chooseList, which is also the number in the row name.
 	/// </summary>
 	Dictionary<int, int> m_mapWaringIdToPos = new Dictionary<int, int>();
+
+	/// <summary>
+	/// The BeSelected overlay of the rival list last made.
+	/// </summary>
+	Transform m_beSelected;
 
 	public void SetBasicDataFromSfs(ISFSObject result)
 	{
@@ -151,13 +157,15 @@ public class ArmywarWaringUI : MonoBehaviour
 		if (content == null)
 			return;
 
+		// The old list goes at the end of the frame, so the new one is made without the name check.
 		ArmywarManager.ClearChild(content);
 		string listName = m_choosing ? "Choose_List" : "War_Record_List";
-		Transform choose = UIManager.CreateAssestUnique("UI/Armywar/" + listName, listName, content, GameLayer.UI);
+		Transform choose = UIManager.CreateAssestUnique("UI/Armywar/" + listName, string.Empty, content, GameLayer.UI);
 		Transform list = choose.FindChild("List");
 		if (m_choosing)
 		{
 			list.GetComponent<ArmywarDragList>().SetList(m_chooseList);
+			m_beSelected = choose.FindChild("BeSelected");
 			SetBeChoosedStatus(m_chooseStatus);
 		}
 		else
@@ -181,6 +189,16 @@ public class ArmywarWaringUI : MonoBehaviour
 			// The next state arrives as a legionWarRequest push, which clears the loading mask.
 			_System.netWorld.SetLoading(true);
 		}
+	}
+
+	public void GetArmyRankList()
+	{
+		_System.netWorld.SendQuestionScenceInfo("LegionWar.getLegionWarLegionRanking");
+	}
+
+	public void GetPersonalRankList()
+	{
+		_System.netWorld.SendQuestionScenceInfo("LegionWar.getLegionWarPersonalRanking");
 	}
 
 	public void GetChooseList()
@@ -279,14 +297,10 @@ public class ArmywarWaringUI : MonoBehaviour
 	/// </summary>
 	void SetBeChoosedStatus(int state)
 	{
-		if (state != 1)
+		if (state != 1 || m_beSelected == null)
 			return;
-		Transform content = transform.FindChild("Content");
-		if (content == null || (content = content.FindChild("Choose_Content")) == null || (content = content.FindChild("Choose_List")) == null)
-			return;
-		Transform beSelected = content.FindChild("BeSelected");
-		beSelected.GetComponent<BoxCollider>().enabled = true;
-		beSelected.FindChild("bg").GetComponent<UISprite>().enabled = true;
-		beSelected.FindChild("bg").GetComponent<UISprite>().spriteName = "be_selected";
+		m_beSelected.GetComponent<BoxCollider>().enabled = true;
+		m_beSelected.FindChild("bg").GetComponent<UISprite>().enabled = true;
+		m_beSelected.FindChild("bg").GetComponent<UISprite>().spriteName = "be_selected";
 	}
 }
