@@ -41,16 +41,22 @@ public class HeroEvolutionManager : MonoBehaviour
 		SetAutoEvolution();
 	}
 
+	/// <summary>
+	/// A hero picked from the list: its growth is asked for here, its look by the list item.
+	/// </summary>
 	public void ChoseHero(int id, int quality, int skillid)
 	{
 		m_heroId = id;
 		m_quality = quality;
 		m_skillId = skillid;
 		ClearCailiao();
+		SFSObject param = new SFSObject();
+		param.PutInt("heroId", id);
+		_System.netWorld.Sendqestion("HeroSoul.getHeroGrowthInfo", param, false);
 	}
 
 	/// <summary>
-	/// Reply to HeroSoul.getHeroEquipmentInfo for the chosen hero: its look, then its growth.
+	/// Reply to HeroSoul.getHeroEquipmentInfo for the chosen hero: its name and look.
 	/// </summary>
 	public void SetShowInfo(ISFSObject result)
 	{
@@ -64,9 +70,6 @@ public class HeroEvolutionManager : MonoBehaviour
 			m_awakeLevel = gears.GetSFSObject("1").GetInt("awakenLevel");
 		}
 		ShowModel();
-		SFSObject param = new SFSObject();
-		param.PutInt("heroId", m_heroId);
-		_System.netWorld.Sendqestion("HeroSoul.getHeroGrowthInfo", param, false);
 	}
 
 	public void SetHeroGrowInfo(ISFSObject result, bool upgraded)

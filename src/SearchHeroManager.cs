@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The search hero screen (UI/SearchHero) with three pages loaded from UI/SearchHero/: FindHero
-/// (recruit), HeroEvolution and Combain. Each page asks the server for its own data when it starts.
-/// uiname is the page shown.
+/// (recruit), HeroEvolution and Combain. Its TabManager_h tabs load them (the first one unless a
+/// jump chose a page); each page asks the server for its own data when it starts.
 /// </summary>
 public class SearchHeroManager : MonoBehaviour
 {
@@ -11,7 +11,19 @@ public class SearchHeroManager : MonoBehaviour
 	public const string HERO_EVOLUTION = "HeroEvolution";
 	public const string COMBAIN = "Combain";
 
-	public string uiname = string.Empty;
+	static readonly string[] pages = { FIND_HERO, HERO_EVOLUTION, COMBAIN };
+
+	/// <summary>
+	/// The page shown; empty while there is none.
+	/// </summary>
+	public string uiname
+	{
+		get
+		{
+			Transform page = TabManager_h.FindPage(transform, pages);
+			return page == null ? string.Empty : page.name;
+		}
+	}
 
 	[SerializeField]
 	private UILabel gold;
@@ -23,9 +35,6 @@ public class SearchHeroManager : MonoBehaviour
 	void Start()
 	{
 		resetmoney();
-		// A jump to the evolution or combine page has already chosen a page before Start.
-		if (uiname == string.Empty)
-			ShowPage(FIND_HERO);
 	}
 
 	public FindHeroManager findherimanager()
@@ -70,21 +79,25 @@ public class SearchHeroManager : MonoBehaviour
 		ShowPage(COMBAIN);
 	}
 
+	/// <summary>
+	/// Removes the page shown and the hero model; a tab sends this before it loads its page.
+	/// </summary>
+	public void DeleteObject()
+	{
+		close_show();
+		Transform page = TabManager_h.FindPage(transform, pages);
+		if (page == null)
+			return;
+		// Detached before Destroy, which waits for the frame's end, so only the new page is found.
+		page.parent = null;
+		Destroy(page.gameObject);
+	}
+
 	void ShowPage(string pageName)
 	{
 		if (uiname == pageName)
 			return;
-		close_show();
-		// Detached before Destroy, which waits for the frame's end, so only one page is found.
-		foreach (string page in new string[] { FIND_HERO, HERO_EVOLUTION, COMBAIN })
-		{
-			Transform t = transform.FindChild(page);
-			if (t == null)
-				continue;
-			t.parent = null;
-			Destroy(t.gameObject);
-		}
+		DeleteObject();
 		UISystemManager.uiManager.GetLoadUI("SearchHero", transform, pageName);
-		uiname = pageName;
 	}
 }
