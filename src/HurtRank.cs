@@ -1,7 +1,8 @@
 /// <summary>
-/// One row of a boss damage ranking.
+/// One row of a boss damage ranking. A struct: WorldBossManager fills the rows of a new array in
+/// place, without creating them.
 /// </summary>
-public class HurtRank
+public struct HurtRank
 {
 	public int rankId;
 	public string userRoleName;
