@@ -240,6 +240,7 @@ public partial class NetWorld : MonoBehaviour
     {
         switch (msg)
         {
+            case "Challenge.cancelColdDown":
             case "Challenge.getChallengeRanking":
                 set_rankinginfo(result);
                 break;
