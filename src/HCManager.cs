@@ -126,8 +126,9 @@ public class HCManager : MonoBehaviour
         string lvName = jade.GetUtfString("name");
         name.text = lvName;
         string tooDesc = jade.GetUtfString("tooDesc");
-        // The description passes through ystUI.sub_plus before it is shown.
-        xiaoguo.text = UISystemManager.uiManager.ystUI.sub_plus(tooDesc);
+        // The description passes through ystUI.sub_plus before it is shown; on the blacksmith's
+        // page, where the jade hall is not open, it is shown as it comes.
+        xiaoguo.text = UISystemManager.uiManager.ystUI != null ? UISystemManager.uiManager.ystUI.sub_plus(tooDesc) : tooDesc;
         cost.text = cost_num.ToString();
         UISystemManager.uiManager.set_enable(cost_p, true);
         // Throws if the server returns a toolIndexName that is not in the local tool table.

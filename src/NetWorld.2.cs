@@ -64,6 +64,15 @@ public partial class NetWorld : MonoBehaviour
                 // alone.
                 ResetNQH();
                break;
+            case "Blacksmith.compoundJade":
+                UISystemManager.uiManager.sbfUI.hc_ui().show_msg(result);
+                break;
+            case "Blacksmith.confirmCompoundJade":
+                UISystemManager.uiManager.sbfUI.set_newjewel_list(result);
+                break;
+            case "Blacksmith.mountJade":
+                UISystemManager.uiManager.sbfUI.xq_ui().set_warm(result);
+                break;
             case "Blacksmith.getAwakenInfo":
                 OnResponseBlacksmithgetAwakenInfo(result);
                 break;

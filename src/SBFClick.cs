@@ -142,15 +142,19 @@ public class SBFClick : MonoBehaviour
 				 break;
 
 				 case "yushi1":
+					 click_yushi(0);
 				 break;
 					
 				 case "yushi2":
+					 click_yushi(1);
 				 break;
 
 				 case "yushi3":
+					 click_yushi(2);
 				 break;
 					
 				 case "yushi4":
+					 click_yushi(3);
 				 break;
 
 	             case "gou":

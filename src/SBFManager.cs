@@ -63,12 +63,17 @@ public class SBFManager : MonoBehaviour
 
 	#region pages
 	/// <summary>
-	/// Removes the shown sub-page together with the bag and tip windows opened over it.
+	/// Removes the shown sub-page (the awaken page's hero model with it) together with the bag and
+	/// tip windows opened over it.
 	/// </summary>
 	public void DeleteObject()
 	{
 		if (cur_page != null)
+		{
+			if (cur_page.GetComponent<JXManager>() != null)
+				cur_page.GetComponent<JXManager>().close_show(true);
 			UISystemManager.uiManager.DestroyResources(cur_page.gameObject);
+		}
 		cur_page = null;
 		Transform t = transform.FindChild("BB_UI");
 		if (t != null)
@@ -134,6 +139,18 @@ public class SBFManager : MonoBehaviour
 	{
 		Transform t = transform.FindChild("ZZ_UI");
 		return t == null ? null : t.GetComponent<ZZManager>();
+	}
+
+	public HCManager hc_ui()
+	{
+		Transform t = transform.FindChild("HC_UI");
+		return t == null ? null : t.GetComponent<HCManager>();
+	}
+
+	public XQManager xq_ui()
+	{
+		Transform t = transform.FindChild("XQ_UI");
+		return t == null ? null : t.GetComponent<XQManager>();
 	}
 
 	public void set_money()
@@ -346,6 +363,25 @@ public class SBFManager : MonoBehaviour
 	public void set_numjewellist(Dictionary<int, CitemInfo> _list)
 	{
 		numjewellist = _list;
+	}
+
+	/// <summary>
+	/// Compound reply (Blacksmith.confirmCompoundJade): the new gem list replaces the old one, the
+	/// compound page starts over from it with the new gem shown, and the result is told.
+	/// </summary>
+	public void set_newjewel_list(ISFSObject result)
+	{
+		jewellist = new Dictionary<int, CitemInfo>();
+		foreach (CitemInfo item in _System.netWorld.get_order_list(result, "newJadeList").Values)
+			jewellist[item.myToolId] = item;
+		HCManager hc = hc_ui();
+		hc.clear_tx();
+		hc.SetBaoshiList(jewellist);
+		hc.Set_hecheng_coll(false);
+		hc.Show_jewel();
+		set_money();
+		UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText(result.GetBool("oneKey") ? "hecheng_text_hecheng_success_onekey" : "hecheng_text_hecheng_success"), 1);
+		UISystemManager.uiManager.GetLoadWondows("Effect_UI/Effect_hc", 0f, 0f);
 	}
 
 	public CitemInfo getitem_equip(int _id)

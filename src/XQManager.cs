@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// Jade inlay page (XQ_UI), shown under the jade hall (YST) or the blacksmith (SBF). The hero's
@@ -207,6 +208,21 @@ public class XQManager : MonoBehaviour
 				num.text = string.Empty;
 			}
 		}
+	}
+
+	/// <summary>
+	/// The blacksmith's mount reply (Blacksmith.mountJade): the bag's gems and the hero's equipment
+	/// come back new; the page shows them on the same gem page and item, then tells the result.
+	/// </summary>
+	public void set_warm(ISFSObject result)
+	{
+		SBFManager sbf = transform.parent.GetComponent<SBFManager>();
+		sbf.set_numjewellist(_System.netWorld.get_order_list(result, "newJadeList"));
+		Set_yushi_info(yushi_info_count);
+		sbf.set_money();
+		_System.netWorld.get_new_hero(result.GetSFSObject("newHeroInfo"));
+		set_warm(result.GetInt("changeHole"));
+		set_choose_info(get_heroequip(hero_id).equipments[choose_eq_type]);
 	}
 
 	/// <summary>
