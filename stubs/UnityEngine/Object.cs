@@ -91,9 +91,16 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly) continue;
+                    if (!Serialized(f)) continue;
                     if (CopyValue(f.GetValue(from), map, 0, out object v)) f.SetValue(to, v);
                 }
+        }
+
+        // Unity serializes (and so copies) public fields and [SerializeField] ones; other fields keep what the
+        // clone's constructor gave them.
+        static bool Serialized(FieldInfo f)
+        {
+            return !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
         }
 
         // Copies a field value the way Unity's serializer would: objects inside the copied tree are re-pointed,
@@ -129,7 +136,7 @@ namespace UnityEngine
                 object n = memberwiseClone.Invoke(v, null);
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                     foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (CopyValue(f.GetValue(v), map, depth + 1, out object e)) f.SetValue(n, e);
+                        if (Serialized(f) && CopyValue(f.GetValue(v), map, depth + 1, out object e)) f.SetValue(n, e);
                 result = n;
                 return true;
             }
