@@ -4,7 +4,7 @@ using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The common rankings screen (UI/Common_rank). Ranking.getRanking{type} replies are listed in
-/// List.
+/// List; each ranking type has a tab, named by its type, that asks for its list.
 /// </summary>
 public class Common_rank : MonoBehaviour
 {
@@ -20,6 +20,16 @@ public class Common_rank : MonoBehaviour
 	private Transform list;
 
 	List<RankRow> m_rows = new List<RankRow>();
+
+	/// <summary>
+	/// A tab's click (SendMessageToGameObjectWithSelf hands over the tab's name, its type).
+	/// </summary>
+	void Show_type(string type)
+	{
+		SFSObject param = new SFSObject();
+		param.PutInt("type", System.Convert.ToInt32(type));
+		_System.netWorld.Sendqestion("Ranking.getRanking", param);
+	}
 
 	public void Get_list(ISFSObject result)
 	{
