@@ -34,6 +34,10 @@ public class LuckyTreeManager : MonoBehaviour
 	private Transform friendList;
 	[SerializeField]
 	private Transform noFriendBtn;
+	[SerializeField]
+	private UISprite luckyFruit;
+	[SerializeField]
+	private Transform visitBtn;
 
 	CFriendInfo[] m_friends = new CFriendInfo[0];
 	string[] m_records = new string[0];
@@ -74,17 +78,25 @@ public class LuckyTreeManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A friend's tree: the friend list stays as the own reply gave it.
+	/// A friend's tree (userId is its owner, also when it was opened from the friend's town): the
+	/// friend list stays as the own reply gave it, with this friend marked.
 	/// </summary>
 	public void SetotherLuckTree(ISFSObject result)
 	{
 		type = LuckyTreeMainType.other;
+		save_firendid = choose_num = result.GetInt("userId");
 		SetTreeInfo(result);
+		UpdateFriendList();
 	}
 
+	/// <summary>
+	/// The watered tree's new state; watering the own tree can ripen its fruit.
+	/// </summary>
 	public void SetwaterTree(ISFSObject result)
 	{
 		ShowMsg(result);
+		if (type == LuckyTreeMainType.self)
+			isHaveLuckyFruit = result.GetBool("haveLuckyFruit");
 		// Watering a friend uses up that friend's watering for today.
 		foreach (CFriendInfo f in m_friends)
 		{
@@ -106,6 +118,7 @@ public class LuckyTreeManager : MonoBehaviour
 	public void SetgetRuyiguo(ISFSObject result)
 	{
 		isHaveLuckyFruit = false;
+		luckyFruit.enabled = false;
 		UISystemManager.uiManager.Warm_get_item(result.GetSFSObject("reward"));
 	}
 
@@ -147,11 +160,16 @@ public class LuckyTreeManager : MonoBehaviour
 		return list;
 	}
 
+	/// <summary>
+	/// The fruit hangs on the own tree only; the visit button is for a friend's tree.
+	/// </summary>
 	void SetTreeInfo(ISFSObject result)
 	{
 		ownerName.text = result.GetUtfString("name");
 		treeLevel.text = "Lv" + result.GetInt("level");
 		waterCount.text = result.GetInt("waterCount") + "/" + result.GetInt("maxWaterCount");
+		luckyFruit.enabled = type == LuckyTreeMainType.self && isHaveLuckyFruit;
+		UISystemManager.uiManager.set_enable(visitBtn, type == LuckyTreeMainType.other, true);
 	}
 
 	void ShowMsg(ISFSObject result)
@@ -162,7 +180,7 @@ public class LuckyTreeManager : MonoBehaviour
 
 	/// <summary>
 	/// Items are named by user id (the own tree -1), which LuckyTreeClick reads; the water and pick
-	/// marks show what can still be done on that tree.
+	/// marks show what can still be done on that tree, the choose mark the tree shown.
 	/// </summary>
 	void UpdateFriendList()
 	{
@@ -183,12 +201,14 @@ public class LuckyTreeManager : MonoBehaviour
 				t.FindChild("name").GetComponent<UILabel>().text = _System.gamedate.GetMainDate().userRoleName;
 				t.FindChild("water").GetComponent<UISprite>().enabled = false;
 				t.FindChild("pick").GetComponent<UISprite>().enabled = false;
+				t.FindChild("choose").GetComponent<UISprite>().enabled = choose_num == -1;
 				continue;
 			}
 			t.name = m_friends[i].userId.ToString();
 			t.FindChild("name").GetComponent<UILabel>().text = m_friends[i].name;
 			t.FindChild("water").GetComponent<UISprite>().enabled = m_friends[i].waterAble;
 			t.FindChild("pick").GetComponent<UISprite>().enabled = m_friends[i].pickAble;
+			t.FindChild("choose").GetComponent<UISprite>().enabled = choose_num == m_friends[i].userId;
 		}
 		friendList.GetComponent<UIGrid>().repositionNow = true;
 	}

@@ -12,7 +12,9 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; } = new Vector3(0f, 0f, 0f);
         public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
-        public Quaternion localRotation { get; set; } = new Quaternion(0f, 0f, 0f, 1f);
+        Quaternion localRot = new Quaternion(0f, 0f, 0f, 1f);
+        // Unity normalizes a rotation it is given: a zero quaternion becomes the identity.
+        public Quaternion localRotation { get { return localRot; } set { localRot = value == new Quaternion(0f, 0f, 0f, 0f) ? Quaternion.identity : value; } }
 
         internal Transform() { }
 
