@@ -855,6 +855,7 @@ public partial class UIManager:MonoBehaviour {
 			if(sub_name=="SmartEarn")
 			{
 				UISystemManager.uiManager.yzUI.GetComponent<TabManager_h>().set_first(2);
+				sub_name="EasyEarn_UI";
 			}
 			break;
 		default:

@@ -387,6 +387,7 @@ public class JumpManager :MonoBehaviour
 				{
 					// Throws if yzUI has no TabManager_h; there is no check here.
 					UISystemManager.uiManager.yzUI.GetComponent<TabManager_h>().set_first(2);
+					sub_name="EasyEarn_UI";
 				}
                 break;
         }
@@ -417,6 +418,8 @@ public class JumpManager :MonoBehaviour
 		case jump_type.YZ_JD:
 			LoadUI("YZ");
 			UISystemManager.uiManager.yzUI.GetComponent<TabManager_h>().set_first(1);
+			UISystemManager.uiManager.GetLoadUI("YZ", transform.FindChild("YZ"), "Jiedai_UI",false);
+			_System.netWorld.SendQuestionScenceInfo("Relay.showReceiveFriend",false,true);
 			break;
 		case jump_type.DJT_LH:
 			LoadUI("DJT");

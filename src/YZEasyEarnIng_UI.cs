@@ -3,7 +3,8 @@ using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The bidding panel of a running smart earn session (YZ/EasyEarn_UI/EasyEarnIng_UI). The
-/// smartEarn notices (notifyRequest) and the Relay.smartEarnGetBidInfo reply update it.
+/// smartEarn notices (notifyRequest) and the Relay.smartEarnGetBidInfo reply update it; the
+/// player bids the silver typed in bidInput.
 /// </summary>
 public class YZEasyEarnIng_UI : MonoBehaviour
 {
@@ -15,6 +16,31 @@ public class YZEasyEarnIng_UI : MonoBehaviour
 	private UILabel leaveCount;
 	[SerializeField]
 	private UILabel[] bidList;
+	[SerializeField]
+	private UIInput bidInput;
+
+	void Start()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Relay.smartEarnGetBidInfo", false, false);
+	}
+
+	/// <summary>
+	/// A bid is a whole number of silver the player has.
+	/// </summary>
+	public void OnClickBid()
+	{
+		int price;
+		if (!int.TryParse(bidInput.text, out price) || price <= 0)
+			UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("relay_smartearn_bid_wrong"), 2);
+		else if (price > _System.gamedate.GetMainDate().assets)
+			UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("relay_smartearn_no_assets"), 2);
+		else
+		{
+			SFSObject obj = new SFSObject();
+			obj.PutInt("price", price);
+			_System.netWorld.Sendqestion("Relay.smartEarnBid", obj);
+		}
+	}
 
 	/// <summary>
 	/// The highest bids, best first: "name  price" per row.

@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x (global namespace): controls UISlider, UIInput, UICheckbox, UIImageButton, UISpriteAnimation. Called members only.
+// Stand-in for NGUI 2.x (global namespace): controls UISlider, UIInput, UICheckbox, UIImageButton, UIButtonMessage, UISpriteAnimation. Called members only.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -136,6 +136,19 @@ public class UIImageButton : MonoBehaviour
     void Show(string name)
     {
         if (target != null && !string.IsNullOrEmpty(name)) target.spriteName = name;
+    }
+}
+
+/// <summary>On a click sends functionName to target (this object when none), with this object as the argument.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (enabled && !string.IsNullOrEmpty(functionName))
+            (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }
 

@@ -17,7 +17,7 @@ public class MainCityTests
         Assert.Contains("    onekey_get\n", after);
         Assert.Contains("assets \"53,200\"", after);
         Assert.Contains("\"[00CC00]獲得銅錢1200\"", after);
-        Assert.Contains("activity_List\n      2\n      3 (inactive)\n      5\n      7\n", after);
+        Assert.Contains("activity_List\n      2\n      3\n      5\n      7\n", after);
         Assert.Contains("server <- WorldBoss.getWorldBossActivityIntro {}", after);
     }
 
