@@ -577,6 +577,7 @@ public partial class NetWorld : MonoBehaviour
                     UISystemManager.uiManager.transform.FindChild("Star_Present").GetComponent<Star_Present>().SetInfo(result);
                 }
                 break;
+            case "User.getInviteRew":
             case "User.getAppraiseRew":  //领取评星奖励
                 UISystemManager.uiManager.mainInfo.update_money();
                 break;
