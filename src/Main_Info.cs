@@ -220,6 +220,9 @@ public class Main_Info : MonoBehaviour
 			Star_Present.gameObject.SetActiveRecursively(_result.GetBool("isShowAppraise"));
 		if (_result.ContainsKey("isHaveVipLoginTreasure"))
 			UISystemManager.uiManager.set_enable(vip_money, _result.GetBool("isHaveVipLoginTreasure"), true);
+		// The VIP login treasure window opens by itself once a run, on the first offer.
+		if (_result.ContainsKey("isHaveVipLoginTreasure") && _result.GetBool("isHaveVipLoginTreasure") && !VipLogin_UI.shown)
+			UISystemManager.uiManager.GetLoadWondows("VipLogin_UI", 0, 0);
 		if (_result.ContainsKey("isGetTodayAddFriendReward"))
 			gettodyAddFriendReward = _result.GetBool("isGetTodayAddFriendReward");
 		if (_result.ContainsKey("fbInviteFriendMessage"))

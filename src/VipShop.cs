@@ -2,68 +2,63 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /// <summary>
-/// The VIP shop (UI/VipShop_UI). VipShop.getShopItems{page} fills the buy slots (VipShopClick
-/// children with the item id and its gold price); a slot click confirms the gold and sends
-/// VipShop.buyShopItem. buy_4 is the tick that buys four at once.
+/// The VIP shop (UI/VipShop_UI). VipShop.getShopItems{page} lists the page's items, each its own
+/// view (UI/VipShop/ShopItem: a VipShopClick with the item id and its gold price) under the
+/// window, with the tool's name and icon; a click buys it with VipShop.buyShopItem unless the
+/// player's gold is short. buy_4 is the tick that buys four at once.
 /// </summary>
 public class VipShop : MonoBehaviour
 {
 	public bool buy_4;
 
 	[SerializeField]
-	private VipShopClick[] slots;
-
-	int m_page = 1;
-	int m_buyId = -1;
+	private UILabel gold;
 
 	public void Set_ui(ISFSObject result)
 	{
-		m_page = result.GetInt("page");
+		_System.gamedate.SetMoney(gold, _System.gamedate.GetMainDate().gold);
+		GameObject itemRes = Resources.Load("UI/VipShop/ShopItem") as GameObject;
 		ISFSArray items = result.GetSFSArray("list");
-		for (int i = 0; i < slots.Length; i++)
+		for (int i = 0; i < items.Count; i++)
 		{
-			Transform slot = slots[i].transform;
-			if (i >= items.Count)
-			{
-				// -1 marks an empty slot, which VipShopClick ignores.
-				slots[i].id = -1;
-				UISystemManager.uiManager.set_enable(slot, false, false);
-				continue;
-			}
 			ISFSObject item = items.GetSFSObject(i);
-			slots[i].id = item.GetInt("id");
-			slots[i].cut_num = item.GetInt("price");
-			UISystemManager.uiManager.set_enable(slot, true, false);
-			slot.FindChild("name").GetComponent<UILabel>().text = item.GetUtfString("name");
-			slot.FindChild("price").GetComponent<UILabel>().text = slots[i].cut_num.ToString();
-			slot.FindChild("icon").GetComponent<UISprite>().spriteName = _System.dateBase.toolinfo[item.GetUtfString("toolIndexName")].tu_name;
+			Tools tool = _System.dateBase.toolinfo[item.GetUtfString("toolIndexName")];
+			Transform slot = (Instantiate(itemRes) as GameObject).transform;
+			slot.name = "item_" + i;
+			slot.parent = transform;
+			slot.localScale = itemRes.transform.localScale;
+			VipShopClick click = slot.GetComponent<VipShopClick>();
+			click.id = item.GetInt("id");
+			click.cut_num = item.GetInt("price");
+			slot.FindChild("name").GetComponent<UILabel>().text = tool.name;
+			slot.FindChild("price").GetComponent<UILabel>().text = click.cut_num.ToString();
+			slot.FindChild("icon").GetComponent<UISprite>().spriteName = tool.tu_name;
 		}
 	}
 
 	/// <summary>
-	/// The gold price is confirmed first (unless the player turned the tip off); ConfirmBuy sends.
+	/// Too little gold for the price (four times it with buy_4) only warns.
 	/// </summary>
 	public void Buy(string slotName, int id, int price)
 	{
-		m_buyId = id;
-		UISystemManager.uiManager.GoldUseMessageBox(transform, "VipShopBuy", buy_4 ? price * 4 : price, "ConfirmBuy");
-	}
-
-	void ConfirmBuy()
-	{
+		int count = buy_4 ? 4 : 1;
+		if (_System.gamedate.GetMainDate().gold < price * count)
+		{
+			UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("comm_gold_not_enought"), 2);
+			return;
+		}
 		SFSObject o = new SFSObject();
-		o.PutInt("id", m_buyId);
-		o.PutInt("count", buy_4 ? 4 : 1);
+		o.PutInt("id", id);
+		o.PutInt("count", count);
 		_System.netWorld.Sendqestion("VipShop.buyShopItem", o);
 	}
 
 	/// <summary>
-	/// After a purchase the page is asked for again, so stock and prices are current.
+	/// The reply's update has already taken the gold: the label follows and the purchase is told.
 	/// </summary>
 	public void Set_BuySuccess()
 	{
-		SFSObject o = new SFSObject();
-		o.PutInt("page", m_page);
-		_System.netWorld.Sendqestion("VipShop.getShopItems", o, false);
+		_System.gamedate.SetMoney(gold, _System.gamedate.GetMainDate().gold);
+		UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("vipshop_buy_success"), 1);
 	}
 }
