@@ -110,6 +110,7 @@ public class ActivitieUIClick : MonoBehaviour
 		if (m == null)
 			return;
 		UISystemManager.uiManager.GetLoadUI("ArmyGroup", m.transform, m.waveMoney);
+		_System.netWorld.SendQuestionScenceInfo("Legion.getLegionMoneyTreeDataList", false, true);
 	}
 	/// <summary>
 	/// 设置解散军团

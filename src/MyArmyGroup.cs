@@ -27,6 +27,8 @@ public class MyArmyGroup : MonoBehaviour
 	private string log = "LogUI";
 	[SerializeField]
 	private string audit = "AuditUI";
+	[SerializeField]
+	private string godTree = "GodTree";
 
 	Transform page;
 
@@ -45,6 +47,10 @@ public class MyArmyGroup : MonoBehaviour
 				break;
 			case "Log":
 				ShowPage(log, "Legion.getLegionLogList");
+				break;
+			case "GodTree":
+				// GodTreeManager asks for the tree itself when it starts.
+				ShowPage(godTree, string.Empty);
 				break;
 		}
 	}
