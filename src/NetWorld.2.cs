@@ -396,6 +396,9 @@ public partial class NetWorld : MonoBehaviour
             case "Task.getFinalLotteryReward":
                GetDrawReward(result);
                break;
+            case "Task.getDailyTaskList":
+               UISystemManager.uiManager.transform.FindChild("_DayTask").GetComponent<DayTaskManager>().SetInfo(result);
+               break;
         }
   }
 
