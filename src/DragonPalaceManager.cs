@@ -420,7 +420,7 @@ public class DragonPalaceManager : MonoBehaviour {
                                 Dictionary<string, string> str= new Dictionary<string, string>();
                                 str.Add("name", rewardItem.name);
                                 str.Add("count", item.GetInt("toolCount").ToString());
-                                MutliLanguage.GetText("danaolonggong_text_getReward",str);
+                                UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("danaolonggong_text_getReward",str), 1);
                                 break;
                         }
                     }

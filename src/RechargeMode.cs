@@ -247,7 +247,7 @@ public class RechargeMode : MonoBehaviour {
 		}else{
 			int nextRebate = Get_NextRebate(currRecharge);
 			int Recharge = nextRebate - currRecharge;
-			nextRebate_need.text = MutliLanguage.GetText ("",
+			nextRebate_need.text = MutliLanguage.GetText ("activity_text_consume_more",
 			                                              "[c4730a]"+Recharge + CostType);
 		}
 	}
