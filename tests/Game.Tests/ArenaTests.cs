@@ -3,14 +3,13 @@ using Xunit;
 public class ArenaTests
 {
     // From the README start to the main city, then the arena building.
-    const string ToArena = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap challenge\nwait 2\n";
+    const string ToArena = GameRun.ToCity + "tap challenge\nwait 2\n";
     const string R = "UIManager/_Ranking/";
 
     [Fact]
     public void RivalsShowAChallengeAndAReplayPlayAndTheRewardsTopListAndRecordsWork()
     {
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToArena + $"tree {R}list\nclick {R}list/top2\nclick {R}attack\nwait 1\n"
+        string output = GameRun.Run(GameRun.Server, ToArena + $"tree {R}list\nclick {R}list/top2\nclick {R}attack\nwait 1\n"
             + "tree UIManager/BattlerUI\nwait 6\ntree UIManager/BattleReward\nclick UIManager/BattleReward/OK\nwait 2\n"
             + $"click {R}my/gift\nwait 2\ntree {R}my\nclick {R}num/plus\nwait 1\ntree UIManager/queren\nclick UIManager/queren/btns/yes\nwait 1\ntree {R}num\n"
             + $"click {R}top\nwait 1\ntree {R}Top_UI\nclick {R}record\nwait 1\ntree {R}recordscense\n"

@@ -2,11 +2,10 @@ using Xunit;
 
 public class BagTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the HUD's bag button (the bag opens with no tab chosen;
     // Tool.getList answers the tabs in the order clicked below).
-    const string ToBag = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\nclick UIManager/Main_UI/tool/tool_h/bag\nwait 2\n";
+    const string ToBag = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/bag\nwait 2\n";
     const string Bag = "UIManager/Bag/", Page = Bag + "List/Pages/Page_1", Sell = Bag + "SellConfirmDlg/Panel/";
 
     [Fact]

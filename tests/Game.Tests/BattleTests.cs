@@ -3,14 +3,13 @@ using Xunit;
 public class BattleTests
 {
     // From the README start to city 2's strongholds, then the attack.
-    const string ToFight = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n"
+    const string ToFight = GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n"
         + "click UIManager/Duplicate/InnerCity/Attack\n";
 
     [Fact]
     public void SpeedUpAndReplayPlayTheReportAgain()
     {
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToFight + "wait 1.2\nclick UIManager/BattlerUI/Battleinfo(Clone)/SpeedUp\n"
+        string output = GameRun.Run(GameRun.Server, ToFight + "wait 1.2\nclick UIManager/BattlerUI/Battleinfo(Clone)/SpeedUp\n"
             + "wait 8\ntree UIManager/BattlerUI/Battleinfo(Clone)/SpeedUp\nclick UIManager/BattleReward/replay\nwait 0.6\n"
             + "tree UIManager/BattlerUI/Damage\nwait 8\ntree UIManager/BattleReward/reward");
         Assert.Contains("SpeedUp [x2]", output);
@@ -22,7 +21,7 @@ public class BattleTests
     [Fact]
     public void TappingAFighterShowsItsBloodMoraleAndSkill()
     {
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToFight + "wait 2\ntap Role\nwait 0.1\ntree UIManager/CombatWindow");
+        string output = GameRun.Run(GameRun.Server, ToFight + "wait 2\ntap Role\nwait 0.1\ntree UIManager/CombatWindow");
         Assert.Contains("name \"[00aeef]Liu Bei\"", output);
         Assert.Contains("t_blood \"1050/1200\"", output);
         Assert.Contains("skillName \"橫掃千軍\"", output);

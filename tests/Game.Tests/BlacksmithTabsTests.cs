@@ -2,10 +2,9 @@ using Xunit;
 
 public class BlacksmithTabsTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the blacksmith (its strengthen page shows first).
-    const string ToSmith = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap blacksmith\nwait 2\n";
+    const string ToSmith = GameRun.ToCity + "tap blacksmith\nwait 2\n";
     const string Tabs = "UIManager/SBF/Main_UI/", FM = "UIManager/SBF/FM_UI", JX = "UIManager/SBF/JX_UI",
         XQ = "UIManager/SBF/XQ_UI", HC = "UIManager/SBF/HC_UI";
 
@@ -37,8 +36,7 @@ public class BlacksmithTabsTests
     public void WithoutSealStonesTheSealAsksForGoldFirst()
     {
         // A lost fight at level 32 offers the sealing page among its shortcuts.
-        string output = GameRun.Run(GameRun.Over("smith_nostone"), "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-            + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n"
+        string output = GameRun.Run(GameRun.Over("smith_nostone"), GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n"
             + "click UIManager/Duplicate/InnerCity/Attack\nwait 5\nclick UIManager/BattleReward/lose/SBF_FM\nwait 3\ntree " + FM + "/gold_cost\n"
             + "click " + FM + "/btn_fm\nwait 1\ntree " + FM + "/GoldUseTips\nclick " + FM + "/GoldUseTips/Yes\nwait 2");
         Assert.Contains("server <- Blacksmith.getEquipmentFengmoStatus {\"myToolId\":601}", output);

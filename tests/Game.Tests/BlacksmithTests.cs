@@ -2,10 +2,9 @@ using Xunit;
 
 public class BlacksmithTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the blacksmith (its strengthen page shows first).
-    const string ToSmith = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap blacksmith\nwait 2\n";
+    const string ToSmith = GameRun.ToCity + "tap blacksmith\nwait 2\n";
     const string S = "UIManager/SBF/";
     const string N = S + "NQH_UI/";
 

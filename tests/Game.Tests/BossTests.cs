@@ -2,14 +2,12 @@ using Xunit;
 
 public class BossTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
     // The world boss event from its HUD icon to the boss in the town.
-    const string ToBoss = ToCity + "click UIManager/Main_UI/activity_List/2\nwait 2\ntree UIManager/WorldBossTip\n"
+    const string ToBoss = GameRun.ToCity + "click UIManager/Main_UI/activity_List/2\nwait 2\ntree UIManager/WorldBossTip\n"
         + "click UIManager/WorldBossTip/btn_go\nwait 3\n";
     // The legion boss event from its HUD icon: the summon window.
-    const string ToLegionBoss = ToCity + "click UIManager/Main_UI/activity_List/9\nwait 2\ntree UIManager/ArmyBoss\n";
+    const string ToLegionBoss = GameRun.ToCity + "click UIManager/Main_UI/activity_List/9\nwait 2\ntree UIManager/ArmyBoss\n";
 
     [Fact]
     public void WorldBossOpensByThePushAndItsFightReturnsToTheRanking()

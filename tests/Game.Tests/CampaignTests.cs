@@ -2,10 +2,9 @@ using Xunit;
 
 public class CampaignTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the campaign map and the second city's strongholds.
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n";
+    const string ToCity = GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n";
 
     [Fact]
     public void StrongholdFightPlaysToItsRewardAndReturnsToTheCity()

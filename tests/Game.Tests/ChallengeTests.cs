@@ -2,10 +2,9 @@ using Xunit;
 
 public class ChallengeTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the campaign map; the hero trial's banner opens the challenge entry, whose panel holds the three challenges.
-    const string ToPanel = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/NewBuildingTitle/Button\nwait 1\n"
+    const string ToPanel = GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/NewBuildingTitle/Button\nwait 1\n"
         + "click UIManager/Duplicate/Info/Challenge\nwait 1\n";
     const string Panel = "click UIManager/Duplicate/Info/ChallengePanel/";
     const string Fight = "wait 14\ntree UIManager/BattleReward\nclick UIManager/BattleReward/OK\nwait 3\n";

@@ -2,10 +2,9 @@ using Xunit;
 
 public class ChatTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the mini chat (the floating chat button) and the chat window.
-    const string ToChat = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\nclick UIManager/Main_UI/chat\nwait 1\nclick UIManager/Main_UI/tool/tool_h/chat\nwait 1\n";
+    const string ToChat = GameRun.ToCity + "click UIManager/Main_UI/chat\nwait 1\nclick UIManager/Main_UI/tool/tool_h/chat\nwait 1\n";
     // Another player's world line (with emoticon /02, also on the top marquee) and a legion line.
     const string Pushes = "push chatRequest {\"result\":{\"channel\":2,\"area\":[1,2],\"content\":\"明日攻城/02\",\"sender\":{\"userId\":1002,"
         + "\"userAccount\":\"player2\",\"userRoleId\":2002,\"userRoleName\":\"Zhuge Liang\",\"contryName\":\"蜀\",\"legionName\":\"Wolong\",\"vipLevel\":2,\"gender\":1}}}\n"

@@ -3,8 +3,7 @@ using Xunit;
 public class CityMasterTests
 {
     // From the README start to the campaign map, then city 2's strongholds, all seven cleared (curfight 8).
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n";
+    const string ToCity = GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n";
     const string City = "UIManager/Duplicate/InnerCity/";
 
     [Fact]

@@ -4,8 +4,7 @@ public class ConstellationTests
 {
     const string X = "UIManager/Ground/XingXiu_UI";
     // From the README start to the palace's constellation tab, where the White Tiger is chosen.
-    const string ToBaihu = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap palace\nwait 2\nclick UIManager/Ground/Main_UI/main/click_xingxiu\nwait 1\n"
+    const string ToBaihu = GameRun.ToCity + "tap palace\nwait 2\nclick UIManager/Ground/Main_UI/main/click_xingxiu\nwait 1\n"
         + "click " + X + "/ChooseXingXiu/baihu\nwait 1\n";
 
     static int Count(string text, string part) => text.Split(part).Length - 1;
@@ -18,7 +17,7 @@ public class ConstellationTests
     {
         string watch = string.Concat(Enumerable.Repeat("wait 0.2\ntree UIManager/BattlerUI\n", 50));
         string point4 = "click " + X + "/xingxiu/baihu_p/point_4\nwait 1\n";
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToBaihu + "tree " + X + "\nclick " + X + "/dianxing\nwait 1\ntree " + X
+        string output = GameRun.Run(GameRun.Server, ToBaihu + "tree " + X + "\nclick " + X + "/dianxing\nwait 1\ntree " + X
             + "/star\nclick " + X + "/dianxing\nwait 1\ntree " + X + "\nclick " + X + "/dianxing\n" + watch + "tree UIManager/BattleReward\n"
             + "click UIManager/BattleReward/OK\nwait 2\ntree " + X + "\n" + point4 + "tree " + X + "/huanhua_p\nclick " + X + "/huanhua_p/huanhua\nwait 1\n"
             + "tree UIManager/warm_object\n" + point4 + "tree " + X + "/huanhua_p\nclick " + X + "/showwing\nwait 1\ntree " + X + "/showwing").Replace("\r", "");

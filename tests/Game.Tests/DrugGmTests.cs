@@ -3,15 +3,13 @@ using Xunit;
 
 public class DrugGmTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
 
     [Fact]
     public void DrugButtonListsTheBuffsCountingDownTheirEndTimes()
     {
         long before = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-        string output = GameRun.Run(Server, ToCity + "tree UIManager/Main_UI/Drug\nclick UIManager/Main_UI/Drug\ntree UIManager/Main_UI/DrugBuffUI\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tree UIManager/Main_UI/Drug\nclick UIManager/Main_UI/Drug\ntree UIManager/Main_UI/DrugBuffUI\n"
             + "wait 2\ntree UIManager/Main_UI/DrugBuffUI\nwait 1.5\ntree UIManager/Main_UI\n");
         long after = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         Assert.Contains("> tree UIManager/Main_UI/Drug\nDrug\n", output);
@@ -28,7 +26,7 @@ public class DrugGmTests
     [Fact]
     public void GmPanelListsItsCommandsAndSendsThemAsChat()
     {
-        string output = GameRun.Run(Server, ToCity + "tree SuperMan\nclick SuperMan/list/Panel/copy(Clone)\nwait 1\nclick SuperMan/list/Panel/copy\nwait 1\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tree SuperMan\nclick SuperMan/list/Panel/copy(Clone)\nwait 1\nclick SuperMan/list/Panel/copy\nwait 1\n"
             + "click SuperMan/list/Panel/close\nwait 1\ntree SuperMan\n");
         Assert.Contains("copy\n        name \"加元寶1000\"", output);
         Assert.Contains("copy(Clone)\n        name \"升到30級\"", output);

@@ -2,11 +2,9 @@ using Xunit;
 
 public class EventTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
     const string E = "UIManager/Activity_UI/";
-    const string ToSpecial = ToCity + "click UIManager/Main_UI/activity_enter\nwait 2\nclick " + E + "special\nwait 2\n";
+    const string ToSpecial = GameRun.ToCity + "click UIManager/Main_UI/activity_enter\nwait 2\nclick " + E + "special\nwait 2\n";
     const string D = "UIManager/DragonPalace/";
 
     static string Run(string script) => GameRun.Run(Server, script).Replace("\r", "");
@@ -14,7 +12,7 @@ public class EventTests
     [Fact]
     public void FeastIconShowsTheRationsAndTakesThem()
     {
-        string output = Run(ToCity + "click UIManager/Main_UI/activity_List/1\nwait 2\ntree UIManager/FeastArmy_UI\n"
+        string output = Run(GameRun.ToCity + "click UIManager/Main_UI/activity_List/1\nwait 2\ntree UIManager/FeastArmy_UI\n"
             + "click UIManager/FeastArmy_UI/btn_feastArmy_get\nwait 1\ntree UIManager/warm_object");
         Assert.Contains("server <- Dungeons.showFeastArmyResult {}", output);
         Assert.Contains("reward \"犒賞三軍可得軍糧60\"\n  mine \"當前軍糧 85 / 150\"", output);
@@ -25,7 +23,7 @@ public class EventTests
     [Fact]
     public void CampaignCashEventShowsItsRulesAndGoesToTheCampaign()
     {
-        string output = Run(ToCity + "click UIManager/Main_UI/activity_List/17\nwait 2\ntree UIManager/MoneyGo_UI\n"
+        string output = Run(GameRun.ToCity + "click UIManager/Main_UI/activity_List/17\nwait 2\ntree UIManager/MoneyGo_UI\n"
             + "click UIManager/MoneyGo_UI/btn_go\nwait 2\ntree UIManager/Duplicate/duplicateBG/Panel/List/2");
         Assert.Contains("server <- Activities.getDungeonRewardActivityIntro {}", output);
         Assert.Contains("title \"攻城送元寶\"\n  icon [icon2]\n  opentime \"3月1日 00:00-3月7日 23:59\"\n  contime \"[ff2222]剩餘2天5小時\"", output);

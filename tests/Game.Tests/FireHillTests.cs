@@ -3,14 +3,13 @@ using Xunit;
 public class FireHillTests
 {
     // From the README start to the campaign map, whose fire mountain entry opens its window.
-    const string ToFireHill = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\ntree UIManager/Duplicate\nclick UIManager/Duplicate/Info/FireHill\nwait 2\n"
+    const string ToFireHill = GameRun.ToCity + "tap dungeons\nwait 2\ntree UIManager/Duplicate\nclick UIManager/Duplicate/Info/FireHill\nwait 2\n"
         + "tree UIManager/FireHillFight\nclick UIManager/FireHillFight/Challenge\n";
 
     [Fact]
     public void FireMountainShowsItsHeroesFightsAndReturnsToTheWindow()
     {
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToFireHill
+        string output = GameRun.Run(GameRun.Server, ToFireHill
             + "wait 14\ntree UIManager/BattleReward\nclick UIManager/BattleReward/OK\nwait 3\ntree UIManager").Replace("\r", "");
         Assert.Contains("FireHill\n      level \"Lv 7\"", output);
         Assert.Contains("des \"火焰山已開啟\"", output);

@@ -2,10 +2,9 @@ using Xunit;
 
 public class FriendTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the friend screen from the HUD.
-    const string ToFriends = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\nclick UIManager/Main_UI/tool/tool_h/friend\nwait 2\n";
+    const string ToFriends = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/friend\nwait 2\n";
     const string Box = "UIManager/Friend/List_UI/Option_Box_Common/";
 
     [Fact]

@@ -9,6 +9,13 @@ static class GameRun
     static readonly string TestDir = AppContext.BaseDirectory;
     public static readonly string Root = Path.GetFullPath(Path.Combine(TestDir, "../../../../.."));
 
+    /// <summary>The README start's reply folder.</summary>
+    public static readonly string Server = Path.Combine(Root, "stubs/server");
+
+    /// <summary>The README start to the main city: device language, version check, guest login, the chosen server.</summary>
+    public const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
+        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+
     /// <summary>The reply folder of a test case, under tests/Game.Tests/data.</summary>
     public static string Data(string name) => Path.Combine(Root, "tests/Game.Tests/data", name);
 
@@ -19,7 +26,7 @@ static class GameRun
     public static string Over(string name)
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-" + name + "-" + Environment.ProcessId);
-        foreach (string from in new[] { Path.Combine(Root, "stubs/server"), Data(name) })
+        foreach (string from in new[] { Server, Data(name) })
             foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
             {
                 string to = Path.Combine(dir, Path.GetRelativePath(from, f));

@@ -3,13 +3,12 @@ using Xunit;
 public class HeroDungeonsTests
 {
     // From the README start to the main city, then the campaign map and its hero dungeons entry.
-    const string ToPage = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/Info/HeroDungeons\nwait 2\n";
+    const string ToPage = GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/Info/HeroDungeons\nwait 2\n";
 
     [Fact]
     public void AttackPlaysTheFightAndReturnsToThePageAndBatchShowsItsResult()
     {
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToPage + "tree UIManager/HeroDungeons\n"
+        string output = GameRun.Run(GameRun.Server, ToPage + "tree UIManager/HeroDungeons\n"
             + "click UIManager/HeroDungeons/List/item_1\nclick UIManager/HeroDungeons/HeroAttack\nwait 1.2\ntree UIManager/BattlerUI\nwait 5\ntree UIManager/BattleReward\n"
             + "click UIManager/BattleReward/OK\nwait 2\nclick UIManager/HeroDungeons/OneClick\nclick UIManager/HeroDungeons/HeroAttack\nwait 3\ntree UIManager");
         Assert.Contains("server <- Dungeons.getHeroDungeonsPage {}", output);

@@ -2,10 +2,9 @@ using Xunit;
 
 public class HeroHallTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start into the hero hall, which opens on the soul refining page.
-    const string ToHall = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap hero\nwait 2\n";
+    const string ToHall = GameRun.ToCity + "tap hero\nwait 2\n";
     const string Recruit = ToHall + "click UIManager/DJT/Tab/tabs/Choose_general_UI\nwait 1\ntree UIManager/DJT/Choose_general_UI\n"
         + "click UIManager/DJT/Choose_general_UI/info/btn/buy_general\nwait 1\ntree UIManager\n";
 

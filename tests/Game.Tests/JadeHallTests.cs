@@ -2,10 +2,9 @@ using Xunit;
 
 public class JadeHallTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the jade hall in town (it opens on the drilling page).
-    const string ToYst = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap jade\nwait 2\n";
+    const string ToYst = GameRun.ToCity + "tap jade\nwait 2\n";
     const string DK = "UIManager/YST/DK_UI", XQ = "UIManager/YST/XQ_UI", HC = "UIManager/YST/HC_UI", SB = "UIManager/YST/SB_UI";
 
     static string After(string output, string command) => output.Substring(output.LastIndexOf("> " + command));

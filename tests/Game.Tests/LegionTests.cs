@@ -2,10 +2,9 @@ using Xunit;
 
 public class LegionTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the legion hall from the HUD.
-    const string ToLegion = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\nclick UIManager/Main_UI/tool/tool_h/legion\nwait 2\n";
+    const string ToLegion = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/legion\nwait 2\n";
     const string No = "UIManager/ArmyGroup/NoArmyGroup/";
     const string My = "UIManager/ArmyGroup/MyArmyGroup/";
 

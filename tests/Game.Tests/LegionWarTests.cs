@@ -2,20 +2,18 @@ using Xunit;
 
 public class LegionWarTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
     const string Army = "UIManager/Armywar/", Res = "UIManager/LegionResourceWar/";
     const string Rivals = "Waring_UI/Content/Choose_Content/Choose_List/List";
     // The resource war opens from the tip of its start push (the README player is in no legion).
-    const string ToResourceWar = ToCity + "push legionResourceWarRequest {\"msgType\":\"battleOpen\"}\nwait 1\nclick UIManager/ArmywarTips/Confirm_Btn\nwait 2\n";
+    const string ToResourceWar = GameRun.ToCity + "push legionResourceWarRequest {\"msgType\":\"battleOpen\"}\nwait 1\nclick UIManager/ArmywarTips/Confirm_Btn\nwait 2\n";
 
     static string Run(string server, string script) => GameRun.Run(server, script).Replace("\r", "");
 
     [Fact]
     public void ArmyWarSignUpShowsRankingsEnrollsAndListsTheMembers()
     {
-        string output = Run(Server, ToCity + "click UIManager/Main_UI/activity_List/7\nwait 2\nclick " + Army + "Signup_UI/Tab_PersonalRank\nwait 1\n"
+        string output = Run(Server, GameRun.ToCity + "click UIManager/Main_UI/activity_List/7\nwait 2\nclick " + Army + "Signup_UI/Tab_PersonalRank\nwait 1\n"
             + "click " + Army + "Signup_UI/Btn_Signup\nwait 1\nclick " + Army + "Signup_UI/Btn_Signup\nwait 1\nclick " + Army + "Signup_UI/ViewType\nwait 1\ntree UIManager");
         Assert.Contains("server <- LegionWar.getLegionWarState {}", output);
         Assert.Contains("server <- LegionWar.getLegionWarLegionRanking {}", output);
@@ -36,7 +34,7 @@ public class LegionWarTests
     [Fact]
     public void ArmyWarStatesOpenSignUpWarAndResult()
     {
-        string output = Run(GameRun.Over("legionwar-states"), ToCity + "click UIManager/Main_UI/activity_List/7\nwait 2\ntree UIManager/Armywar\n"
+        string output = Run(GameRun.Over("legionwar-states"), GameRun.ToCity + "click UIManager/Main_UI/activity_List/7\nwait 2\ntree UIManager/Armywar\n"
             + "push legionWarRequest {\"msgType\":\"battleSelect\"}\nwait 2\ntree UIManager/Armywar\npush legionWarRequest {\"msgType\":\"battleOpen\"}\nwait 2\n"
             + "tree " + Army + "Result_UI\nclick " + Army + "Result_UI/OK\nwait 2\ntree UIManager/Armywar");
         string war = output.Substring(output.IndexOf("battleSelect"));
@@ -58,7 +56,7 @@ public class LegionWarTests
     public void ArmyWarRivalIsChosenMarkedByThePushAndFought()
     {
         string list = Army + Rivals;
-        string output = Run(GameRun.Over("legionwar"), ToCity + "click UIManager/Main_UI/activity_List/7\nwait 2\ndrag " + list + " 0 200\nclick " + list + "/item_1\n"
+        string output = Run(GameRun.Over("legionwar"), GameRun.ToCity + "click UIManager/Main_UI/activity_List/7\nwait 2\ndrag " + list + " 0 200\nclick " + list + "/item_1\n"
             + "click " + list + "/item_2\npush legionWarRequest {\"msgType\":\"sendData\",\"attack\":7,\"defend\":13}\nwait 1\nclick " + list + "/item_0\nwait 1\n"
             + "push legionWarRequest {\"msgType\":\"sendData\",\"attack\":11,\"defend\":7}\nwait 1\ntree UIManager\npush legionWarRequest {\"msgType\":\"battleResult\"}\nwait 12\ntree UIManager/BattleReward\nclick UIManager/BattleReward/OK\nwait 2");
         Assert.Contains("server <- LegionWar.getLegionWarList {}", output);
@@ -81,8 +79,8 @@ public class LegionWarTests
     [Fact]
     public void ResourceWarNeedsALegionFromTheHudAndSignsUpFromItsTip()
     {
-        string output = Run(Server, ToCity + "click UIManager/Main_UI/activity_List/20\nwait 1\n"
-            + ToResourceWar.Substring(ToCity.Length) + "click " + Res + "Signup_UI/Tab_PersonalRank\nwait 1\nclick " + Res + "Signup_UI/Btn_Signup\nwait 1\n"
+        string output = Run(Server, GameRun.ToCity + "click UIManager/Main_UI/activity_List/20\nwait 1\n"
+            + ToResourceWar.Substring(GameRun.ToCity.Length) + "click " + Res + "Signup_UI/Tab_PersonalRank\nwait 1\nclick " + Res + "Signup_UI/Btn_Signup\nwait 1\n"
             + "click " + Res + "Signup_UI/Btn_Signup\nwait 1\nclick " + Res + "Main_UI/ViewType\nwait 1\ntree UIManager");
         Assert.DoesNotContain("server <- LegionResourceWar.getLegionResourceWarState {}", output.Substring(0, output.IndexOf("battleOpen")));
         Assert.Contains("\"[ff2222]未加入軍團\"", output);

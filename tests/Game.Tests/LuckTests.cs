@@ -2,9 +2,7 @@ using Xunit;
 
 public class LuckTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
     const string XB = "UIManager/XB_UI", L = "UIManager/LuckyTreeUI", G = "UIManager/Gambling";
     const string Hunt = "click UIManager/Main_UI/tool/tool_h/treasure\nwait 2\nclick " + XB + "/find_1\nwait 1\nclick " + XB + "/GoldUseTips/Yes\nwait 1\n";
     const string Turn = "click UIManager/Main_UI/Gambling\nwait 2\nclick " + G + "/search0\nwait 1\nclick " + G + "/GoldUseTips/Yes\nwait 1\n";
@@ -14,7 +12,7 @@ public class LuckTests
     [Fact]
     public void TreasureHuntShowsItsRewardsAndLogsAHunt()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/tool/tool_h/treasure\nwait 2\ntree " + XB + "\nclick " + XB + "/reward_2\ntree " + XB + "/window\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/treasure\nwait 2\ntree " + XB + "\nclick " + XB + "/reward_2\ntree " + XB + "/window\n"
             + "click " + XB + "/find_1\nwait 1\ntree " + XB + "/GoldUseTips\nclick " + XB + "/GoldUseTips/Yes\nwait 1\ntree " + XB + "\nwait 5").Replace("\r", "");
         Assert.Contains("server <- XunBao.showXunbao {}", output);
         Assert.Contains("warm \"活動期間寶物加倍\"", output);
@@ -36,7 +34,7 @@ public class LuckTests
     [Fact]
     public void TooLittleGoldForAHunt()
     {
-        string output = GameRun.Run(GameRun.Over("luck-nogold"), ToCity + Hunt + "tree UIManager/warm_object\ntree " + XB + "/reward").Replace("\r", "");
+        string output = GameRun.Run(GameRun.Over("luck-nogold"), GameRun.ToCity + Hunt + "tree UIManager/warm_object\ntree " + XB + "/reward").Replace("\r", "");
         Assert.Contains("server <- XunBao.xunbao {\"type\":1}", output);
         Assert.Contains("\"[ff2222]元寶不足\"", output);
         Assert.Contains("reward\n  info \"\"", output);
@@ -45,7 +43,7 @@ public class LuckTests
     [Fact]
     public void LuckyTreeWaterFruitFriendsAndTownDrops()
     {
-        string output = GameRun.Run(Server, ToCity + "tree Scence/DropDownList\ntap item\nwait 1\ntree Scence/DropDownList\ntree UIManager/Main_UI/money\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tree Scence/DropDownList\ntap item\nwait 1\ntree Scence/DropDownList\ntree UIManager/Main_UI/money\n"
             + "push notifyRequest {\"pick\":{\"toolIndexName\":\"reputation\",\"count\":30}}\nwait 1\ntree Scence/DropDownList\n"
             + "tap luckyTree\nwait 2\ntree " + L + "\nclick " + L + "/Ground\nwait 1\nclick " + L + "/LuckyFruit\nwait 1\ntree " + L + "/Reward\n"
             + "click " + L + "/Reward/btn\nwait 1\ntree " + L + "/LuckyFruit\ntree UIManager/warm_object\nclick " + L + "/wenzi_jintianjiaoshui\nwait 1\n"
@@ -85,7 +83,7 @@ public class LuckTests
     [Fact]
     public void LuckyWheelTurnsAndStopsOnThePrize()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/Gambling\nwait 2\ntree " + G + "\nclick " + G + "/search0\nwait 1\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/Gambling\nwait 2\ntree " + G + "\nclick " + G + "/search0\nwait 1\n"
             + "tree " + G + "/GoldUseTips\nclick " + G + "/GoldUseTips/Yes\nwait 1\ntree " + G + "/result\nwait 8\ntree " + G + "\n"
             + "click " + G + "/show_eff/show_back\nclick " + G + "/search1\nwait 1\nclick " + G + "/GoldUseTips/Yes\nwait 10\ntree " + G).Replace("\r", "");
         Assert.Contains("server <- LuckyWheel.getLuckyWheelInfo {}", output);
@@ -112,7 +110,7 @@ public class LuckTests
     [Fact]
     public void TooLittleGoldForATurn()
     {
-        string output = GameRun.Run(GameRun.Over("luck-nogold"), ToCity + Turn + "wait 8\ntree UIManager/warm_object\ntree " + G + "/result\ntree " + G + "/show_eff").Replace("\r", "");
+        string output = GameRun.Run(GameRun.Over("luck-nogold"), GameRun.ToCity + Turn + "wait 8\ntree UIManager/warm_object\ntree " + G + "/result\ntree " + G + "/show_eff").Replace("\r", "");
         Assert.Contains("server <- LuckyWheel.turnLuckyWheel {\"type\":1}", output);
         Assert.Contains("\"[ff2222]元寶不足\"", output);
         Assert.Contains("result\n  Label \"\"", output);

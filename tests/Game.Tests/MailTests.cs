@@ -2,10 +2,9 @@ using Xunit;
 
 public class MailTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city, then the HUD's mail button (the inbox opens first).
-    const string ToMail = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\nclick UIManager/Main_UI/tool/tool_h/mail\nwait 2\n";
+    const string ToMail = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/mail\nwait 2\n";
     const string Inbox = "UIManager/Mail/Inbox_UI/";
 
     [Fact]

@@ -2,14 +2,12 @@ using Xunit;
 
 public class MainCityTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
 
     [Fact]
     public void OneKeyPickUpCollectsTheFruitAndAnEventIconSendsItsCommand()
     {
-        string output = GameRun.Run(Server, ToCity + "tree UIManager/Main_UI/onekey_get\nclick UIManager/Main_UI/onekey_get\nwait 2\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tree UIManager/Main_UI/onekey_get\nclick UIManager/Main_UI/onekey_get\nwait 2\n"
             + "tree UIManager\nclick UIManager/Main_UI/activity_List/2\nwait 1").Replace("\r", "");
         Assert.Contains("onekey_get []", output);
         Assert.Contains("server <- LuckyTree.oneKeyPickUp {}", output);
@@ -24,14 +22,14 @@ public class MainCityTests
     [Fact]
     public void NothingLeftToPickUp()
     {
-        string output = GameRun.Run(GameRun.Over("city-picked"), ToCity + "click UIManager/Main_UI/onekey_get\nwait 2\ntree UIManager/warm_object");
+        string output = GameRun.Run(GameRun.Over("city-picked"), GameRun.ToCity + "click UIManager/Main_UI/onekey_get\nwait 2\ntree UIManager/warm_object");
         Assert.Contains("\"[00CC00]果實都已被摘完了\"", output);
     }
 
     [Fact]
     public void PushesLightTheMarksAndRefreshTheIcons()
     {
-        string output = GameRun.Run(Server, ToCity + "push notifyRequest {\"newMail\":true}\npush notifyRequest {\"newFriend\":true}\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "push notifyRequest {\"newMail\":true}\npush notifyRequest {\"newFriend\":true}\n"
             + "push notifyRequest {\"rechargeSuccess\":60}\nwait 1\ntree UIManager\npush notifyRequest {\"refreshIcon\":true}\nwait 1").Replace("\r", "");
         Assert.Contains("friend\n          new []", output);
         Assert.Contains("mail\n          new []", output);
@@ -44,7 +42,7 @@ public class MainCityTests
     [Fact]
     public void FinishedTasksAndALevelUpPopUp()
     {
-        string output = GameRun.Run(GameRun.Over("city-levelup"), ToCity + "push notifyRequest {\"refreshIcon\":true}\nwait 2\ntree UIManager\n"
+        string output = GameRun.Run(GameRun.Over("city-levelup"), GameRun.ToCity + "push notifyRequest {\"refreshIcon\":true}\nwait 2\ntree UIManager\n"
             + "click UIManager/mission_complate1/miss/black\nwait 1\ntree UIManager/level_up\nwait 3\ntree UIManager/level_up").Replace("\r", "");
         Assert.Contains("level \"Lv13\"", output);
         Assert.Contains("activity_List\n      2 (inactive)\n      3\n", output);

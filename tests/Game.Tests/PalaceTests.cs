@@ -2,20 +2,18 @@ using Xunit;
 
 public class PalaceTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city.
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
     const string FengLu = "UIManager/Ground/FengLu_UI/";
     const string BuZhen = "UIManager/Ground/BuZhen_UI/";
     // The palace's formation tab: the own hero in slot 2, Guan Yu in slot 5, at most three heroes.
-    const string ToFormation = ToCity + "tap palace\nwait 2\nclick UIManager/Ground/Main_UI/main/click_buzhen\nwait 2\n"
+    const string ToFormation = GameRun.ToCity + "tap palace\nwait 2\nclick UIManager/Ground/Main_UI/main/click_buzhen\nwait 2\n"
         + "drop " + BuZhen + "general_list/102 " + BuZhen + "buzhen_generalList/3\n";
 
     [Fact]
     public void SalaryLevyAndRankUp()
     {
-        string output = GameRun.Run(Server, ToCity + "tap palace\nwait 2\ntree UIManager/Ground/FengLu_UI\nclick " + FengLu + "btn/lingqu\nwait 1\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tap palace\nwait 2\ntree UIManager/Ground/FengLu_UI\nclick " + FengLu + "btn/lingqu\nwait 1\n"
             + "click " + FengLu + "btn/qiangzheng\nwait 1\nclick " + FengLu + "GoldUseTips/Yes\nwait 1\nclick " + FengLu + "btn/Shengguan_UI\nwait 1\n"
             + "tree UIManager/Ground/Shengguan_UI\nclick UIManager/Ground/Shengguan_UI/_Shengguan_UI/Shengguan\nwait 1\ntree UIManager/Ground");
         Assert.Contains("server <- Palace.getPalacePage {}", output);
@@ -38,7 +36,7 @@ public class PalaceTests
     public void GeneralPutsOnBagEquipment()
     {
         const string Bag = "UIManager/Ground/General_UI/BB_list/Panel/RoleHead_b";
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/head\nwait 2\ntree UIManager/Ground/General_UI\nclick " + Bag
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/head\nwait 2\ntree UIManager/Ground/General_UI\nclick " + Bag
             + "\nwait 0.5\ntree UIManager/Ground/windows\nclick " + Bag + "\nwait 1\ntree UIManager/Ground/General_UI");
         Assert.Contains("server <- Palace.getHeroPage {}", output);
         Assert.Contains("name \"[dd23ff]關羽\"", output);

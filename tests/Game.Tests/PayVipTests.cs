@@ -2,14 +2,12 @@ using Xunit;
 
 public class PayVipTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
 
     [Fact]
     public void RechargeAndFirstTopUpCallTheDeviceAndStayUnpaid()
     {
-        string guest = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/pay\nclick UIManager/Main_UI/firstpay\nwait 1\n"
+        string guest = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/pay\nclick UIManager/Main_UI/firstpay\nwait 1\n"
             + "click UIManager/FirstPay/right\nwait 1\nclick UIManager/Main_UI/notice\nwait 1\nclick UIManager/Notice/list/not\n"
             + "click UIManager/Notice/effect\nwait 1\nclick UIManager/FirstPay/confirm\nwait 1\ntree UIManager");
         Assert.Contains("device: velneviaPay(1001, 2001, 1)", guest);
@@ -18,7 +16,7 @@ public class PayVipTests
         Assert.Contains("gold \"880\"", guest.Substring(guest.LastIndexOf("> tree UIManager")));
 
         // A TwoFunFun account: the in-game pay window in that channel's currency, and the web pay page.
-        string twoFunFun = GameRun.Run(Server, "wait 1\nsend Splash OnSdkGetLoginType 203\n" + ToCity.Replace("click CreateUser/Visiterlogin\n",
+        string twoFunFun = GameRun.Run(Server, "wait 1\nsend Splash OnSdkGetLoginType 203\n" + GameRun.ToCity.Replace("click CreateUser/Visiterlogin\n",
             "click CreateUser/create\ninput CreateUser/Create2funfunPanel/account cy@example.com\ninput CreateUser/Create2funfunPanel/password secret3\n"
             + "input CreateUser/Create2funfunPanel/passwordsure secret3\nclick CreateUser/Create2funfunPanel/surecreate\n")
             + "click UIManager/Main_UI/pay\nwait 1\ntree UIManager/Pay\nclick UIManager/Pay/ok\nclick UIManager/Main_UI/firstpay\nwait 1\n"
@@ -34,14 +32,14 @@ public class PayVipTests
     [Fact]
     public void VipWindowShowsTheLevelsAndTheirPrivileges()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/Vip\nwait 2\ntree UIManager/Vip");
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/Vip\nwait 2\ntree UIManager/Vip");
         Assert.Contains("server <- User.getUserVipPrivilegeInfo {}", output);
         Assert.Contains("vip \"VIP3\"\n  recharge =0.6\n    Label \"1200/2000\"", output);
         Assert.Contains("level \"VIP1\"\n      need \"累計儲值100元寶\"\n      privilege \"2項特權\n聊天稱號\n購買軍糧\"\n      lock\n", output);
         Assert.Contains("level \"VIP4\"\n      need \"累計儲值2000元寶\"\n      privilege \"2項特權\n12小時雲遊\n一鍵打孔\"\n      lock []", output);
     }
 
-    const string ToShop = ToCity + "click UIManager/Main_UI/tool/tool_h/treasure\nwait 2\nclick UIManager/XB_UI/click_htsy\nwait 2\n";
+    const string ToShop = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/treasure\nwait 2\nclick UIManager/XB_UI/click_htsy\nwait 2\n";
 
     [Fact]
     public void VipShopListsItsItemsAndBuysOne()
@@ -65,7 +63,7 @@ public class PayVipTests
     [Fact]
     public void VipLoginTreasureOpensOnceAndIsTaken()
     {
-        string output = GameRun.Run(GameRun.Over("viplogin"), ToCity + "tree UIManager/VipLogin_UI\nclick UIManager/VipLogin_UI/btn_viplogin_get\nwait 2\n"
+        string output = GameRun.Run(GameRun.Over("viplogin"), GameRun.ToCity + "tree UIManager/VipLogin_UI\nclick UIManager/VipLogin_UI/btn_viplogin_get\nwait 2\n"
             + "tree UIManager/Main_UI\nclick UIManager/VipLogin_UI/close\nclick UIManager/Main_UI/Vip\nwait 2\nclick UIManager/Vip/close\nwait 2");
         Assert.Contains("server <- User.getVipLoginTreasureInfo {}", output);
         Assert.Contains("info \"VIP3每日登入寶箱：元寶x200\"", output);

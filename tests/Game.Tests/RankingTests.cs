@@ -3,14 +3,12 @@ using Xunit;
 public class RankingTests
 {
     // From the README start to the main city.
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
     static string Push(string json) => "push campTeamWarRequest " + json + "\nwait 2\n";
 
     [Fact]
     public void RankEventShowsTheRulesAndRewardsAndOpensTheRanking()
     {
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToCity + "click UIManager/Main_UI/activity_List/5\nwait 2\n"
+        string output = GameRun.Run(GameRun.Server, GameRun.ToCity + "click UIManager/Main_UI/activity_List/5\nwait 2\n"
             + "tree UIManager/Rank_activity_UI\nclick UIManager/Rank_activity_UI/btn_go\nwait 2\ntree UIManager/_Ranking/list/top1").Replace("\r", "");
         Assert.Contains("server <- Challenge.challengeActRule {}", output);
         Assert.Contains("start_time \"12月1日 00:00 - 12月7日 23:59\"\n  con_time \"3天05小時\"", output);
@@ -22,7 +20,7 @@ public class RankingTests
     [Fact]
     public void ClosedRankEventShowsAHintAndSendsNothing()
     {
-        string output = GameRun.Run(GameRun.Over("rankact-off"), ToCity + "click UIManager/Main_UI/activity_List/5\nwait 2\n"
+        string output = GameRun.Run(GameRun.Over("rankact-off"), GameRun.ToCity + "click UIManager/Main_UI/activity_List/5\nwait 2\n"
             + "tree UIManager/Rank_activity_UI/rule\nclick UIManager/Rank_activity_UI/btn_go\nwait 0.5\ntree UIManager/warm_object");
         Assert.Contains("rule \"本期擂台衝榜已結束，獎勵已發放\"", output);
         Assert.Contains("\"[ff2222]擂台衝榜活動未開啟\"", output);
@@ -33,7 +31,7 @@ public class RankingTests
     public void CommonRankingsShowEachTypesRows()
     {
         const string C = "UIManager/Common_rank/";
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToCity + $"click UIManager/Main_UI/Commom_Rank\nwait 2\ntree {C}List\n"
+        string output = GameRun.Run(GameRun.Server, GameRun.ToCity + $"click UIManager/Main_UI/Commom_Rank\nwait 2\ntree {C}List\n"
             + $"click {C}Tab/2\nwait 2\ntree {C}List\nclick {C}Tab/3\nwait 2\ntree {C}List\nclick {C}Close\nwait 2").Replace("\r", "");
         Assert.Contains("server <- Ranking.getRanking {\"type\":1}", output);
         Assert.Contains("item_1\n    rank \"2\"\n    name \"Sun Quan\"\n    level \"Lv47\"\n    value \"76500\"", output);
@@ -49,7 +47,7 @@ public class RankingTests
     public void CampWarSignUpFightSupportAndFlowers()
     {
         const string J = "UIManager/QXZL_Join/", O = "UIManager/QXZL_Audition_Over/", F = "UIManager/QXZL_Final/";
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToCity + "click UIManager/Main_UI/activity_List/16\nwait 2\n"
+        string output = GameRun.Run(GameRun.Server, GameRun.ToCity + "click UIManager/Main_UI/activity_List/16\nwait 2\n"
             + $"tree {J}winners/seat_4\nclick {J}winners/seat_2/2\nclick {J}join\nwait 1\ntree UIManager/QXZL_Join\ntree UIManager/warm_object\n"
             + Push("{\"msgType\":\"activityStageOneRefresh\"}") + "tree UIManager/QXZL_Audition\nclick UIManager/QXZL_Audition/gou\n"
             + Push("{\"msgType\":\"activityStageOneUpdate\",\"warFightId\":77}") + "tree UIManager/BattlerUI\nwait 6\nclick UIManager/BattleReward/OK\nwait 2\n"
@@ -89,10 +87,10 @@ public class RankingTests
     public void EachCampWarStageOpensItsOwnWindow()
     {
         string[] stages = { "QXZL_Join", "QXZL_Audition", "QXZL_Audition_Over", "QXZL_Final" };
-        string script = ToCity;
+        string script = GameRun.ToCity;
         foreach (string s in stages)
             script += $"click UIManager/Main_UI/activity_List/16\nwait 2\ntree UIManager\nclick UIManager/{s}/close\nwait 3\n";
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), script).Replace("\r", "");
+        string output = GameRun.Run(GameRun.Server, script).Replace("\r", "");
         string[] parts = output.Split("> tree UIManager\n");
         Assert.Equal(5, parts.Length);
         for (int i = 0; i < stages.Length; i++)

@@ -2,10 +2,8 @@ using Xunit;
 
 public class RelayTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     // From the README start to the main city.
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
     const string Caravans = "UIManager/YZ/Shangdui_UI/List/";
     const string Earn = "UIManager/YZ/EasyEarn_UI/";
     const string Ride = "UIManager/YZ/Ride_UI/";
@@ -13,7 +11,7 @@ public class RelayTests
     [Fact]
     public void CaravansAreRecruitedSentAndRewardedAndAFriendIsReceived()
     {
-        string output = GameRun.Run(Server, ToCity + "tap relay\nwait 2\ntree UIManager/YZ\nclick " + Caravans + "1/Recruit\nwait 1\nclick " + Caravans
+        string output = GameRun.Run(Server, GameRun.ToCity + "tap relay\nwait 2\ntree UIManager/YZ\nclick " + Caravans + "1/Recruit\nwait 1\nclick " + Caravans
             + "1/Send\nwait 1\nclick " + Caravans + "3/GetReward\nwait 1\ntree UIManager/YZ\nclick UIManager/YZ/Tab/Jiedai_UI\nwait 1\n"
             + "click UIManager/YZ/Jiedai_UI/List/201/Receive\nwait 1\ntree UIManager/YZ/Jiedai_UI\ntree UIManager/warm_object").Replace("\r", "");
         Assert.Contains("server <- Relay.showCaravan {}", output);
@@ -36,7 +34,7 @@ public class RelayTests
     [Fact]
     public void NoCaravanLeftToSendAndTooLittleGoldToRecruit()
     {
-        string output = GameRun.Run(GameRun.Over("relay-none"), ToCity + "tap relay\nwait 2\nclick " + Caravans + "1/Send\nclick " + Caravans
+        string output = GameRun.Run(GameRun.Over("relay-none"), GameRun.ToCity + "tap relay\nwait 2\nclick " + Caravans + "1/Send\nclick " + Caravans
             + "1/Recruit\nwait 1\ntree UIManager/warm_object");
         Assert.Contains("\"[ff2222]今日已無商隊可派出\"", output);
         Assert.Contains("\"[ff2222]元寶不足\"", output);
@@ -47,7 +45,7 @@ public class RelayTests
     [Fact]
     public void SmartEarnTradesBidsAndTakesBack()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/activity_List/3\nwait 2\ntree UIManager/YZ/EasyEarn_UI\nclick " + Earn
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/activity_List/3\nwait 2\ntree UIManager/YZ/EasyEarn_UI\nclick " + Earn
             + "List/12/Buy\nwait 1\nclick " + Earn + "List/11/Sell\nwait 1\ninput " + Earn + "EasyEarnIng_UI/price 5600\nclick " + Earn
             + "EasyEarnIng_UI/Bid\nwait 1\nclick " + Earn + "GetBackCoin\nwait 1\nclick " + Earn + "GetBackGoods\nwait 1\n"
             + "push notifyRequest {\"smartEarn\":{\"type\":1,\"marketPrice\":5800}}\n"
@@ -81,7 +79,7 @@ public class RelayTests
     [Fact]
     public void NothingToSellAndNoBid()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/activity_List/3\nwait 2\nclick " + Earn + "List/12/Sell\nclick " + Earn
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/activity_List/3\nwait 2\nclick " + Earn + "List/12/Sell\nclick " + Earn
             + "EasyEarnIng_UI/Bid\nwait 1\ntree UIManager/warm_object");
         Assert.Contains("\"[ff2222]沒有可出售的商品\"", output);
         Assert.Contains("\"[ff2222]請輸入出價\"", output);
@@ -92,7 +90,7 @@ public class RelayTests
     [Fact]
     public void MountTalentsRiseAndItsLookChanges()
     {
-        string output = GameRun.Run(Server, ToCity + "tap relay\nwait 2\nclick UIManager/YZ/Tab/Ride_UI\nwait 2\ntree " + Ride + "talentList/TalentItem_1\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tap relay\nwait 2\nclick UIManager/YZ/Tab/Ride_UI\nwait 2\ntree " + Ride + "talentList/TalentItem_1\n"
             + "click " + Ride + "talentList/TalentItem_2\nclick " + Ride + "Add\nwait 0.2\ntree " + Ride + "info\nwait 2\ntree " + Ride + "info\n"
             + "click " + Ride + "talentList/TalentItem_3\nclick " + Ride + "Add\nwait 0.5\ntree " + Ride + "GoldUseTips\nclick " + Ride
             + "GoldUseTips/Yes\nwait 2\ntree " + Ride + "info\nclick " + Ride + "Shape\nwait 1\nclick " + Ride + "RideChooseDialog/List/RideShowItem_1\n"
@@ -120,7 +118,7 @@ public class RelayTests
     [Fact]
     public void ALookIsChosenBeforeItIsWorn()
     {
-        string output = GameRun.Run(Server, ToCity + "tap relay\nwait 2\nclick UIManager/YZ/Tab/Ride_UI\nwait 2\nclick " + Ride + "Shape\nwait 1\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "tap relay\nwait 2\nclick UIManager/YZ/Tab/Ride_UI\nwait 2\nclick " + Ride + "Shape\nwait 1\n"
             + "click " + Ride + "RideChooseDialog/Confirm\nwait 1\ntree UIManager/warm_object");
         Assert.Contains("\"[ff2222]請先選擇坐騎外形\"", output);
         Assert.DoesNotContain("server <- Relay.changeMountShape", output);

@@ -2,7 +2,7 @@ using Xunit;
 
 public class RewardTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     const string Start = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\n";
     const string ToCity = Start + "click CreateUser/Visiterlogin\nwait 2\nclick UIManager/ChooseServer/Confirm\nwait 3\n";
     const string ToCityByFacebook = Start + "click CreateUser/facebook\nsend CreateUser OnSdkLoginSuccess 100002,fbtoken\nwait 2\n"

@@ -2,14 +2,12 @@ using Xunit;
 
 public class SearchHeroTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string Start = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
     // The hero hall's god hero tab.
     const string SJ = "UIManager/DJT/ShenJiang_UI";
-    const string ToGodHero = Start + "tap hero\nwait 2\nclick UIManager/DJT/Tab/tabs/ShenJiang_UI\nwait 2\n";
+    const string ToGodHero = GameRun.ToCity + "tap hero\nwait 2\nclick UIManager/DJT/Tab/tabs/ShenJiang_UI\nwait 2\n";
     // The HUD's search hero button opens the soul recruit page.
-    const string ToSearch = Start + "click UIManager/Main_UI/tool/tool_h/findHero\nwait 2\n";
+    const string ToSearch = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/findHero\nwait 2\n";
     const string E = "UIManager/SearchHero/HeroEvolution";
     const string ToEvolution = ToSearch + "click UIManager/SearchHero/Tab/HeroEvolution\nwait 1\nclick " + E + "/hero/general\nwait 2\n"
         + "click " + E + "/Evolution_general_list/bg/Panel/grid/Role(Clone)\nwait 2\nclick " + E + "/souls/lv1\nwait 1\n";

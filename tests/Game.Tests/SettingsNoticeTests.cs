@@ -2,7 +2,7 @@ using Xunit;
 
 public class SettingsNoticeTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
+    static readonly string Server = GameRun.Server;
     const string ToList = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n";
     const string ToCity = ToList + "click UIManager/ChooseServer/Confirm\nwait 3\n";
 

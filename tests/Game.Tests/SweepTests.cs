@@ -3,15 +3,14 @@ using Xunit;
 public class SweepTests
 {
     // From the README start to the second city's strongholds, then its sweep window.
-    const string ToSweep = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\ntap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n"
+    const string ToSweep = GameRun.ToCity + "tap dungeons\nwait 2\nclick UIManager/Duplicate/duplicateBG/Panel/List/2\nwait 2\n"
         + "click UIManager/Duplicate/InnerCity/con_atk\nwait 1\n";
 
     [Fact]
     public void SweepShowsEachRoundThenFinishesTheRestForGold()
     {
         // 4 sweeps of 3 s each: two rounds run, then speed-up pays for the other two at once.
-        string output = GameRun.Run(Path.Combine(GameRun.Root, "stubs/server"), ToSweep + "tree UIManager/SaoDang\n"
+        string output = GameRun.Run(GameRun.Server, ToSweep + "tree UIManager/SaoDang\n"
             + "click UIManager/SaoDang/common_saodang\nwait 7.5\ntree UIManager/SaoDang/list\nclick UIManager/SaoDang/speed_up\nwait 1\n"
             + "tree UIManager/SaoDang/GoldUseTips\nclick UIManager/SaoDang/GoldUseTips/Yes\nwait 2\ntree UIManager/SaoDang").Replace("\r", "");
         Assert.Contains("server <- Dungeons.getStrongHoldClearPage {\"mainId\":2,\"subId\":3}", output);

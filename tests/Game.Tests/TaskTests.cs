@@ -2,9 +2,7 @@ using Xunit;
 
 public class TaskTests
 {
-    static readonly string Server = Path.Combine(GameRun.Root, "stubs/server");
-    const string ToCity = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
+    static readonly string Server = GameRun.Server;
     const string T = "UIManager/_Task/";
     const string A = "UIManager/ActiveMission/";
     const string E = "UIManager/Activity_UI/";
@@ -12,7 +10,7 @@ public class TaskTests
     [Fact]
     public void TasksListMainBeforeSideAndGoOpensTheTaskScreen()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/tool/tool_s/task\nwait 2\ntree " + T + "list\ntree UIManager/_Task\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_s/task\nwait 2\ntree " + T + "list\ntree UIManager/_Task\n"
             + "click " + T + "list/task2\nwait 1\ntree UIManager/_Task\nclick " + T + "list/task0\nwait 1\nclick " + T + "goon\nwait 3\ntree UIManager/SBF/NQH_UI/name");
         Assert.Contains("server <- Task.getTaskList {}", output);
         string list = output.Substring(output.IndexOf("> tree UIManager/_Task/list")).Replace("\r", "");
@@ -31,7 +29,7 @@ public class TaskTests
     [Fact]
     public void DailyTasksShowTheirProgressAndGoToTheirScreen()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/tool/tool_s/day_task\nwait 2\ntree UIManager/_DayTask\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_s/day_task\nwait 2\ntree UIManager/_DayTask\n"
             + "click UIManager/_DayTask/list/task1/target_challenge_main\nwait 2\ntree UIManager/_Ranking/target");
         Assert.Contains("server <- Task.getDailyTaskList {}", output);
         Assert.Contains("name \"每日征戰\"\n      progress \"攻打據點(2/5)\"\n      target_dungeons_main", output.Replace("\r", ""));
@@ -43,7 +41,7 @@ public class TaskTests
     [Fact]
     public void ActivityPointsShowTheTasksAndTheDrawGivesItsReward()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/tool/tool_s/freshman_book\nwait 2\ntree UIManager/ActiveMission\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_s/freshman_book\nwait 2\ntree UIManager/ActiveMission\n"
             + "click " + A + "task_list/copy/reward\nwait 0.5\ntree " + A + "PresentShow\nclick " + A + "assets\nwait 1\ntree " + A + "task_list\n"
             + "click " + A + "draw\nwait 8\ntree " + A + "draw_times\ntree UIManager/warm_object\nclick " + A + "task_list/copy/icon\nwait 2");
         Assert.Contains("server <- Task.getActiviteTaskList {}", output);
@@ -65,7 +63,7 @@ public class TaskTests
     [Fact]
     public void AnUnfinishedTaskShowsItsRewardAsNotYetReceived()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/tool/tool_s/freshman_book\nwait 2\nclick " + A + "task_list/copy(Clone)/reward\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_s/freshman_book\nwait 2\nclick " + A + "task_list/copy(Clone)/reward\n"
             + "wait 0.5\ntree " + A + "PresentShow");
         Assert.Contains("Reward \"上品金創藥 x2\"", output);
     }
@@ -73,7 +71,7 @@ public class TaskTests
     [Fact]
     public void NoSecondDrawWhileTheWheelTurns()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/tool/tool_s/freshman_book\nwait 2\nclick " + A + "draw\nwait 1\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_s/freshman_book\nwait 2\nclick " + A + "draw\nwait 1\n"
             + "click " + A + "draw\nwait 0.5\ntree UIManager/warm_object");
         Assert.Single(output.Split("server <- Task.getLotteryReward").Skip(1));
         Assert.Contains("正在抽獎中 \"[ff2222]正在抽獎中\"", output);
@@ -82,7 +80,7 @@ public class TaskTests
     [Fact]
     public void EventsHubListsDailyAndSpecialEventsAndOpensThem()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/activity_enter\nwait 2\ntree UIManager/Activity_UI\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/activity_enter\nwait 2\ntree UIManager/Activity_UI\n"
             + "click " + E + "special\nwait 2\ntree " + E + "Special_UI\nclick " + E + "everyday\nwait 2\nclick " + E + "EveryDay_UI/list/2\nwait 2\n"
             + "tree UIManager/WorldBossTip/WorldBossName");
         Assert.Contains("server <- Activities.getActivitiesList {\"type\":1}", output);
@@ -101,7 +99,7 @@ public class TaskTests
     [Fact]
     public void LegionEventWithoutALegionOnlyWarns()
     {
-        string output = GameRun.Run(Server, ToCity + "click UIManager/Main_UI/activity_enter\nwait 2\nclick " + E + "EveryDay_UI/list/7\nwait 0.5\n"
+        string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/activity_enter\nwait 2\nclick " + E + "EveryDay_UI/list/7\nwait 0.5\n"
             + "tree UIManager/warm_object");
         Assert.DoesNotContain("server <- LegionWar", output);
         Assert.Contains("請先加入軍團 \"[ff2222]請先加入軍團\"", output);
