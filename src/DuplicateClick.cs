@@ -5,7 +5,7 @@ using Sfs2X.Entities.Data;
 /// The buttons of the campaign screen, chosen by GameObject name: a city of the map (named by its
 /// city id) opens its stages (InnerCity) and asks for the city page; the challenge entry opens its
 /// panel, whose buttons open the hero, elite and beast challenges; the hero dungeons and fire
-/// mountain entries open their screens; Close goes back to the main city. On the hero dungeons
+/// mountain entries open their screens; Close and Back go back to the main city. On the hero dungeons
 /// screen an item_N picks that hero, OneClick toggles the batch mode and HeroAttack attacks.
 /// </summary>
 public class DuplicateClick : MonoBehaviour
@@ -16,6 +16,7 @@ public class DuplicateClick : MonoBehaviour
 		switch (transform.name)
 		{
 		case "Close":
+		case "Back":
 			_System.netWorld.SendQuestionScenceInfo("User.mainData");
 			break;
 		case "Challenge":

@@ -34,15 +34,16 @@ public class TabItem_h : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts this tab's page in place of the screen's current one.
+    /// Puts this tab's page in place of the screen's current one. A page the screen holds already
+    /// (the default page its prefab comes with) is kept: GetLoadUI would not load it again.
     /// </summary>
     public void LoadPage()
     {
-        if (uiName == string.Empty)
+        Transform screen = manager.transform;
+        if (uiName == string.Empty || screen.FindChild(uiName) != null)
         {
             return;
         }
-        Transform screen = manager.transform;
         screen.SendMessage("DeleteObject", SendMessageOptions.DontRequireReceiver);
         UISystemManager.uiManager.GetLoadUI(screen.name, screen, uiName, false);
     }

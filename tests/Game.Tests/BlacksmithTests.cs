@@ -12,7 +12,7 @@ public class BlacksmithTests
     [Fact]
     public void EquipmentIsStrengthenedGivenAnAttributeRerolledAndStrengthenedOnTheOldPage()
     {
-        string output = GameRun.Run(Server, ToSmith + "tree " + S + "NQH_UI\nclick " + N + "cost_p/btn_qh\nwait 1\ntree " + N + "ChooseValueP\n"
+        string output = GameRun.Run(Server, ToSmith + "tree " + S + "NQH_UI\nclick " + N + "btn_qh\nwait 1\ntree " + N + "ChooseValueP\n"
             + "click " + N + "ChooseValueP/ChooseValue/1\nclick " + N + "ChooseValueP/yes\nwait 1\ntree " + N + "value\n"
             + "click " + N + "Reset\nwait 1\ntree " + N + "Reset_UI\nclick " + N + "Reset_UI/yesreset\nwait 1\ntree " + N + "balls\n"
             + "click " + S + "Main_UI/QH_UI\nwait 2\ntree " + S + "QH_UI\nclick " + S + "QH_UI/up_grade\nwait 2\ntree " + S + "QH_UI/level\ntree UIManager/warm_object");

@@ -71,4 +71,53 @@ public class GuideTests
         Assert.DoesNotContain("GuideDES", chosen.Substring(chosen.IndexOf("> tree")));
         Assert.Contains("mm_tex \"主公，歡迎來到亂世！先來看看您的任務吧。\"", chosen);
     }
+
+    [Fact]
+    public void ForcedGuideRunsToItsEndAndStartsTheWeakGuide()
+    {
+        // A new player (forced guide stage id 1) taps what the guide points at, stage by stage: the task button, its
+        // Close, the portrait, the pop-ups of finished tasks, the generals tab and an item, the gate and Xinye's first
+        // fight, the forge and its strengthen button, a task's go button and a second fight, the rank-up, the hero search,
+        // the formation (a general dragged onto it) and its save; the last tap on the guide's screen ends it.
+        // "a" is the guide's arrow, "A" the arrow that starts a fight. The server's first main data names the forced
+        // guide (type 1), its later replies the weak guide (type 2), which the client takes up once the forced one ends.
+        string[] taps = ("arrow_task a arrow2/arrow a a a a a a a a A a a a a a a a a arrow_task a a A a a a arrow_task "
+            + "a a a a a a a a a a a a a drop a a a arrow2/arrow empty").Split(' ');
+        string script = ToServer;
+        foreach (string tap in taps)
+            script += (tap == "drop" ? "drop UIManager/Ground/BuZhen_UI/general_list/101 UIManager/Ground/BuZhen_UI/buzhen_generalList/3"
+                : "click UIManager/StrongGuide/" + (tap == "a" || tap == "A" ? "arrow/arrow" : tap)) + "\nwait " + (tap == "A" ? 14 : 3)
+                + "\ntree UIManager\n";
+        // Then the tasks' campaign task leads to the campaign map, where the weak guide points.
+        string output = GameRun.Run(GameRun.Over("guideend"), script + "click UIManager/FirstPay/close\nwait 1\n"
+            + "click UIManager/Main_UI/tool/tool_s/task\nwait 2\nclick UIManager/_Task/list/task1\nwait 1\nclick UIManager/_Task/goon\nwait 3\n"
+            + "tree UIManager/WeakGuide").Replace("\r", "");
+        string walk = After(output, "click UIManager/StrongGuide/arrow_task");
+        string sent = string.Join(" ", walk.Split('\n').Where(l => l.StartsWith("server <- ")).Select(l => l.Split(' ')[2]));
+        Assert.Equal("Task.getTaskList User.mainData Palace.getHeroPage Palace.getHeroPage Palace.changeEquip User.mainData "
+            + "Dungeons.getDungeonsPage Dungeons.getStrongHoldPage Dungeons.attackStrongHold Dungeons.getDungeonsPage Dungeons.getStrongHoldPage "
+            + "User.mainData Blacksmith.getHeroList Blacksmith.getStrengthenInfo Blacksmith.strengthenEquipment User.mainData Task.getTaskList "
+            + "Dungeons.getDungeonsPage Dungeons.getStrongHoldPage Dungeons.attackStrongHold Dungeons.getDungeonsPage Dungeons.getStrongHoldPage "
+            + "User.mainData Task.getTaskList Palace.getPalacePage Palace.getPostionPage Palace.getUpgradeReply User.mainData "
+            + "HeroSoul.getHeroSoulRecruitInfo HeroSoul.recruitHeroSoul User.mainData Palace.getPalacePage Palace.getFormationPage "
+            + "Palace.saveFormation User.mainData User.mainData LuckyTree.getLuckyTreeInfo Task.getTaskList Dungeons.getDungeonsPage", sent);
+        Assert.Contains("server <- Palace.changeEquip {\"heroId\":0,\"myToolId\":504}", walk);
+        Assert.Contains("server <- Blacksmith.strengthenEquipment {\"myToolId\":601,\"heroId\":0,\"oneKey\":false}", walk);
+        Assert.Contains("server <- Palace.saveFormation {\"Formation\":[-1,0,101,-1,-1,-1,-1,-1,-1]}", walk);
+        // Where the arrow points on the way, and the finished tasks' pop-ups it points at.
+        Assert.Contains("name \"穿上裝備\"", walk);
+        Assert.Contains("Label \"點擊強化\"", walk);
+        Assert.Contains("Label \"點擊晉升\"", walk);
+        Assert.Contains("Label \"點擊普通尋將\"", walk);
+        string formation = After(walk, "drop ");
+        Assert.Contains("Label \"拖動武將到陣上\"", walk.Substring(0, walk.IndexOf("> drop ")));
+        Assert.Contains("Label \"點擊保存陣型\"", formation);
+        Assert.Contains("name \"排兵布陣\"", formation);
+        Assert.Contains("mm_tex \"主公，來看看主界面的說明吧。\"", formation);
+        // The guide's end: it is gone, the lucky tree is asked for, and the weak guide points at the first city.
+        string end = After(walk, "click UIManager/StrongGuide/empty");
+        Assert.DoesNotContain("LuckyTree.getLuckyTreeInfo", walk.Substring(0, walk.IndexOf("> click UIManager/StrongGuide/empty")));
+        Assert.DoesNotContain("  StrongGuide\n", end);
+        Assert.Contains("Label \"點擊進入關卡\"", After(end, "tree UIManager/WeakGuide"));
+    }
 }
