@@ -3,8 +3,6 @@ using Xunit;
 public class GuideTests
 {
     // Device language, version check, no update, guest login, the chosen server: the player's account.
-    const string ToServer = "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nclick CreateUser/Visiterlogin\nwait 2\n"
-        + "click UIManager/ChooseServer/Confirm\nwait 3\n";
     const string Arrow = "click UIManager/StrongGuide/arrow/arrow\n";
 
     static string After(string output, string command) => output.Substring(output.IndexOf("> " + command));
@@ -12,7 +10,7 @@ public class GuideTests
     [Fact]
     public void AccountWithoutRoleSeesTheStoryBeforeCreatingItsRole()
     {
-        string output = GameRun.Run(GameRun.Data("newrole"), ToServer + "wait 4\ntree UIManager\nclick UIManager/Story/go\nwait 1\ntree UIManager");
+        string output = GameRun.Run(GameRun.Data("newrole"), GameRun.ToCity + "wait 4\ntree UIManager\nclick UIManager/Story/go\nwait 1\ntree UIManager");
         string story = After(output, "tree UIManager");
         Assert.Contains("Label \"東漢末年，天下大亂，群雄並起。主公，亂世需要您來終結！\"", story);
         Assert.DoesNotContain("ChooseRole", story.Substring(0, story.IndexOf("> click")));
@@ -27,7 +25,7 @@ public class GuideTests
     public void GuidesStepOnAsThePlayerClicksWhatTheyPointAt()
     {
         // Forced guide resumed at stage 3: the gate, the campaign map, city 1, its fight; the server then ends the newbie stage.
-        string output = GameRun.Run(GameRun.Over("guidesteps"), ToServer + "tree UIManager/StrongGuide\n" + Arrow + "wait 2\ntree UIManager/StrongGuide/arrow\n"
+        string output = GameRun.Run(GameRun.Over("guidesteps"), GameRun.ToCity + "tree UIManager/StrongGuide\n" + Arrow + "wait 2\ntree UIManager/StrongGuide/arrow\n"
             + Arrow + "wait 3\ntree UIManager/StrongGuide/arrow\n" + Arrow + "wait 3\ntree UIManager/StrongGuide/arrow\n"
             + Arrow + "wait 14\ntree UIManager/StrongGuide/arrow\n" + Arrow + "wait 3\ntree UIManager").Replace("\r", "");
         // What each click on the arrow sent, and where the arrow then points.
@@ -47,7 +45,7 @@ public class GuideTests
         Assert.DoesNotContain("StrongGuide", steps[5]);
 
         // Weak guide at its first step: the arrow on the first city, then on the attack with the stages left.
-        output = GameRun.Run(GameRun.Over("weakguide"), ToServer + "tap dungeons\nwait 2\ntree UIManager/WeakGuide/arrow\n"
+        output = GameRun.Run(GameRun.Over("weakguide"), GameRun.ToCity + "tap dungeons\nwait 2\ntree UIManager/WeakGuide/arrow\n"
             + "click UIManager/Duplicate/duplicateBG/Panel/List/1\nwait 2\ntree UIManager/WeakGuide/arrow");
         Assert.Contains("Label \"點擊進入關卡\"", output);
         Assert.Contains("server <- Dungeons.getStrongHoldPage {\"mainid\":1}", output);
@@ -57,7 +55,7 @@ public class GuideTests
     [Fact]
     public void NewPlayerChoosesItsCampThenTheForcedGuideStarts()
     {
-        string output = GameRun.Run(GameRun.Over("campchoice"), ToServer + "tree UIManager/GuideDES\n"
+        string output = GameRun.Run(GameRun.Over("campchoice"), GameRun.ToCity + "tree UIManager/GuideDES\n"
             + "click UIManager/GuideDES/Steps0/shu\nwait 0.5\nclick UIManager/GuideDES/Choose/Cancel\nwait 0.5\n"
             + "click UIManager/GuideDES/Steps0/wu\nwait 0.5\ntree UIManager/GuideDES/Choose\nclick UIManager/GuideDES/Choose/OK\nwait 2\n"
             + "tree UIManager\n");
@@ -83,7 +81,7 @@ public class GuideTests
         // guide (type 1), its later replies the weak guide (type 2), which the client takes up once the forced one ends.
         string[] taps = ("arrow_task a arrow2/arrow a a a a a a a a A a a a a a a a a arrow_task a a A a a a arrow_task "
             + "a a a a a a a a a a a a a drop a a a arrow2/arrow empty").Split(' ');
-        string script = ToServer;
+        string script = GameRun.ToCity;
         foreach (string tap in taps)
             script += (tap == "drop" ? "drop UIManager/Ground/BuZhen_UI/general_list/101 UIManager/Ground/BuZhen_UI/buzhen_generalList/3"
                 : "click UIManager/StrongGuide/" + (tap == "a" || tap == "A" ? "arrow/arrow" : tap)) + "\nwait " + (tap == "A" ? 14 : 3)
