@@ -53,12 +53,15 @@ public class Main_Info : MonoBehaviour
 	#region player values
 	/// <summary>
 	/// Fills the HUD from the main data: values, country and task marker. The tool bar follows the
-	/// opened features when BuildingManager has built them.
+	/// opened features when BuildingManager has built them. The player's own world boss, while it
+	/// is up, stands in the town.
 	/// </summary>
 	public void SetMainData()
 	{
 		update_value();
 		Set_newTask();
+		if (_System.gamedate.isShowBoss())
+			_System.scence.StartCoroutine(_System.scence.InitBoss());
 	}
 
 	/// <summary>

@@ -532,6 +532,7 @@ public class ScenceManager : MonoBehaviour
 		boss.GetComponent<BoxCollider> ().enabled = false;
 		Animation _animation = boss.GetComponent<Animation> ();
 		_animation.Play ("death");
+		boss.GetComponent<BossDropItem> ().BossInstanceDropItem (transform);
 		
 		yield return new WaitForSeconds (30);
 		UIManager m_ui = UISystemManager.uiManager;

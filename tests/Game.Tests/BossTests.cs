@@ -16,7 +16,8 @@ public class BossTests
         string output = GameRun.Run(GameRun.Over("boss"), ToBoss + "push worldBossRequest {\"msgType\":\"activityOpen\"}\nwait 2\n"
             + "tree UIManager/WorldBossInfoUI\ntap Boss\nwait 3\ntree UIManager/BattlerUI\nwait 17\ntree UIManager/BattleReward\n"
             + "click UIManager/BattleReward/OK\nwait 3\ntree UIManager/WorldBossInfoUI\nclick UIManager/WorldBossInfoUI/bosswar_ui/Support\nwait 1\n"
-            + "tree UIManager/WorldBossInfoUI/bosswar_ui/effect\npush worldBossRequest {\"msgType\":\"activityClose\"}\nwait 1\ntree UIManager/WorldBossInfoUI").Replace("\r", "");
+            + "tree UIManager/WorldBossInfoUI/bosswar_ui/effect\npush worldBossRequest {\"msgType\":\"activityClose\"}\nwait 1\ntree UIManager/WorldBossInfoUI\n"
+            + "tree Scence\ntap bossItem\nwait 1\ntree UIManager/warm_object").Replace("\r", "");
         Assert.Contains("server <- WorldBoss.getWorldBossActivityIntro {}", output);
         Assert.Contains("WorldBossName \"魔王呂布\"", output);
         Assert.Contains("tipsHurtRank \"[007f00]傷害前三名另得元寶\"", output);
@@ -39,12 +40,18 @@ public class BossTests
         string closed = back.Substring(back.IndexOf("activityClose"));
         Assert.Contains("server <- WorldBoss.getWorldBossDeadRewardInfo {}", closed);
         Assert.Contains("coolTime \"世界Boss已被擊殺\"", closed);
+        // The dying boss drops the reply's two rewards in the town; a tap picks one up.
+        Assert.Contains("  Boss\n  bossItem\n  bossItem\n", closed);
+        Assert.Contains("server <- WorldBoss.pickupWorldBossDeadReward {\"index\":1}", closed);
+        Assert.Contains("\"[00CC00]獲得銅錢3000\"", closed);
     }
 
     [Fact]
     public void WorldBossNeedsLevel15()
     {
-        string output = GameRun.Run(Server, ToBoss + "tap Boss\nwait 1\ntree UIManager/warm_object");
+        // "bosslevel12": the main data shows the player's boss up, the player is level 12.
+        string output = GameRun.Run(GameRun.Over("bosslevel12"), ToBoss + "push worldBossRequest {\"msgType\":\"activityOpen\"}\nwait 2\n"
+            + "tap Boss\nwait 1\ntree UIManager/warm_object");
         Assert.Contains("\"[ff2222]主公達到15級才能挑戰世界Boss\"", output);
         Assert.DoesNotContain("challageWorldBoss", output);
     }
