@@ -49,7 +49,6 @@ public class ChooseGeneralUI : MonoBehaviour
 	{
 		Transform panel = GetComponentInChildren<ChooseGeneral_list>().transform.FindChild("Panel");
 		Transform copy = panel.GetChild(0);
-		int have = panel.childCount;
 		// An empty list hides the last head and the details, so nothing is left to recruit.
 		copy.gameObject.SetActive(list.Count > 0);
 		transform.FindChild("info").gameObject.SetActive(list.Count > 0);
@@ -67,8 +66,7 @@ public class ChooseGeneralUI : MonoBehaviour
 			item.FindChild("level").GetComponent<UILabel>().text = "Lv" + hero.level;
 			n++;
 		}
-		for (int i = Mathf.Max(n, 1); i < have; i++)
-			Destroy(panel.GetChild(i).gameObject);
+		UISystemManager.EndList(panel, n);
 		panel.GetComponent<UIGrid>().Reposition();
 		chooseId = -1;
 		if (n > 0)

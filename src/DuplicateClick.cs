@@ -45,7 +45,10 @@ public class DuplicateClick : MonoBehaviour
 			break;
 		default:
 			if (transform.name.StartsWith("item_"))
+			{
 				ui.heroDungeons.ClickItem(transform.name);
+				return;
+			}
 			int id;
 			if (!int.TryParse(transform.name, out id))
 				return;

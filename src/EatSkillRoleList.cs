@@ -10,7 +10,6 @@ public class EatSkillRoleList : MonoBehaviour
 	public void SetList(Dictionary<int, GodHero> list, int nowGodId)
 	{
 		Transform copy = transform.GetChild(0);
-		int have = transform.childCount;
 		int n = 0;
 		foreach (GodHero hero in list.Values)
 		{
@@ -27,8 +26,7 @@ public class EatSkillRoleList : MonoBehaviour
 		// With no hero to pick, the template is hidden.
 		if (n == 0)
 			copy.gameObject.SetActiveRecursively(false);
-		for (int i = Mathf.Max(n, 1); i < have; i++)
-			Destroy(transform.GetChild(i).gameObject);
+		UISystemManager.EndList(transform, n);
 		GetComponent<UIGrid>().Reposition();
 	}
 }

@@ -10,7 +10,6 @@ public class General_List : MonoBehaviour
 {
 	public void InitHaveRoleInfo(Dictionary<int, CHero> heros, int[] pos)
 	{
-		int have = transform.childCount;
 		string[] colors = _System.pubElemt.GetCol();
 		int n = 0;
 		foreach (CHero hero in heros.Values)
@@ -29,8 +28,7 @@ public class General_List : MonoBehaviour
 			n++;
 		}
 		// Items left over from a longer list go; the template stays.
-		for (int i = Mathf.Max(n, 1); i < have; i++)
-			Destroy(transform.GetChild(i).gameObject);
+		UISystemManager.EndList(transform, n);
 		GetComponent<UIGrid>().Reposition();
 	}
 }

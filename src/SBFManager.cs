@@ -441,10 +441,8 @@ public class SBFManager : MonoBehaviour
 		{
 			copy.GetComponent<SBFClick>().SetId(-1);
 			copy.FindChild("equip").FindChild("equip").GetComponent<UISprite>().enabled = false;
-			i = 1;
 		}
-		for (int j = panel.childCount - 1; j >= i; j--)
-			Destroy(panel.GetChild(j).gameObject);
+		UISystemManager.EndList(panel, i);
 		panel.GetComponent<UIGrid>().repositionNow = true;
 	}
 	#endregion

@@ -28,4 +28,14 @@ public class UISystemManager : MonoBehaviour
         item.name = copy.name;
         return item;
     }
+
+    /// <summary>
+    /// Ends a list filled with ListItem: the items past count, left from a longer list, go; the
+    /// pattern item stays, even for an empty list.
+    /// </summary>
+    public static void EndList(Transform panel, int count)
+    {
+        for (int j = panel.childCount - 1; j >= Mathf.Max(count, 1); j--)
+            Destroy(panel.GetChild(j).gameObject);
+    }
 }

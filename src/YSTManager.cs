@@ -220,10 +220,8 @@ public class YSTManager : MonoBehaviour
 		{
 			copy.GetComponent<YSTClick>().SetId(-1);
 			copy.FindChild("equip").FindChild("equip").GetComponent<UISprite>().enabled = false;
-			i = 1;
 		}
-		for (int j = panel.childCount - 1; j >= i; j--)
-			Destroy(panel.GetChild(j).gameObject);
+		UISystemManager.EndList(panel, i);
 		panel.GetComponent<UIGrid>().repositionNow = true;
 	}
 
