@@ -198,7 +198,7 @@ public class EgamePayManager : MonoBehaviour {
         g_chooseRmb = pay;
         g_payType = m_payType;
         //二选一的支付界面
-        PayManager.Pay(pay);
+        PayManager.PayRequest(pay, g_openFromScence);
         Close();
     }
 

@@ -20,6 +20,8 @@ namespace UnityEngine
         static readonly string[] textExtensions = { ".csv", ".txt", ".bytes" };
         static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type> { { ".ogg", typeof(AudioClip) }, { ".png", typeof(Texture2D) }, { ".anim", typeof(EasyMotion2D.SpriteAnimationClip) } };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        /// <summary>The build's channel: Resources/&lt;channel&gt;/&lt;path&gt;.json stands before Resources/&lt;path&gt;.json.</summary>
+        internal static string channel;
 
         public static Object Load(string path) { return Load(path, null); }
 
@@ -30,6 +32,7 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             string file = System.IO.Path.Combine(root, path);
+            if (channel != null && File.Exists(System.IO.Path.Combine(root, channel, path) + ".json")) file = System.IO.Path.Combine(root, channel, path);
             if (File.Exists(file + ".json"))
             {
                 var go = (GameObject)Cached("prefab:" + path, () => PrefabLoader.Load(file + ".json", LastPart(path)));

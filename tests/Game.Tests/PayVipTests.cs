@@ -30,6 +30,19 @@ public class PayVipTests
     }
 
     [Fact]
+    public void EgamePayWindowChecksTheFirstTopUpBeforePaying()
+    {
+        // The egame build's own pay window: the chosen amount goes through the first top-up check; the first top-up
+        // shows the two-choice window, a later one pays at once (the SMS tab by SMS).
+        string output = GameRun.Run(Server, "wait 1\nsend Splash OnGetDeviceLanguageCodeComplete tw\nwait 3\nsend Splash OnSdkLoginSuccess ann,1700000000,sig1\nwait 3\n"
+            + "click UIManager/ChooseServer/Confirm\nwait 3\nclick UIManager/Main_UI/pay\nwait 1\nclick UIManager/Pay/others_pay\nclick UIManager/Pay/listOthers/box2\n"
+            + "click UIManager/Pay/ok\nwait 1\nclick UIManager/FirstPay/left\nwait 1\nclick UIManager/Main_UI/pay\nwait 1\nclick UIManager/Pay/listSms/box2\n"
+            + "click UIManager/Pay/ok\nwait 1", "--channel egame");
+        Assert.Contains("server <- ActivityOpen.checkFirstRecharge {}\n> wait 1\n> click UIManager/FirstPay/left\ndevice: pay(1001, 2001, 1, 50, )", output);
+        Assert.Contains("server <- ActivityOpen.checkFirstRecharge {}\ndevice: paySms(1001, 2001, 1, 5, )", output);
+    }
+
+    [Fact]
     public void VipWindowShowsTheLevelsAndTheirPrivileges()
     {
         string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/Vip\nwait 2\ntree UIManager/Vip");
