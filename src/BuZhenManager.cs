@@ -80,8 +80,8 @@ public class BuZhenManager : MonoBehaviour {
         for (int i = 0; i < count; i++)
         {
             Transform tran = _getGrid.GetChild(i);
-            // A slot with no child has no head icon and adds nothing to the team speed.
-            if (tran.childCount < 1)
+            // An empty slot adds nothing to the team speed (a moved hero's old icon goes at the frame's end).
+            if (tran.childCount < 1 || tran.GetComponent<BuZhenClick>().RoleId == -1)
                 continue;
             // The head icon's object name is the hero id, so a name that is not a number throws
             // here and an id missing from heroList gives null.

@@ -274,8 +274,7 @@ public partial class NetWorld : MonoBehaviour
 		bool issuccess = result.GetBool("isSucess");
 		if(!issuccess)
 		{
-			// This passes the raw key rather than localized text.
-			UISystemManager.uiManager.Load_Tx_Warming("get_failed",2);
+			UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("get_failed"),2);
 			return;
 		}
 		temTran.GetComponent<RechargeRebate>().Update_RebateList(result);
@@ -292,7 +291,7 @@ public partial class NetWorld : MonoBehaviour
 		bool issuccess = result.GetBool("isSucess");
 		if(!issuccess)
 		{
-			UISystemManager.uiManager.Load_Tx_Warming("get_failed",2);
+			UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("get_failed"),2);
 			return;
 		}
 		temTran.GetComponent<RechargeMode>().Update_RebateList(result);

@@ -270,8 +270,7 @@ public class WorldBossManager : MonoBehaviour
     {
 		if(boss.addittional.useCount > 0)
 		{
-			// The maximum shown is written as 10 rather than taken from maxUseCount.
-			effect.text = "("+ boss.addittional.useCount + "/10):" + boss.addittional.effectTips;
+			effect.text = "("+ boss.addittional.useCount + "/" + boss.addittional.maxUseCount + "):" + boss.addittional.effectTips;
 		}else{
 			effect.text = MutliLanguage.GetText("world_boss_text_guwu_hint_can_add_effect");
 		}

@@ -312,11 +312,9 @@ public class XBManager : MonoBehaviour
         int cost = 0, time = 0;
         switch (type)
         {
-            // These costs and counts go only to the confirmation dialog. The prices shown on the
-            // buttons come from the server values cost1, cost12 and cost50.
-            case 1: cost = 3; time = 1; break;
-            case 2: cost = 25; time = 12; break;
-            case 3: cost = 100; time = 50; break;
+            case 1: cost = cost1; time = 1; break;
+            case 2: cost = cost12; time = 12; break;
+            case 3: cost = cost50; time = 50; break;
         }
         UISystemManager.uiManager.GoldUseMessageBox(transform, "xunbao", cost, "xunbao", MutliLanguage.GetText("xunbao_text_use_gold_hint", time.ToString()), 40);
     }

@@ -35,7 +35,7 @@ public class BossTests
         Assert.Contains("myDamage \"你的傷害： 270000(2.7%)\"", back);
         Assert.Contains("coolTime \"挑戰冷卻：2", back);
         Assert.Contains("server <- WorldBoss.useMyWorldBossAdditional {}", back);
-        Assert.Contains("effect \"(2/10):攻擊+20%\"", back);
+        Assert.Contains("effect \"(2/4):攻擊+20%\"", back);
         // The boss leaves: its drops are asked for and the window shows it killed.
         string closed = back.Substring(back.IndexOf("activityClose"));
         Assert.Contains("server <- WorldBoss.getWorldBossDeadRewardInfo {}", closed);

@@ -35,10 +35,11 @@ public class EventTests
     [Fact]
     public void RechargeAndSpendRebatesShowTheirTiersAndGiveAReachedOne()
     {
-        string output = Run(ToSpecial + "click " + E + "Special_UI/list/12\nwait 2\ntree UIManager/Recharge_rebate\n"
-            + "click UIManager/Recharge_rebate/rebate_List/102\nwait 2\ntree UIManager/Recharge_rebate/rebate_List/102\ntree UIManager/warm_object\n"
+        // The second claim of each (a tier not reached) is refused.
+        string output = GameRun.Run(GameRun.Over("rebate-refused"), ToSpecial + "click " + E + "Special_UI/list/12\nwait 2\ntree UIManager/Recharge_rebate\n"
+            + "click UIManager/Recharge_rebate/rebate_List/102\nwait 2\ntree UIManager/Recharge_rebate/rebate_List/102\ntree UIManager/warm_object\nclick UIManager/Recharge_rebate/rebate_List/103\nwait 1\n"
             + "click UIManager/Recharge_rebate/close\nwait 1\ntree " + E + "Special_UI/list/12/present\nclick " + E + "Special_UI/list/18\nwait 2\ntree UIManager/Recharge_mode\n"
-            + "click UIManager/Recharge_mode/rebate_List/201\nwait 2\ntree UIManager/Recharge_mode/rebate_List/201\ntree UIManager/warm_object");
+            + "click UIManager/Recharge_mode/rebate_List/201\nwait 2\ntree UIManager/Recharge_mode/rebate_List/201\nclick UIManager/Recharge_mode/rebate_List/203\nwait 1\ntree UIManager/warm_object").Replace("\r", "");
         Assert.Contains("server <- Activities.getRechargeActivityInfo {}", output);
         Assert.Contains("bar =0.4", output);
         Assert.Contains("next \"再充值[c4730a]1800元寶可領下一檔返利\"", output);
@@ -62,6 +63,8 @@ public class EventTests
         // Currency tips are left out of the spend rebate's tips; the item's is shown.
         Assert.Contains("獲得封魔石x2 \"[00CC00]獲得封魔石x2\"", output);
         Assert.DoesNotContain("獲得銀兩x5000 \"", output);
+        Assert.Contains("獲得銀兩x20000 \"[00CC00]獲得銀兩x20000\"\n  領取失敗 \"[ff2222]領取失敗\"", output);
+        Assert.Contains("獲得封魔石x2 \"[00CC00]獲得封魔石x2\"\n  領取失敗 \"[ff2222]領取失敗\"", output);
     }
 
     [Fact]

@@ -21,7 +21,7 @@ public class LuckTests
         Assert.Contains("cost \"【5 元寶】\"", output);
         Assert.Contains("cost \"【220 元寶】\"", output);
         Assert.Contains("window\n  name \"[FF5A00]七星寶刀\"\n  des \"董卓府中的寶刀\"", output);
-        Assert.Contains("Label2 \"花費 [ff2222]3[-] 元寶 尋寶1次？\"", output);
+        Assert.Contains("Label2 \"花費 [ff2222]5[-] 元寶 尋寶1次？\"", output);
         Assert.Contains("server <- XunBao.xunbao {\"type\":1}", output);
         string after = output.Substring(output.LastIndexOf("> tree " + XB + "\n"));
         Assert.Contains("gold \"875\"", after);

@@ -55,13 +55,19 @@ public class PalaceTests
     [Fact]
     public void FormationIsPlacedAndSaved()
     {
-        string output = GameRun.Run(Server, ToFormation + "wait 1\ntree UIManager/Ground/BuZhen_UI\nclick " + BuZhen + "Save\nwait 1\ntree UIManager/warm_object");
+        string output = GameRun.Run(Server, ToFormation + "wait 1\ntree UIManager/Ground/BuZhen_UI\nclick " + BuZhen + "Save\nwait 1\ntree UIManager/warm_object\n"
+            + "drop " + BuZhen + "buzhen_generalList/5 " + BuZhen + "buzhen_generalList/7\ntree " + BuZhen + "speed\n"
+            + "drop " + BuZhen + "buzhen_generalList/7 " + BuZhen + "general_list/101\ntree " + BuZhen + "speed");
         Assert.Contains("server <- Palace.getFormationPage {}", output);
         Assert.Contains("102 [head_102]", output);
         Assert.Contains("men_num \"3/5\"", output);
         Assert.Contains("speed \"隊伍先攻：255\"", output);
         Assert.Contains("server <- Palace.saveFormation {\"Formation\":[-1,0,102,-1,101,-1,-1,-1,-1]}", output);
         Assert.Contains("\"[00CC00]布陣保存成功\"", output);
+        // Guan Yu moved to an empty slot, then taken out: the total leaves out the emptied slot.
+        int moved = output.IndexOf("> drop " + BuZhen + "buzhen_generalList/5 "), takenOut = output.IndexOf("> drop " + BuZhen + "buzhen_generalList/7 ");
+        Assert.Contains("speed \"隊伍先攻：255\"", output[moved..takenOut]);
+        Assert.Contains("speed \"隊伍先攻：170\"", output[takenOut..]);
     }
 
     [Fact]
