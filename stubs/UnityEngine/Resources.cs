@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly string[] textExtensions = { ".csv", ".txt", ".bytes" };
         static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type> { { ".ogg", typeof(AudioClip) }, { ".png", typeof(Texture2D) }, { ".anim", typeof(EasyMotion2D.SpriteAnimationClip) } };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        static readonly EnumerationOptions ignoreCase = new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive };
         /// <summary>The build's channel: Resources/&lt;channel&gt;/&lt;path&gt;.json stands before Resources/&lt;path&gt;.json.</summary>
         internal static string channel;
 
@@ -31,8 +32,8 @@ namespace UnityEngine
         // .csv/.txt/.bytes -> TextAsset; .ogg/.png/.anim (blank placeholders) -> AudioClip/Texture2D/sprite animation clip; a typed load of art with no file -> a blank object of that type; else null.
         public static Object Load(string path, Type type)
         {
-            string file = System.IO.Path.Combine(root, path);
-            if (channel != null && File.Exists(System.IO.Path.Combine(root, channel, path) + ".json")) file = System.IO.Path.Combine(root, channel, path);
+            string own = channel == null ? null : Actual(System.IO.Path.Combine(root, channel), path);
+            string file = own != null && File.Exists(own + ".json") ? own : Actual(root, path);
             if (File.Exists(file + ".json"))
             {
                 var go = (GameObject)Cached("prefab:" + path, () => PrefabLoader.Load(file + ".json", LastPart(path)));
@@ -99,6 +100,22 @@ namespace UnityEngine
         {
             if (!cache.TryGetValue(key, out var o)) cache[key] = o = load();
             return o;
+        }
+
+        // As in Unity, the case of a path does not matter: a part not there as written is found ignoring case.
+        static string Actual(string dir, string path)
+        {
+            string[] parts = path.Split('/');
+            for (int i = 0; i < parts.Length; i++)
+            {
+                bool last = i == parts.Length - 1;
+                string next = System.IO.Path.Combine(dir, parts[i]);
+                if (Directory.Exists(dir) && !(last ? Directory.GetFiles(dir, parts[i] + ".*").Length > 0 : Directory.Exists(next)))
+                    foreach (var e in last ? Directory.GetFiles(dir, parts[i] + ".*", ignoreCase) : Directory.GetDirectories(dir, parts[i], ignoreCase))
+                        next = last ? System.IO.Path.ChangeExtension(e, null) : e;
+                dir = next;
+            }
+            return dir;
         }
 
         static string LastPart(string path) { return path.Substring(path.LastIndexOf('/') + 1); }

@@ -50,6 +50,12 @@ public class PayVipTests
         Assert.Contains("vip \"VIP3\"\n  recharge =0.6\n    Label \"1200/2000\"", output);
         Assert.Contains("level \"VIP1\"\n      need \"累計儲值100元寶\"\n      privilege \"2項特權\n聊天稱號\n購買軍糧\"\n      lock\n", output);
         Assert.Contains("level \"VIP4\"\n      need \"累計儲值2000元寶\"\n      privilege \"2項特權\n12小時雲遊\n一鍵打孔\"\n      lock []", output);
+
+        // A reply raising the VIP level shows the rise window, which closes, and the session goes on.
+        string rise = GameRun.Run(GameRun.Over("viprise"), GameRun.ToCity + "click UIManager/Main_UI/Vip\nwait 2\ntree UIManager/Becomevip\n"
+            + "click UIManager/Becomevip/close\nwait 1\ntree UIManager/Becomevip\nclick UIManager/Vip/close\nwait 2");
+        Assert.Contains("> tree UIManager/Becomevip\nBecomevip\n  close\n", rise);
+        Assert.Contains("error: no object UIManager/Becomevip\n> click UIManager/Vip/close\nserver <- User.mainData {}", rise);
     }
 
     const string ToShop = GameRun.ToCity + "click UIManager/Main_UI/tool/tool_h/treasure\nwait 2\nclick UIManager/XB_UI/click_htsy\nwait 2\n";

@@ -19,11 +19,12 @@ public class SearchHeroTests
     [Fact]
     public void GodHeroFostersSetsSkillsGoesToWarAndSwallows()
     {
-        string output = GameRun.Run(Server, ToGodHero + "tree " + SJ + "\nclick " + SJ + "/foster/SJPY_Btn\nwait 1\n"
+        string output = GameRun.Run(GameRun.Over("godlevelup"), ToGodHero + "tree " + SJ + "\nclick " + SJ + "/foster/SJPY_Btn\nwait 1\n"
             + "drop " + SJ + "/skill/list/skill(Clone) " + SJ + "/war/slots/skill1\nwait 1\ntree " + SJ + "\n"
             + "click " + SJ + "/HeroList/Panel/RoleHead\nwait 1\nclick " + SJ + "/info/ChuZhan_Btn\nwait 1\n"
             + "click " + SJ + "/info/EatSkillUI_Btn\nclick " + SJ + "/EatSkillP/teacher\nwait 1\nclick " + SJ + "/EatSkillHead_list/_recordscense/list/head\nwait 1\n"
-            + "tree " + SJ + "/EatSkillP\nclick " + SJ + "/EatSkillP/EatSkill_Btn\nwait 1\ntree UIManager");
+            + "tree " + SJ + "/EatSkillP\nclick " + SJ + "/EatSkillP/EatSkill_Btn\nwait 1\ntree UIManager\n"
+            + "click " + SJ + "/foster/SJPY_Btn\nwait 1\ntree " + SJ + "/New_GodSkill\nwait 2\nclick " + SJ + "/New_GodSkill/bg/closeNewSkillUI\nwait 1\ntree " + SJ + "/New_GodSkill");
         Assert.Contains("server <- GodHero.getGodHeroView {}", output);
         Assert.Contains("name \"[dd23ff]神關羽\"", output);
         Assert.Contains("halo \"全軍攻擊+5%\"", output);
@@ -43,6 +44,9 @@ public class SearchHeroTests
         Assert.Contains("halo \"全軍防禦+7%\"", done);
         Assert.Contains("\"[00CC00]神將出陣成功\"", done);
         Assert.Contains("\"[00CC00]吞噬成功\"", done);
+        // A foster that levels the hero up shows its new relation skill level, and the window closes.
+        Assert.Contains("New_GodSkill\n  icon1 [icon_301]\n  icon2 [icon_301]\n  nowLevel \"[00aeef]Lv1\"\n  nextLevel \"[00aeef]Lv2\"\n  marrageskill \"[00aeef]單刀赴會\"", done);
+        Assert.Contains("error: no object " + SJ + "/New_GodSkill\n", done);
     }
 
     [Fact]
