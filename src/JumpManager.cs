@@ -111,8 +111,8 @@ public class JumpManager :MonoBehaviour
 			_System.netWorld.SendQuestionScenceInfo("Relay.showCaravan",false,true);
 			break;
 		// These types use the local JumpToUI overload, which loads a screen and picks a tab.
-		// SBF_ZZ is handled there but has no case here, so it never reaches it from this switch.
 		case jump_type.SBF_FM:
+		case jump_type.SBF_ZZ:
 		case jump_type.DJT_LH:
 		case jump_type.DJT_PY:
 		case jump_type.DJT_CC:
@@ -221,6 +221,7 @@ public class JumpManager :MonoBehaviour
 	//跳到玉石堂洗髓界面//发送“玉石堂”对应上界面跳转中“玉石洗髓”的请求
 	private void yst_xq()
 	{
+		StartCoroutine(JumpToUI("YST","XQ_UI"));
         _System.netWorld.SendQuestionScenceInfo("Jade.getHeroList", true, true);
 	}
 	/// <summary>
@@ -232,6 +233,7 @@ public class JumpManager :MonoBehaviour
 		// Both values come before the coroutine starts so loading sees them when the screen opens.
 		UISwitchLoading.g_bNotCloseOnce=2;
 		StartCoroutine(JumpToUI("YST","DK_UI"));
+		_System.netWorld.SendQuestionScenceInfo("Jade.getHeroList", false, true);
 	}
 	/// <summary>
 	/// 加载宝物核心
@@ -449,7 +451,7 @@ public class JumpManager :MonoBehaviour
 			break;
 		case jump_type.SBF_ZZ:
 			LoadUI("SBF");
-			UISystemManager.uiManager.sbfUI.GetComponent<TabManager_h>().set_first(1);
+			UISystemManager.uiManager.sbfUI.GetComponent<TabManager_h>().set_first(2);
 			UISystemManager.uiManager.sbfUI.DeleteObject();
 			UISystemManager.uiManager.GetLoadUI("SBF", transform.FindChild("SBF"), "ZZ_UI",false);
 			_System.netWorld.SendQuestionScenceInfo("Blacksmith.getHeroList",false,true);

@@ -988,6 +988,7 @@ public partial class NetWorld : MonoBehaviour
             case 2://装备
                 datelist = get_bag_equip(_resoult);
                 UISystemManager.uiManager.sbfUI.set_equiplist(datelist);
+                UISystemManager.uiManager.sbfUI.SetBBDate(datelist);
                 break;
             case 3:
                 break;

@@ -30,6 +30,7 @@ public class SBFClick : MonoBehaviour
 			switch(name){
 	            case "BB_UI": 
 			     Click_BB_btn(name);
+			     UISystemManager.uiManager.sbfUI.Sendtooltype("TOOL_TYPE_EQUIPMENT");
 		         Dictionary<int,CitemInfo> equiplist = new Dictionary<int, CitemInfo>();
 			     equiplist = UISystemManager.uiManager.sbfUI.get_equiplist();
 			     UISystemManager.uiManager.sbfUI.SetBBDate(equiplist);

@@ -111,6 +111,10 @@ public class TaskClick : MonoBehaviour {
             case "target_hero_main":
                 string cmd_hero = "Hero.getRecruitHeroList";
                 _System.netWorld.SendQuestionScenceInfo(cmd_hero, true, true);
+                // The hall it opens shows the recruit page (tab 1), which the reply fills.
+                UISystemManager.uiManager.djtUI.GetComponent<TabManager_h>().set_first(1);
+                UISystemManager.uiManager.GetLoadUI("DJT", UISystemManager.uiManager.djtUI.transform, "Choose_general_UI", false);
+                UISystemManager.uiManager.djtUI.DeleteObject();
                 break;
 
             case "taget_hero_lianhun":

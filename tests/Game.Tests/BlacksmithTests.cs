@@ -40,6 +40,21 @@ public class BlacksmithTests
     }
 
     [Fact]
+    public void BagEquipmentIsListedPickedAndStrengthened()
+    {
+        string output = GameRun.Run(GameRun.Over("smith_bag"), ToSmith + "click " + S + "Main_UI/QH_UI\nwait 2\nclick " + S + "QH_UI/BB_UI\nwait 2\ntree " + S + "BB_UI\n"
+            + "click " + S + "BB_UI/BB_list/Panel/RoleHead_b\nwait 1\nclick " + S + "QH_UI/up_grade\nwait 2\ntree " + S + "QH_UI\nclick " + S + "BB_UI/_close\nwait 2\ntree " + S + "QH_UI/name");
+        Assert.Contains("server <- Blacksmith.getToolList {\"toolType\":\"TOOL_TYPE_EQUIPMENT\"}", output);
+        Assert.Contains("equip [eq_301]", output.Substring(output.IndexOf("> tree " + S + "BB_UI")));
+        Assert.Contains("server <- Blacksmith.strengthen {\"myToolId\":631}", output);
+        Assert.Contains("server <- Blacksmith.confirmStrengthen {\"heroId\":-1,\"myToolId\":631}", output);
+        string strengthened = output.Substring(output.IndexOf("> tree " + S + "QH_UI\n"));
+        Assert.Contains("name \"[00aeef]環首刀\"", strengthened);
+        Assert.Contains("level \"Lv4\"", strengthened);
+        Assert.Contains("name \"[00aeef]青釭劍\"", output.Substring(output.IndexOf("> tree " + S + "QH_UI/name")));
+    }
+
+    [Fact]
     public void EquipmentIsCastAndShortMaterialsLeadToTheirCity()
     {
         string output = GameRun.Run(Server, ToSmith + "click " + S + "Main_UI/ZZ_UI\nwait 2\ntree " + S + "ZZ_UI\nclick " + S + "ZZ_UI/DZ_UI\nwait 1\n"

@@ -29,13 +29,26 @@ public class TaskTests
     [Fact]
     public void DailyTasksShowTheirProgressAndGoToTheirScreen()
     {
+        const string Day = "click UIManager/Main_UI/tool/tool_s/day_task\nwait 2\nclick UIManager/_DayTask/list/";
         string output = GameRun.Run(Server, GameRun.ToCity + "click UIManager/Main_UI/tool/tool_s/day_task\nwait 2\ntree UIManager/_DayTask\n"
-            + "click UIManager/_DayTask/list/task1/target_challenge_main\nwait 2\ntree UIManager/_Ranking/target");
+            + "click UIManager/_DayTask/list/task1/target_challenge_main\nwait 2\ntree UIManager/_Ranking/target\nclick UIManager/_Ranking/Close\nwait 2\n"
+            + Day + "task2/target_blacksmith_castmetal\nwait 2\ntree UIManager/SBF/ZZ_UI/after\nclick UIManager/SBF/Main_UI/FM_UI\nwait 2\nclick UIManager/SBF/Main_UI/close\nwait 2\n"
+            + Day + "task3/target_yst_dakong\nwait 2\ntree UIManager/YST/DK_UI/drill_info\nclick UIManager/YST/close\nwait 2\n"
+            + Day + "task4/target_blacksmith_mountjade\nwait 2\ntree UIManager/YST/XQ_UI\nclick UIManager/YST/close\nwait 2\n"
+            + Day + "task5/target_hero_main\nwait 2\ntree UIManager/DJT/Choose_general_UI/info");
         Assert.Contains("server <- Task.getDailyTaskList {}", output);
         Assert.Contains("name \"每日征戰\"\n      progress \"攻打據點(2/5)\"\n      target_dungeons_main", output.Replace("\r", ""));
         Assert.Contains("name \"競技切磋\"\n      progress \"挑戰對手(3/3)     獲勝(1/2)\"\n      target_challenge_main", output.Replace("\r", ""));
         Assert.Contains("server <- Challenge.getChallengeRanking {}", output);
         Assert.Contains("name \"[C4730A]張飛\"", output);
+        // Cast metal opens on the ZZ tab (the FM tab then loads its page), drill holes and jade inlay on their filled pages, recruit on its list.
+        Assert.Contains("name \"[dd23ff]倚天劍(紫)\"", output.Substring(output.IndexOf("> tree UIManager/SBF/ZZ_UI")));
+        Assert.Contains("server <- Blacksmith.getEquipmentFengmoStatus", output.Substring(output.IndexOf("> click UIManager/SBF/Main_UI/FM_UI")));
+        Assert.Contains("icon_count \"3\"", output.Substring(output.IndexOf("> tree UIManager/YST/DK_UI")));
+        string inlay = output.Substring(output.IndexOf("> tree UIManager/YST/XQ_UI"));
+        Assert.Contains("weapon [icon_yw1]", inlay);
+        Assert.Contains("name \"防禦玉\"", inlay);
+        Assert.Contains("des \"常山趙子龍，一身是膽\"", output.Substring(output.IndexOf("> tree UIManager/DJT")));
     }
 
     [Fact]
