@@ -37,12 +37,8 @@ public class BlacksmithTests
         Assert.Contains("server <- Blacksmith.confirmStrengthen {\"heroId\":0,\"myToolId\":601}", output);
         Assert.Contains("level \"Lv8\"", output);
         Assert.Contains("\"[00CC00]強化成功\"", output);
-    }
-
-    [Fact]
-    public void BagEquipmentIsListedPickedAndStrengthened()
-    {
-        string output = GameRun.Run(GameRun.Over("smith_bag"), ToSmith + "click " + S + "Main_UI/QH_UI\nwait 2\nclick " + S + "QH_UI/BB_UI\nwait 2\ntree " + S + "BB_UI\n"
+        // A bag item is listed, picked, strengthened, and the bag closes back to the page's hero.
+        output = GameRun.Run(GameRun.Over("smith_bag"), ToSmith + "click " + S + "Main_UI/QH_UI\nwait 2\nclick " + S + "QH_UI/BB_UI\nwait 2\ntree " + S + "BB_UI\n"
             + "click " + S + "BB_UI/BB_list/Panel/RoleHead_b\nwait 1\nclick " + S + "QH_UI/up_grade\nwait 2\ntree " + S + "QH_UI\nclick " + S + "BB_UI/_close\nwait 2\ntree " + S + "QH_UI/name");
         Assert.Contains("server <- Blacksmith.getToolList {\"toolType\":\"TOOL_TYPE_EQUIPMENT\"}", output);
         Assert.Contains("equip [eq_301]", output.Substring(output.IndexOf("> tree " + S + "BB_UI")));
