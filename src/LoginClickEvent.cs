@@ -16,7 +16,8 @@ public class LoginClickEvent : MonoBehaviour {
 			Application.Quit();
 			break;
 		case "update":
-			// Reloads scene index 0.
+			// Reloads scene index 0; the next login is a first entry again.
+			UIManager.firsttime_in = true;
 			Application.LoadLevel(0);
 			break;
         case "ChangeLanguage":

@@ -14,7 +14,8 @@ public class SettingsNoticeTests
             + "click UIManager/Set/Music/MusicClose\nclick UIManager/Set/Sound/SoundClose\nclick UIManager/Set/Chat/ChatClose\nclick UIManager/Set/Gro/GroOpen\n"
             + "click UIManager/Set/close_set\nwait 1\npush chatRequest {\"result\":{\"content\":\"ticker two\",\"area\":[3]}}\nwait 1\ntree UIManager/Announcement\n"
             + "click UIManager/Main_UI/tool/tool_s/Seting\nwait 1\ntree UIManager/Set\n"
-            + "click UIManager/Set/UserCenter\nclick UIManager/Set/Signout\nclick UIManager/Set/update\nwait 1");
+            + "click UIManager/Set/UserCenter\nclick UIManager/Set/Signout\nclick UIManager/Set/update\nwait 1\n"
+            + ToCity + "tree UIManager/Main_UI/head\ntap palace\nwait 2");
         Assert.Contains("Music\n  MusicOpen (checked)", output);
         Assert.Contains("Label \"ticker one\"", output);
         Assert.DoesNotContain("Label \"ticker two\"", output);
@@ -25,6 +26,8 @@ public class SettingsNoticeTests
         Assert.Contains("device: enterGameCenter()\n", output);
         Assert.Contains("device: logout()\n", output);
         Assert.Contains("level: Splash", output);
+        Assert.Contains("head\n  name \"Liu Bei\"\n  level \"Lv12\"", output);
+        Assert.Contains("server <- Palace.getPalacePage {}", output);
     }
 
     [Fact]
