@@ -291,7 +291,7 @@ public class ActiveMissionManager : MonoBehaviour
 		 
 		string giftTxt = string.Empty;
 		int count = reward.Count;
-		// giftTxt is reassigned on each pass, so only the last reward line stays in the label.
+		// Each reward is appended to giftTxt on its own line; the label shows them all.
 		for (int i =0; i<count; i++) {
 			if (i > 0) {
 				giftTxt += "\n";			
@@ -325,8 +325,8 @@ public class ActiveMissionManager : MonoBehaviour
 				name = t.fullName;
 				break;
 			}
-			giftTxt = name + " x" + info.GetInt ("value");
-			if (taskState == 2) {
+			giftTxt += name + " x" + info.GetInt ("value");
+			if (taskState == 2 && i == count - 1) {
 				giftTxt += "\n[00aeef]" + MutliLanguage.GetText ("huoyuedu_text_reward_have_been_auto_receive") + "[-]";
 			}
 			PresentShow.FindChild ("Reward").GetComponent<UILabel> ().text = giftTxt;
