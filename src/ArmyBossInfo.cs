@@ -443,9 +443,9 @@ public class ArmyBossInfo : MonoBehaviour {
 				UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText ("legion_boss_textip7"), 2);
 				return;
 					}
-			// Without enough jianghun, a gold prompt is shown and SendSupport pays with gold
-			// instead.
-			if(_System.gamedate.GetMainDate().jianghun < ArmyBoss.addittional.costJianghun){
+			// When the support is priced in gold (costJianghun -1) or jianghun is short, a gold
+			// prompt is shown and SendSupport pays with gold instead.
+			if(ArmyBoss.addittional.costJianghun == -1 || _System.gamedate.GetMainDate().jianghun < ArmyBoss.addittional.costJianghun){
 				UISystemManager.uiManager.GoldUseMessageBox (this.transform, "ArmyBossSupport", 50, "SendSupport", MutliLanguage.GetText ("legion_boss_textip8"), false);
 				return;
 			}

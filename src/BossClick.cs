@@ -129,8 +129,8 @@ public class BossClick : MonoBehaviour {
 		if(wbm.isGoldTip())
 		{
 			
-			// This runs when the buff costs more jianghun than the player has. A null box means no
-			// dialog was shown, so there is nothing to position.
+			// This runs when the buff is priced in gold or costs more jianghun than the player has.
+			// A null box means no dialog was shown, so there is nothing to position.
 			Transform ts  = UISystemManager.uiManager.GoldUseMessageBox(wbm.transform,"SendAdditional",10,"SendAdditional",MutliLanguage.GetText("world_boss_text_guwu_use_gold_hint"),false);
 			
 			

@@ -250,8 +250,9 @@ public class WorldBossManager : MonoBehaviour
     }
 	public bool isGoldTip()
 	{
-		// True means jianghun is short, so the buff must be confirmed as a gold purchase.
-		if(boss.addittional.costJianghun>_System.gamedate.GetMainDate().jianghun)
+		// True means the buff is priced in gold (-1) or jianghun is short, so it must be confirmed as
+		// a gold purchase.
+		if(boss.addittional.costJianghun == -1 || boss.addittional.costJianghun>_System.gamedate.GetMainDate().jianghun)
 		{
 			return true;
 		}
