@@ -90,7 +90,11 @@ public class ArmywarSignupUI : MonoBehaviour
     {
         m_labelBeginTime.text = m_beginTime;
         m_labelEndTime.text = m_endTime;
-        if (!m_isSignup)
+        if (!m_isSignup && m_leftTime <= 0)
+        {
+            this.ChangeSignBtnStatus(SignupBtnStatus.waring);
+        }
+        else if (!m_isSignup)
         {
             this.ChangeSignBtnStatus(SignupBtnStatus.signingup);
         }

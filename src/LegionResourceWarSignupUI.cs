@@ -84,7 +84,8 @@ public class LegionResourceWarSignupUI : MonoBehaviour
         m_leftTime              = result.GetInt("openLeaveTime");
         m_legionWarState        = result.GetInt("legionWarState");
 
-        // isInEnroll picks the button: sign up when not enrolled, refresh when enrolled.
+        // isInEnroll picks the button: sign up when not enrolled (the started warning once the
+        // battle has opened), refresh when enrolled.
         m_isSignup              = result.GetBool("isInEnroll");
 
         UpdataData();
@@ -95,7 +96,11 @@ public class LegionResourceWarSignupUI : MonoBehaviour
         m_labelBeginTime.text   = m_beginTime;
         m_labelEndTime.text     = m_endTime;
         
-        if (!m_isSignup)
+        if (!m_isSignup && m_leftTime <= 0)
+        {
+            ChangeSignBtnStatus(SignupBtnStatus.waring);
+        }
+        else if (!m_isSignup)
         {
             ChangeSignBtnStatus(SignupBtnStatus.signingup);
         }
