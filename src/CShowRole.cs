@@ -154,7 +154,7 @@ public class CShowRole : MonoBehaviour {
     }
     /// <summary>
     /// Loads the model, then optional wings, mount back pose, rare weapon and halo, and hands them
-    /// to WeaponsList. The loading flag stays on if the model is missing.
+    /// to WeaponsList. The loading flag is cleared if the model is missing.
     /// </summary>
     IEnumerator CreateRoleMod(string _path,string _weaponIndex,Vector3 RolePos,Vector3 RoleScale,bool hero=false,string wingname = "",bool otherhero = false,string RideName = "",int AwakeLevel = 0, bool haloOn = false)
     {
@@ -171,6 +171,7 @@ public class CShowRole : MonoBehaviour {
         {
             if(hero) UISystemManager.uiManager.Load_Tx_Warming("開外掛？請帶上您的坐騎！",2);
             Debug.LogError(_path + "===mod is null");
+            _System.netWorld.SetLoading(false);
             yield break;
         }
         if(InstanObj.transform.GetChildCount() >0)
