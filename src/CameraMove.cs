@@ -305,6 +305,7 @@ public class CameraMove : MonoBehaviour {
     public void StartCameraInit()
     {
 
+        pos = _pos;
         _tar.position = _pos;
         targer.localPosition = _System.scence.ScenceStartPos;
         facePoint.localPosition = _System.scence.ScenceStartFarPos;
