@@ -38,8 +38,8 @@ public class ChangeLaug : MonoBehaviour
 			AllString=string.Empty;
 			StartNum=0;
 			
-			// arraylegth must be at least the number of labels found; a larger count throws
-			// IndexOutOfRange while collecting.
+			// arraylegth is the starting size; the arrays grow while collecting if more labels
+			// are found.
 			labels = new UILabel[arraylegth];
 			strings=new string[arraylegth];
 			
@@ -47,9 +47,8 @@ public class ChangeLaug : MonoBehaviour
 			repositionNow=false;
 			StartCoroutine(DEb(tran));
 		}
-		// Throws if the arrays have not been created yet or arraylegth is 0, because Update reads
-		// index 0 every frame.
-		if (labels[0]==null) {
+		// Nothing to match while the arrays are missing, empty or not filled yet.
+		if (labels==null||labels.Length==0||labels[0]==null) {
 			match=false;
 		}
 		
@@ -76,6 +75,10 @@ public class ChangeLaug : MonoBehaviour
 			// Empty labels and labels already flagged for multi-language are skipped, so they
 			// never get a "~" segment.
 			if (label.text!=string.Empty&&!label.mutliLanguage) {
+				if (StartNum>=labels.Length) {
+					Array.Resize(ref labels, StartNum+1);
+					Array.Resize(ref strings, StartNum+1);
+				}
 				labels[StartNum]=label;
 				strings[StartNum]=label.text;
 				
