@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities;
 using System.Text;
+using System.Linq;
 
 /// <summary>
 /// Holds each channel's message history as NGUI-coloured strings, plus the clickable name labels
@@ -383,7 +384,7 @@ public class ChatDate : MonoBehaviour
 
         if (list_link.Count > _System.chatDate.max_num)
         {
-            list_link.Remove(0);
+            list_link.Remove(list_link.Keys.Min());
         }
         // Keys come from the shared counter, so they rise across all channels.
         list_link.Add(++_System.chatDate.mes_num, _b);
@@ -435,7 +436,7 @@ public class ChatDate : MonoBehaviour
             Dictionary<int, name_link> list_link = type_to_list(_b.type);
             if (list_link.Count > _System.chatDate.max_num)
             {
-                list_link.Remove(0);
+                list_link.Remove(list_link.Keys.Min());
             }
             list_link.Add(++_System.chatDate.mes_num, _b);
         }
