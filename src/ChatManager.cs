@@ -925,7 +925,9 @@ public class ChatManager : MonoBehaviour {
 			Dictionary<string,faceInfo> fi = _System.dateBase.faceinfo;
 			if(!fi.ContainsKey(facenum))
 			{
-				StartCoroutine(CreatFace(tran,tex,times));
+				times ++;
+				if(times < 5)
+					StartCoroutine(CreatFace(tran,tex,times));
 				yield break;
 			}
 			else
@@ -934,7 +936,8 @@ public class ChatManager : MonoBehaviour {
 				tex.text = texinfo.Substring(0,index) + face_string1 + texinfo.Substring(index+3);
 				UILabel texttest = tran.FindChild("textest").GetComponent<UILabel>();
 				texttest.lineWidth = 0;
-				texttest.text = texinfo.Substring(texinfo.IndexOf("\n")+1, index - texinfo.IndexOf("\n") - 1) + face_posstring;
+				int lineStart = texinfo.LastIndexOf("\n", index);
+				texttest.text = texinfo.Substring(lineStart+1, index - lineStart - 1) + face_posstring;
 				Debug.Log(texttest.relativeSize.x + "___" + tex.relativeSize.x);
 				Vector2 creatpos = tran.FindChild("textest").GetComponent<UILabel>().relativeSize;
 				if(texttest.relativeSize.x < tex.relativeSize.x)
