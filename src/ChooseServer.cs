@@ -108,6 +108,7 @@ public class ChooseServer : MonoBehaviour
         if (SdkInit.g_loginType == SdkInit.LoginType.selsaren) PlayerPrefs.SetString("SelsarenChoose_name", name);
 		// Throws FormatException if the name lacks a numeric suffix after the prefix.
 		int index = System.Convert.ToInt32(name.Substring(name.IndexOf(ITEM_PREP) + ITEM_PREP.Length));
+		if (index < 0 || index >= m_serverData.Length) return;
 		// Re-clicking the selected item does nothing, but on selsaren the name has already been saved.
 		if (index == m_selected) return;
 		Transform tItem = m_List.FindChild(name);
