@@ -380,8 +380,9 @@ public class CombainManager : MonoBehaviour
         obj1.PutLong("costJiangHun", costJiangHun);
 
         // Base chance for the current slot count, rounded to 3 decimals half away from zero, for
-        // example 0.12345 to 0.123. It throws if the server's rate list has no entry for this
-        // count.
+        // example 0.12345 to 0.123. Nothing is sent while the rates have not arrived.
+        if (!compoundSucessRate.ContainsKey(OnCombainList.Count))
+            return;
         double rate1 = System.Math.Round(compoundSucessRate[OnCombainList.Count], 3, System.MidpointRounding.AwayFromZero);
  
         obj1.PutDouble("compoundSucessRateDouble", rate1);
@@ -532,6 +533,10 @@ public class CombainManager : MonoBehaviour
     //計算個數
     private string CalcluSameName()
     {
+        isHadSameSoul = false;
+        compoundHigherQualitySameRate = 0.0f;
+        compoundHigherQualitySameRateId = -1;
+
         if (OnCombainList.Count <= 0 )
             return string.Empty;
 
@@ -563,7 +568,7 @@ public class CombainManager : MonoBehaviour
         // The sort is ascending, so the last value is the highest repeat count.
         sameCount = ints[ints.Count - 1];
 
-        // Below 3 copies the bonus flags are not reset here; SetResult clears them, and
+        // Below 3 copies the bonus flags stay cleared from the top of this method, and
         // ClickCombain reads isHadSameSoul.
         if (sameCount < 3)
         {
@@ -595,6 +600,9 @@ public class CombainManager : MonoBehaviour
             Debug.LogError("找不到此道具ID");
             return string.Empty;
         }
+
+        if (sameCount - 3 >= compoundHigherQualitySameRateList.Count)
+            return string.Empty;
 
         // Values read from the server as fractions are shown as percentages, for example 0.05
         // becomes 5.
@@ -628,9 +636,10 @@ public class CombainManager : MonoBehaviour
             return string.Empty;
 
 
-        // This throws KeyNotFoundException if the rates have not arrived yet for a non-empty slot
-        // list.
-        double successRate = compoundSucessRate[count];
+        // Nothing is shown if the rates have not arrived yet for a non-empty slot list.
+        double successRate;
+        if (!compoundSucessRate.TryGetValue(count, out successRate))
+            return string.Empty;
         successRate *= 100f;
 
         if (count <= 2)
