@@ -333,7 +333,7 @@ public class Constants
 	public const string requestType = "requestType";				//参数 请求类型
 	public const string toolType = "toolType";						//参数 工具类型
 	public const string heroList = "heroList";						//回传 武将列表
-	public const string tool_type_common = "TOOL_TYPE_COMMON ";		//工具类型 普通
+	public const string tool_type_common = "TOOL_TYPE_COMMON";		//工具类型 普通
 	public const string tool_type_equipment = "TOOL_TYPE_EQUIPMENT";	//工具类型 装备
 	public const string tool_type_material = "TOOL_TYPE_MATERIAL";	//工具类型 材料
 	public const string tool_type_jewel = "TOOL_TYPE_JEWEL";		//工具类型 玉颊
