@@ -498,7 +498,7 @@ public class DKManager : MonoBehaviour {
         sf.PutInt("heroId", hero_id);
 		
 		// With no items left the request asks the server to pay in premium currency instead.
-		if (drill_count > 0) {//使用宝石孔药剂
+		if (drill_count > 0 || drill_count == -1) {//使用宝石孔药剂
 			sf.PutBool("useGold", false);
 		}else {//保石孔正剂不足，使用钻石
             sf.PutBool("useGold", true);
