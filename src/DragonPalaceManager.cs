@@ -346,6 +346,21 @@ public class DragonPalaceManager : MonoBehaviour {
         yield return new WaitForSeconds(5f);
         UISystemManager.uiManager.set_enable(godSkillP, false);
     }
+    /// <summary>
+    /// The name of a currency reward; null for a tool, which toolinfo names.
+    /// </summary>
+    private string GetMoneyName(string indexName)
+    {
+        switch (indexName)
+        {
+            case "gold":
+            case "assets":
+            case "reputation":
+            case "jianghun":
+                return MutliLanguage.GetText("comm_money_" + indexName);
+        }
+        return null;
+    }
     private void ShowReward(string tex)
     {
         UILabel rewardPInfo = rewardP.FindChild("Label").GetComponent<UILabel>();
@@ -432,14 +447,14 @@ public class DragonPalaceManager : MonoBehaviour {
                     {
                         ISFSObject item = rewardList.GetSFSObject(i);
                         UnityEngine.Debug.Log(item.GetUtfString("toolIndexName"));
-                        Tools rewardItem = _System.dateBase.toolinfo[item.GetUtfString("toolIndexName")];
+                        string rewardName = GetMoneyName(item.GetUtfString("toolIndexName")) ?? _System.dateBase.toolinfo[item.GetUtfString("toolIndexName")].name;
                         if (i>0)
                         {
-                            rewardInfo=rewardInfo+"\n" + rewardItem.name + " x" + item.GetInt("toolCount");
+                            rewardInfo=rewardInfo+"\n" + rewardName + " x" + item.GetInt("toolCount");
                         }
                         else
                         {
-                            rewardInfo = rewardInfo  + rewardItem.name + " x" + item.GetInt("toolCount");
+                            rewardInfo = rewardInfo  + rewardName + " x" + item.GetInt("toolCount");
                         }
                         // The popup is redrawn after each item is appended, so the last call shows
                         // the full list. If rewardList is empty, no popup appears.
@@ -475,8 +490,13 @@ public class DragonPalaceManager : MonoBehaviour {
                 }
                 string normalName = item.GetUtfString("toolIndexName");
                 UnityEngine.Debug.Log(item.GetUtfString("toolIndexName"));
-                Tools rewardItem = _System.dateBase.toolinfo[item.GetUtfString("toolIndexName")];
-                rewardInfo = rewardInfo + prefix + _System.pubElemt.GetQuali_Color(rewardItem.quality) + rewardItem.name + " x" + item.GetInt("toolCount");
+                string rewardName = GetMoneyName(normalName);
+                if (rewardName == null)
+                {
+                    Tools rewardItem = _System.dateBase.toolinfo[normalName];
+                    rewardName = _System.pubElemt.GetQuali_Color(rewardItem.quality) + rewardItem.name;
+                }
+                rewardInfo = rewardInfo + prefix + rewardName + " x" + item.GetInt("toolCount");
 
                 // If the batch result has no rewards, no popup is shown.
                 ShowReward(rewardInfo);
