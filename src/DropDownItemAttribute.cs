@@ -132,7 +132,7 @@ public class DropDownItemAttribute : MonoBehaviour
 				_targer.y= 0;	
 			}else
 			{
-				_targer.y-=0.2f*accelerationCount;
+				_targer.y= 1.5f-0.2f*accelerationCount;
 			}
 		}
 		StartCoroutine(GravityEffect(_o,_targer));
