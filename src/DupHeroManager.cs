@@ -255,9 +255,10 @@ public class DupHeroManager : MonoBehaviour
 			Transform monsterTran;
 			switch(mi.status)
 			{
-			// A fresh question sprite is added on each refresh and never removed here, even when a
-			// reused item later opens.
+			// A question sprite is added once per item and removed when a reused item later opens.
 			case 0://未开放
+				if(item.FindChild("question"))
+					break;
 				monsterObj = new GameObject();
 				monsterSprite = monsterObj.AddComponent<UISprite>();
 				monsterSprite.atlas = m_atlasHeroDungeons;
@@ -274,11 +275,15 @@ public class DupHeroManager : MonoBehaviour
 				break;
 			case 1://开放的
 				CreateBossShow(mi,item);
+				if(item.FindChild("question"))
+					Destroy(item.FindChild("question").gameObject);
 				if(item.FindChild("killed"))
 					Destroy(item.FindChild("killed").gameObject);
 				break;
 			case 2://击杀
 				CreateBossShow(mi,item);
+				if(item.FindChild("question"))
+					Destroy(item.FindChild("question").gameObject);
 				if(item.FindChild("killed"))
 				{
 					item.FindChild("killed").GetComponent<UISprite>().spriteName = "killed";
@@ -335,6 +340,9 @@ public class DupHeroManager : MonoBehaviour
 		Transform item = m_tranList.FindChild(ITEM_PREP+index);
 		if(status == STATUS_KILLED)
 		{
+			CreateBossShow(m_heroMonsterList[index],item);
+			if(item.FindChild("question"))
+				Destroy(item.FindChild("question").gameObject);
 			GameObject killedObj = new GameObject();
 			UISprite killedSprite = killedObj.AddComponent<UISprite>();
 			killedSprite.atlas = HeroKillAtlas;
