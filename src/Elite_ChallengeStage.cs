@@ -202,6 +202,7 @@ public class Elite_ChallengeStage : MonoBehaviour
             if (number == -1)
                 continue;
             Debug.Log(number);
+            boss=false;
             if (number > 10000)
             {
 
