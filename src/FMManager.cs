@@ -227,9 +227,9 @@ public class FMManager : MonoBehaviour
 		float float2 = result.GetFloat("currentBless");
 		string text = (float2 * 100f).ToString();
 		// Cuts the percentage to at most two digits after the point. For example 0.123456 becomes
-		// "12.3456", which is cut to "12.34". This relies on ToString putting a "." in the text.
+		// "12.3456", which is cut to "12.34". A text with no "." is kept whole.
 		int num = text.IndexOf(".") + 3;
-		if (text.Length > num)
+		if (num > 2 && text.Length > num)
 		{
 			text = text.Remove(num);
 		}
@@ -292,7 +292,7 @@ public class FMManager : MonoBehaviour
 		zf_percent_bar.sliderValue = float2;
 		string text = (float2 * 100f).ToString();
 		int num2 = text.IndexOf(".") + 3;
-		if (text.Length > num2)
+		if (num2 > 2 && text.Length > num2)
 		{
 			text = text.Remove(num2);
 		}
@@ -442,7 +442,7 @@ public class FMManager : MonoBehaviour
 		zf_percent_bar.sliderValue = float2;
 		string text = (float2 * 100f).ToString();
 		int num2 = text.IndexOf(".") + 3;
-		if (text.Length > num2)
+		if (num2 > 2 && text.Length > num2)
 		{
 			text = text.Remove(num2);
 		}
