@@ -106,12 +106,18 @@ public class FanTiCreateAndLogin : MonoBehaviour
         Debug.Log(www.text);
 
         BindingInfo UserLog = new BindingInfo();
-        UserLog = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
-        Debug.Log(UserLog.isSucess);
-          loading.SetActiveRecursively(false);
-        if (UserLog.isSucess == "0")
+        try
         {
-            SdkInit.MessageBox(transform, UserLog.msg, "close");
+            UserLog = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
+        }
+        catch (Exception)
+        {
+            UserLog = null;
+        }
+          loading.SetActiveRecursively(false);
+        if (UserLog == null || UserLog.isSucess == "0")
+        {
+            SdkInit.MessageBox(transform, UserLog == null ? www.error : UserLog.msg, "close");
             loading.SetActiveRecursively(false);
             yield break;
         }
@@ -146,11 +152,18 @@ public class FanTiCreateAndLogin : MonoBehaviour
         Debug.Log(www.text);
 
         CreateUserLog UserLog = new CreateUserLog();
-        UserLog = JsonMapper.ToObject<CreateUserLog>(www.text.Trim());
-
-        if (UserLog.is_success == "0")
+        try
         {
-            SdkInit.MessageBox(transform, UserLog.msg, "close");
+            UserLog = JsonMapper.ToObject<CreateUserLog>(www.text.Trim());
+        }
+        catch (Exception)
+        {
+            UserLog = null;
+        }
+
+        if (UserLog == null || UserLog.is_success == "0")
+        {
+            SdkInit.MessageBox(transform, UserLog == null ? www.error : UserLog.msg, "close");
             loading.SetActiveRecursively(false);
             yield break;
         }
@@ -196,7 +209,20 @@ public class FanTiCreateAndLogin : MonoBehaviour
 
         Debug.Log(www.text);
         UidLog Uid_Log = new UidLog();
-        Uid_Log = JsonMapper.ToObject<UidLog>(www.text.Trim());
+        try
+        {
+            Uid_Log = JsonMapper.ToObject<UidLog>(www.text.Trim());
+        }
+        catch (Exception)
+        {
+            Uid_Log = null;
+        }
+        if (Uid_Log == null)
+        {
+            SdkInit.MessageBox(transform, string.IsNullOrEmpty(www.error) ? www.text : www.error, "close");
+            loading.SetActiveRecursively(false);
+            yield break;
+        }
         Debug.Log("uid=" + Uid_Log.uid);
         if (Uid_Log.is_success == "0")
         {
@@ -245,11 +271,18 @@ public class FanTiCreateAndLogin : MonoBehaviour
         yield return www;
 
         UidLog uid_log = new UidLog();
-        uid_log = JsonMapper.ToObject<UidLog>(www.text.Trim());
-
-        if (uid_log.is_success == "0")
+        try
         {
-            SdkInit.MessageBox(transform, uid_log.msg, "close");
+            uid_log = JsonMapper.ToObject<UidLog>(www.text.Trim());
+        }
+        catch (Exception)
+        {
+            uid_log = null;
+        }
+
+        if (uid_log == null || uid_log.is_success == "0")
+        {
+            SdkInit.MessageBox(transform, uid_log == null ? www.error : uid_log.msg, "close");
             loading.SetActiveRecursively(false);
             yield break;
         }
@@ -302,11 +335,18 @@ public class FanTiCreateAndLogin : MonoBehaviour
         Debug.Log(www.text);
 
         SelsarenAccount komaccount = new SelsarenAccount();
-        komaccount  = JsonMapper.ToObject<SelsarenAccount>(www.text);
-
-        if(komaccount.isSucess == "0")
+        try
         {
-            SdkInit.MessageBox(transform,komaccount.msg,"close");
+            komaccount  = JsonMapper.ToObject<SelsarenAccount>(www.text);
+        }
+        catch (Exception)
+        {
+            komaccount = null;
+        }
+
+        if(komaccount == null || komaccount.isSucess == "0")
+        {
+            SdkInit.MessageBox(transform,komaccount == null ? www.error : komaccount.msg,"close");
             loading.SetActiveRecursively(false);
             yield break;
         }
