@@ -168,9 +168,29 @@ public class FantiClick : MonoBehaviour
 		WWW www = new WWW(SdkInit.g_BindingUrl, form);
 		yield return www;
 
-		BindingInfo bindinfo = new BindingInfo();
+		BindingInfo bindinfo = null;
+		int bindUid = 0;
 		Debug.Log(www.text);
-		bindinfo = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
+		try
+		{
+			if (string.IsNullOrEmpty(www.error))
+			{
+				bindinfo = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
+				if (bindinfo != null && bindinfo.isSucess != "0")
+					bindUid = Convert.ToInt32(bindinfo.uid);
+			}
+		}
+		catch (Exception e)
+		{
+			Debug.Log(e.Message);
+			bindinfo = null;
+		}
+		if (bindinfo == null)
+		{
+			UISystemManager.uiManager.set_enable(binding_loading, false,true);
+			UIManager.isClickScreen = true;
+			yield break;
+		}
 		if (bindinfo.isSucess == "0")
 		{
 			SdkInit.MessageBox(transform.parent, bindinfo.msg, "close");
@@ -179,7 +199,7 @@ public class FantiClick : MonoBehaviour
 			yield break;
 		}
 		Debug.Log("uid=" + bindinfo.uid);
-		FanTiCreateAndLogin.MyVelneViaId = Convert.ToInt32(bindinfo.uid);
+		FanTiCreateAndLogin.MyVelneViaId = bindUid;
 		Debug.Log("uid=" + FanTiCreateAndLogin.MyVelneViaId);
 
 		PlayerPrefs.SetString("FanTiUserAccount", _account);
@@ -213,12 +233,19 @@ public class FantiClick : MonoBehaviour
         WWW www = new WWW(SdkInit.g_twofunfunCreate, form);
         yield return www;
 
-        BindingInfo bindinfo = new BindingInfo();
+        BindingInfo bindinfo = null;
         Debug.Log(www.text);
-        bindinfo = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
-        if (bindinfo.isSucess == "0")
+        try
         {
-            SdkInit.MessageBox(transform.parent, bindinfo.msg, "close");
+            bindinfo = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e.Message);
+        }
+        if (bindinfo == null || bindinfo.isSucess == "0")
+        {
+            SdkInit.MessageBox(transform.parent, bindinfo == null ? www.error : bindinfo.msg, "close");
             UISystemManager.uiManager.set_enable(binding_loading, false, true);
             UIManager.isClickScreen = true;
             yield break;
