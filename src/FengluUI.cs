@@ -108,16 +108,16 @@ public class FengluUI : MonoBehaviour {
 		qiangzheng_money = _DATE.qiangzheng_money;
 
 		bool _canFeng=_DATE.CanGetSalary;
-		qz=_DATE.CanForce;
+		qz = QZType == 2 ? _DATE.JiangHunCanForce : _DATE.CanForce;
 
 		// When levies are not allowed, the cost fields keep their earlier values and
 		// set_qiangzhenguse shows the used-up text instead.
 		if(qz)
 		{
-			qiangzheng_money_1 = _DATE.UseGold;
-			qiangzheng_money_10 = _DATE.UseGold10;
-			qiangzheng_money_20 = _DATE.UseGold20;
-			qiangzheng_yuanbao.text = _DATE.UseGold.ToString() ;
+			qiangzheng_money_1 = QZType == 2 ? _DATE.UseJiangHunGold : _DATE.UseGold;
+			qiangzheng_money_10 = QZType == 2 ? _DATE.UseJiangHunGold10 : _DATE.UseGold10;
+			qiangzheng_money_20 = QZType == 2 ? _DATE.UseJiangHunGold20 : _DATE.UseGold20;
+			qiangzheng_yuanbao.text = qiangzheng_money_1.ToString() ;
 			qiangzheng_assets.text = qiangzheng_money.ToString();
 			effect_explain.text=_DATE.Event.ToString();
         }
@@ -159,9 +159,8 @@ public class FengluUI : MonoBehaviour {
 
 
 		
-		// Always shows the asset levy count, even when the jianghun type is selected; SetType
-		// refreshes it.
-		Set_strong_time(mdate.haveForce,mdate.maxForce);
+		// Shows the count of the selected levy type; SetType refreshes it on a switch.
+		Set_strong_time(QZType == 2 ? mdate.JiangHunHaveForce : mdate.haveForce,mdate.maxForce);
 	}
 
 	/// <summary>
