@@ -89,7 +89,7 @@ public class FindHeroManager : MonoBehaviour {
 		{
 			int zhaoxiancoust=common.GetInt("costZhaoxianling");
 			int zhaoxianlingCount = common.GetInt("zhaoxianlingCount");
-			zhaoxiancost.text = "x"+ zhaoxianlingCount;
+			zhaoxiancost.text = "x"+ zhaoxiancoust;
 			jianghun.enabled=false;
 			jianghuncost.enabled=false;
 			zhaoxianling.enabled=true;
