@@ -188,6 +188,8 @@ public class GodHeroHeadList : MonoBehaviour
 		xian.enabled = false;
 		level.text = string.Empty;
 		name.text = string.Empty;
+		Rolehead.FindChild("Background").GetComponent<UISlicedSprite>().spriteName = "head_choose0";
+		this.choose = null;
 		// Destroy is deferred to the end of the frame, so GetChild indices stay stable while this
 		// loop runs.
 		for (int i = 1; i < mark; i++)
