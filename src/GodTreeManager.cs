@@ -194,10 +194,16 @@ public class GodTreeManager : MonoBehaviour {
 				return;
 			}
 			// The icon switches to the cooling sprite only here. The coroutine switches it back to
-			// "Gourd_0" when the countdown ends.
+			// "Gourd_0" when the countdown ends, and this method does so when there is no cooldown.
 			if(waterCdTime>0)
 			{
 				WaterIcon.spriteName="Gourd_1";
+			}
+			else
+			{
+				waterTime.text="[00CC00]"+MutliLanguage.GetText("legion_god_tree_text_waterable");
+				WaterIcon.spriteName="Gourd_0";
+				return;
 			}
 			CdTimeGoing=true;
 			StartCoroutine(SetWaterCdGo());
