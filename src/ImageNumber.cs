@@ -41,9 +41,9 @@ public class ImageNumber : MonoBehaviour
 	//用于设置数值与是否使用排名功能
 	public void SetNum(int value,bool useRank)
 	{
-		SetNum(value);
-		// The flag is set after SetNum has already drawn, so it does not affect that drawing.
+		// The flag is set before SetNum draws, so it affects that drawing.
 		isUseRank=useRank;
+		SetNum(value);
 	}
 
     //用于创建条目根据传递进来的参数
@@ -77,8 +77,13 @@ public class ImageNumber : MonoBehaviour
     /// </summary>
     public void UpdateNum()
     {
+		//移除之前创建的子对象
+		foreach (Transform child in this.transform)
+		{
+			Destroy(child.gameObject);
+		}
 		//全局内部变量num，如果是大于0并且小于或等于3的时候，这个时候使用的排名数字的加载，从预置对象中来的
-        if (num > 0 && num <= 3)
+        if (isUseRank && num > 0 && num <= 3)
         {
 			//加载预派生对象资源,根据指定的RANK_PATH来加载
 			GameObject g1= (GameObject)Resources.Load(RANK_PATH);
@@ -116,7 +121,7 @@ public class ImageNumber : MonoBehaviour
 		//加载预派生对象资源,根据指定的NUM_PATH
 		GameObject g2= (GameObject)Resources.Load(NUM_PATH);
 
-        // Each call adds new children without removing the old ones, so calling it again stacks
+        // Old children are removed at the start of each call, so calling it again redraws
         // sprites.
         for (int i = 0; i < nums.Length; i++)
         {
