@@ -116,18 +116,18 @@ public class LuckyTreeClick : MonoBehaviour {
     {
         VisitManager.BasicInfo info = new VisitManager.BasicInfo();
 				CFriendInfo[] obs = _System.uiManager.lucktree.GetFriendListInfo();
+				// An id of -1 means your own tree. It is checked before the friend list is
+				// searched, so it is requested even when the list is empty.
+				if(System.Convert.ToInt32(name) == -1)
+				{
+					//点击自己
+					_System.uiManager.lucktree.choose_num = -1;	
+					_System.netWorld.SendQuestionScenceInfo("LuckyTree.getLuckyTreeMainInfo", false);
+					return;
+				}
 				for(int i = 0; i < obs.Length; ++i)
 				{
-					// An id of -1 means your own tree. The check sits inside the loop, so with an
-					// empty friend list even your own tree is never requested.
-					if(System.Convert.ToInt32(name) == -1)
-					{
-						//点击自己
-						_System.uiManager.lucktree.choose_num = -1;	
-						_System.netWorld.SendQuestionScenceInfo("LuckyTree.getLuckyTreeMainInfo", false);
-						return;
-					}
-					else if(obs[i].userId == System.Convert.ToInt32(name))
+					if(obs[i].userId == System.Convert.ToInt32(name))
 					{
 						//点击别人
 						int friendId = obs[i].userId;
