@@ -112,6 +112,7 @@ public class MailInboxUI : MonoBehaviour {
 		m_maxCount = result.GetInt("maxMailCount");
 		ISFSArray ary = result.GetSFSArray ("mailList");
 		m_list.Clear();
+		m_curSelected = -1;
 		foreach(ISFSObject item in ary){
 			MailInfo info = new MailInfo();
 			info.name = item.GetUtfString("senderName");
@@ -129,6 +130,15 @@ public class MailInboxUI : MonoBehaviour {
 
 
 		Transform list = transform.FindChild("Mails_List");
+		for (int i = list.childCount - 1; i >= 0; i--)
+		{
+			Transform oldChild = list.GetChild(i);
+			if (oldChild.name.StartsWith(ITEM_PREP))
+			{
+				oldChild.parent = null;
+				Destroy(oldChild.gameObject);
+			}
+		}
 		GameObject item_gameObj = Resources.Load("UI/Mail/Inbox_item") as GameObject;
 		for(int i=0;i<m_list.Count;i++)
 		{

@@ -75,6 +75,7 @@ public class MailOutboxUI : MonoBehaviour
         m_maxCount = result.GetInt("maxMailCount");
         ISFSArray list = result.GetSFSArray("mailList");
         m_list.Clear();
+        m_curSelected = -1;
         foreach (ISFSObject info in list)
         {
             MailInfo x = new MailInfo();
@@ -86,9 +87,17 @@ public class MailOutboxUI : MonoBehaviour
             m_list.Add(x);
         }
 
-        // Items from any earlier call are not removed here, so calling this again adds to the
-        // children already under the list.
+        // Items from any earlier call are detached and destroyed here before the new ones are added.
         Transform listTran = transform.FindChild("Mails_List");
+        for (int i = listTran.childCount - 1; i >= 0; i--)
+        {
+            Transform oldChild = listTran.GetChild(i);
+            if (oldChild.name.StartsWith(ITEM_PREP))
+            {
+                oldChild.parent = null;
+                Destroy(oldChild.gameObject);
+            }
+        }
         var res_item = Resources.Load("UI/Mail/Outbox_item") as GameObject;
         for (int i = 0; i < m_list.Count; i++)
         {
