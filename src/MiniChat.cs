@@ -64,7 +64,8 @@ public class MiniChat : MonoBehaviour {
 	void SendChatMessage()
 	{
 		Debug.Log ("切换频道");
-		StartCoroutine (change_messhow ());
+		StopCoroutine ("change_messhow");
+		StartCoroutine ("change_messhow");
 	}
 
 	/// <summary>
@@ -195,9 +196,13 @@ public class MiniChat : MonoBehaviour {
 			string facenum = texinfo.Substring (index, 3);
 			Dictionary<string,faceInfo> fi = _System.dateBase.faceinfo;
 			// An unknown code is left in the text, so the next call finds the same slash again.
-			// Nothing in this branch increments times.
+			// Each such call counts towards times, so the retries stop at the limit.
 			if (!fi.ContainsKey (facenum)) {
-				StartCoroutine(CreatFace(tran,tex,times));
+				times ++;
+				if(times < 5)
+				{
+					StartCoroutine(CreatFace(tran,tex,times));
+				}
 				yield break;
 			}
 
@@ -207,7 +212,8 @@ public class MiniChat : MonoBehaviour {
 			texttest.lineWidth = 0;
 			// Measures the text from the last line start up to the slash plus a marker. The face x
 			// position comes from this width.
-			texttest.text =  texinfo.Substring (texinfo.IndexOf("\n")+1,index - texinfo.IndexOf("\n")-1) + face_posstring;
+			int line_start = texinfo.LastIndexOf("\n", index) + 1;
+			texttest.text =  texinfo.Substring (line_start,index - line_start) + face_posstring;
 			
 			Debug.Log (texttest.relativeSize.x + "___" + tex.relativeSize.x);
 			Vector2 creatpos = tran.FindChild("textest").GetComponent<UILabel>().relativeSize;
