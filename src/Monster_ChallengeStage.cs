@@ -183,8 +183,8 @@ public class Monster_ChallengeStage : MonoBehaviour
                 break;
         }
         int size = rewardAry.Count;
-        // rewardList needs at least as many children as the tier has rewards; extra children keep
-        // their earlier content.
+        // rewardList needs at least as many children as the tier has rewards; extra children are
+        // hidden.
         for (int i = 0; i < size; i++)
         {
             Transform _child = rewardList.GetChild(i);
@@ -197,6 +197,10 @@ public class Monster_ChallengeStage : MonoBehaviour
             count.text = "" + reward.GetInt("count");
             name.text = _System.pubElemt.GetQuali_Color(tool.quality) + tool.name;
             UISystemManager.uiManager.set_enable(rewardList.GetChild(i),true,true);
+        }
+        for (int i = size; i < rewardList.childCount; i++)
+        {
+            UISystemManager.uiManager.set_enable(rewardList.GetChild(i),false,true);
         }
         // Places the drop list under the chosen tier icon, adding its parent's and grandparent's x
         // offsets.
