@@ -35,6 +35,8 @@ public partial class NetWorld : MonoBehaviour
 
     public static bool msgSock = false; //是否有消息在阻塞
 
+    private System.Threading.Thread udpKeepThread;
+
     private void Awake()
     {
         //外部登陆就Unity就不建立连接
@@ -86,10 +88,14 @@ public partial class NetWorld : MonoBehaviour
         if ((bool)evt.Params["success"])
         {
             Debug.Log("udp init success!");
-            // The keep-alive loop runs on a separate thread and never exits; it keeps sending on
-            // smartFox after a connection loss, so one thread is started per successful UDP init.
-            System.Threading.Thread newThread = new System.Threading.Thread(new System.Threading.ThreadStart(UdpKeepThreadHandle));
-            newThread.Start();
+            // The keep-alive loop runs on a single background thread that exits once smartFox is
+            // no longer connected; a new one is started only if none is still running.
+            if (udpKeepThread == null || !udpKeepThread.IsAlive)
+            {
+                udpKeepThread = new System.Threading.Thread(new System.Threading.ThreadStart(UdpKeepThreadHandle));
+                udpKeepThread.IsBackground = true;
+                udpKeepThread.Start();
+            }
         }else
         {
             Debug.Log("udp init fail!");
@@ -99,7 +105,7 @@ public partial class NetWorld : MonoBehaviour
     //发送UDP包，保持与服务器短连接
     public void UdpKeepThreadHandle()
     {
-        while (true)
+        while (smartFox != null && smartFox.IsConnected)
         {
             smartFox.Send(new Sfs2X.Requests.ExtensionRequest("udp", new Sfs2X.Entities.Data.SFSObject(), null, true));
             // One empty "udp" extension request every 45 seconds; the final true argument sends it
