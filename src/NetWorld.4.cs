@@ -627,7 +627,7 @@ public partial class NetWorld : MonoBehaviour
             Debug.Log("找不到軍團界面");
             return;
         }
-        armyGroup = armyGroup.FindChild("MyArmyGroup").FindChild("GodTree");
+        armyGroup = armyGroup.Find("MyArmyGroup/GodTree");
         if (armyGroup == null)
         {
             Debug.Log("找不到軍團神樹界面");
@@ -643,7 +643,7 @@ public partial class NetWorld : MonoBehaviour
             Debug.Log("找不到軍團界面");
             return;
         }
-        armyGroup = armyGroup.FindChild("MyArmyGroup").FindChild("GodTree");
+        armyGroup = armyGroup.Find("MyArmyGroup/GodTree");
         if (armyGroup == null)
         {
             Debug.Log("找不到軍團神樹界面");
@@ -659,7 +659,7 @@ public partial class NetWorld : MonoBehaviour
             Debug.Log("找不到軍團界面");
             return;
         }
-        armyGroup = armyGroup.FindChild("MyArmyGroup").FindChild("GodTree");
+        armyGroup = armyGroup.Find("MyArmyGroup/GodTree");
         if (armyGroup == null)
         {
             Debug.Log("找不到軍團神樹界面");

@@ -364,7 +364,7 @@ public partial class NetWorld : MonoBehaviour {
     {
         // Every god-hero handler requires the ShenJiang_UI child under DJT before it forwards the
         // reply to djtUI.
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -375,7 +375,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetGodHeroInfo(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -386,7 +386,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetPeiYangGodHero(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -396,7 +396,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetGodHero_refreshSwallowSuccessRate(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -407,7 +407,7 @@ public partial class NetWorld : MonoBehaviour {
 
     private void SetGodHero_swallowHero(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -417,7 +417,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetGodHero_setInwarSkill(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -427,7 +427,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetGodHero_setInwarGodHero(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("DJT").FindChild("ShenJiang_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("DJT/ShenJiang_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神將界面");
@@ -457,7 +457,7 @@ public partial class NetWorld : MonoBehaviour {
     {
         // Every weapon-soul handler requires SB_UI under YST before it forwards the reply to
         // ystUI.sb().
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("YST").FindChild("SB_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("YST/SB_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神兵界面");
@@ -468,7 +468,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetSBHeroInfo(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("YST").FindChild("SB_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("YST/SB_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神兵界面");
@@ -479,7 +479,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetHoleEvent(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("YST").FindChild("SB_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("YST/SB_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神兵界面");
@@ -489,7 +489,7 @@ public partial class NetWorld : MonoBehaviour {
     }
     private void SetOpenWeapon(ISFSObject result)
     {
-        Transform GamblingObj = UISystemManager.uiManager.transform.FindChild("YST").FindChild("SB_UI");
+        Transform GamblingObj = UISystemManager.uiManager.transform.Find("YST/SB_UI");
         if (GamblingObj == null)
         {
             Debug.LogError("找不到神兵界面");
