@@ -54,6 +54,8 @@ public class PopUps : MonoBehaviour {
 			StartCoroutine(SetChanceState(false));
 			break;
 		case EnType.doubleType:
+			ok.FindChild("Label").GetComponent<UILabel>().text = okText;
+			chance.FindChild("Label").GetComponent<UILabel>().text = chanceText;
 			ok.localPosition = new Vector3(105,-54f,-6f);
 			StartCoroutine(SetChanceState(true));
 			break;
