@@ -170,17 +170,18 @@ public class QHManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Compares the level label with "100". Setequip_info writes "Lv" plus the level, so this
+    /// Compares the level label with "Lv100". Setequip_info writes "Lv" plus the level, so this
     /// compares against that exact text.
     /// </summary>
     public bool equip_100()
     {
         UISprite button = base.transform.FindChild("up_grade").FindChild("Background").GetComponent<UISprite>();
-        if (qianghuadengji.text == "100")
+        if (qianghuadengji.text == "Lv100")
         {
             button.spriteName = "btn_grey0";
             return true;
         }
+        button.spriteName = "btn_yellow0";
         return false;
     }
 
