@@ -374,15 +374,15 @@ public class QXZL_Audition : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the remaining time once a second and restarts itself until the value reaches zero; a
-    /// value set below zero by the server never meets the stop test.
+    /// Shows the remaining time once a second and restarts itself until the value reaches zero or
+    /// goes below it.
     /// </summary>
     IEnumerator auidition_less_time()
     {
 
         // At zero it shows the stage-ended text and stops, so the next Set_ui call sees zero and
         // starts a fresh countdown.
-        if (stageOneLeaveTime == 0)
+        if (stageOneLeaveTime <= 0)
         {
             auidition_time.text = MutliLanguage.GetText("qunxiong_text_have_end");
             yield break;
@@ -399,7 +399,7 @@ public class QXZL_Audition : MonoBehaviour
     {
 
         // At zero the screen waits for the next round and turns on the network loading state.
-        if (nextRoundLeaveTime == 0)
+        if (nextRoundLeaveTime <= 0)
         {
             round_time.text =  MutliLanguage.GetText("qunxiong_text_ready_to_fight");
             _System.netWorld.SetLoading(true,false);

@@ -167,7 +167,7 @@ public class QXZL_Audition_Over : MonoBehaviour
     {
         // At zero it shows the duel-start text and stops; the label is no longer empty, so later
         // results do not start a new countdown.
-        if (duelTime == 0)
+        if (duelTime <= 0)
         {
             time.text = MutliLanguage.GetText("qunxiong_text_juezhan_start");
             yield break;
