@@ -104,11 +104,12 @@ public class QXZL_Audition_Over : MonoBehaviour
                 teamAName.FindChild("team_name").GetComponent<UILabel>().text = teamNameArray.GetUtfString(0);
                 //2队名
                 Transform teamBName = temp.FindChild("2");
-                teamBName.FindChild("team_name").GetComponent<UILabel>().text = teamNameArray.GetUtfString(1);
+                if (teamNameArray.Count > 1)
+                    teamBName.FindChild("team_name").GetComponent<UILabel>().text = teamNameArray.GetUtfString(1);
 
                 //1队成员
                 ISFSArray teamA = teamArray.GetSFSArray(0);
-                ISFSArray teamB = teamArray.GetSFSArray(1);
+                ISFSArray teamB = teamArray.Count > 1 ? teamArray.GetSFSArray(1) : null;
 
                 int teamAmCount = 0;//team1的成员数
                 if (teamA != null)
