@@ -279,7 +279,7 @@ public class QXZL_Final : MonoBehaviour
     /// </summary>
     private IEnumerator round_less_time ()
     {
-        if (nextRoundLeaveTime == 0)
+        if (nextRoundLeaveTime <= 0)
         {
             round_time.text = MutliLanguage.GetText("qxzl_final_battleready");//准备开战
             UnityEngine.Debug.Log("asf");
