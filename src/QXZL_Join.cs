@@ -107,13 +107,14 @@ public class QXZL_Join : MonoBehaviour
         bool join = result.GetBool("isInEnroll");
 
         Change_btn(join);
+        this.StopCoroutine("buff_time");
         // At zero or below no coroutine starts, so the countdown labels are hidden rather than
         // left stale.
         if (less_time > 0)
         {
             time.enabled = true;
            time_label.enabled = true;
-            StartCoroutine(buff_time());
+            this.StartCoroutine("buff_time");
         }
         else
         {
@@ -162,7 +163,7 @@ public class QXZL_Join : MonoBehaviour
         time.text = int_to_time(less_time,true);
         yield return new WaitForSeconds(1);
         less_time--;
-        StartCoroutine(buff_time());
+        this.StartCoroutine("buff_time");
     }
 
     /// <summary>
