@@ -14,7 +14,7 @@ public class RouteTrack : MonoBehaviour {
     float p;
     float n;
 	void Start () {
-	
+        childObj = transform.Find(sFlightObj);
 	}
     /// <summary>
     /// Fits a sideways parabola y² = 2p·x + n through the child's current point and the target.
@@ -25,11 +25,11 @@ public class RouteTrack : MonoBehaviour {
         if (childObj != null)
         {
             childObj.GetComponent<EasyMotion2D.SpriteRenderer>().enabled = true;
-            if (childObj.localPosition.x != _pos.x)
+            if (childObj.position.x != _pos.x)
             {
                 p = ((childObj.position.y * childObj.position.y - _pos.y * _pos.y)) / (-2 * _pos.x + 2 * childObj.position.x);
                 n = (childObj.position.y * childObj.position.y) - 2 * p * (childObj.position.x);
-                pos = childObj.localPosition;
+                pos = childObj.position;
             }
         }
         StartCoroutine(ShowFlight(_pos));
@@ -44,17 +44,16 @@ public class RouteTrack : MonoBehaviour {
         yield return new WaitForSeconds(0.01f);
         if (childObj != null)
         {
-            // Stops only when x exactly equals the target. Because the steps are 2 units, it can
-            // pass the target and keep going.
+            // Stops when x equals the target. The last step is shortened so it never passes the target.
             if (childObj.position.x != _pos.x)
             {
                 if (_pos.x > pos.x)
                 {
-                    pos.x += 2;
+                    pos.x = Mathf.Min(pos.x + 2, _pos.x);
                 }
                 else
                 {
-                    pos.x -= 2;
+                    pos.x = Mathf.Max(pos.x - 2, _pos.x);
                 }
                 if (pos.y > 0)
                 {
@@ -65,7 +64,8 @@ public class RouteTrack : MonoBehaviour {
                     pos.y = -System.Convert.ToSingle(System.Math.Sqrt(2 * p * pos.x + n));
                 }
                 childObj.position = pos;
-                StartCoroutine(ShowFlight(_pos));
+                if (pos.x != _pos.x)
+                    StartCoroutine(ShowFlight(_pos));
             }
         }
 
