@@ -387,7 +387,8 @@ public class SBFClick : MonoBehaviour
 						}
 			
 						load_equip(item);
-						zz.can_DZ(true);
+						if(item.quality >= 4)
+							zz.can_DZ(true);
 	                 break;
 
 	                 case "XQ":
@@ -448,13 +449,13 @@ public class SBFClick : MonoBehaviour
 	                 case "ZZ":
 	                    heroequip thequip = UISystemManager.uiManager.sbfUI.getchoosec_heroequip(id);
 	                    ZZManager zz = transform.parent.parent.GetComponent<ZZManager>();
-						zz.setequipment(thequip,id);
-						// The cost is reset to -1 before the same-slot early return. Until a new
-						// cost is set, Click_DZ_btn takes its cost <= 0 branch and sends
-						// confirmCastMetal without a confirmation panel.
-						zz.cost = -1;
 						if(zz.type == type && zz.hero_id == id && check)
 				     		return;
+						zz.setequipment(thequip,id);
+						// Re-tapping the chosen slot above keeps its cost. Here the cost is -1 until
+						// the new price arrives; Click_DZ_btn would then send confirmCastMetal without
+						// a confirmation panel, so the forge button stays grey below quality 4.
+						zz.cost = -1;
 						zz.clear_a_tx();
 						load_equip(thequip.equipments[type]);
 						zz.type = type;
@@ -473,7 +474,8 @@ public class SBFClick : MonoBehaviour
 						}
 
 						zz.eq_choose(type);
-						zz.can_DZ(true);
+						if(thequip.equipments[type].quality >= 4)
+							zz.can_DZ(true);
 	                 break;
 
 	                 case "XQ":

@@ -125,6 +125,7 @@ public class ZZManager : MonoBehaviour
         // instead.
         if (eq.equipments[_type].quality < 4)
         {
+            can_DZ(false);
             SFSObject sfsObject = new SFSObject();
             sfsObject.PutInt("myToolId", equip_id);
             sfsObject.PutInt("heroId", hero_id);
@@ -206,6 +207,7 @@ public class ZZManager : MonoBehaviour
         after_toolindexname = zzdate.aftEquipment.toolIndexName;
         Debug.Log(zzdate.cost);
         cost = zzdate.cost;
+        can_DZ(true);
         Tools infoTool2 = _System.dateBase.toolinfo[zzdate.aftEquipment.toolIndexName];
         if (!a_tx.enabled)
         {
