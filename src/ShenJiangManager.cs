@@ -153,6 +153,7 @@ public class ShenJiangManager : MonoBehaviour
 		if(mulsp.enabled)
 		{
 			Debug.Log("asdfsadfsdaf");
+			tempneedshenjiangling = needshenjiangling;
 			needshenjiangling = needshenjiangling * multiCostcoount;
 			Dictionary<string, string> dic = new Dictionary<string, string>();
 			dic.Add("color","[dd23ff]");
@@ -240,6 +241,7 @@ public class ShenJiangManager : MonoBehaviour
 		if(mulsp.enabled)
 		{
 			Debug.Log("asdfsadfsdaf");
+			tempneedshenjiangling = needshenjiangling;
 			needshenjiangling = needshenjiangling * multiCostcoount;
 			Dictionary<string, string> dic = new Dictionary<string, string>();
 			dic.Add("color","[dd23ff]");
@@ -506,7 +508,7 @@ public class ShenJiangManager : MonoBehaviour
 		// in tempneedshenjiangling and multiplies the shown cost by multiCostcoount; turning it
 		// off restores the kept value. For example, a single cost of 3 with a count of 50 shows
 		// 150, and toggling back shows 3. If needshenjiangling is reloaded while batch mode is on,
-		// tempneedshenjiangling still holds the older single cost.
+		// tempneedshenjiangling takes the new single cost.
 		if(!mulsp.enabled)
 		{
 			multitimes = true;
