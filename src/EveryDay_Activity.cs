@@ -47,13 +47,16 @@ public class EveryDay_Activity : MonoBehaviour {
 
     /// <summary>
     /// The first row reuses the template object "copy", and each later row is a clone of it under
-    /// the same parent. Calling this again adds more clones, and the template keeps the newest
-    /// data.
+    /// the same parent. Clones from an earlier call are removed first.
     /// </summary>
     public void Set_Info(){
         Dictionary<int, CActivity> activitys = UISystemManager.uiManager.activity.everyday_list;
         int count = activitys.Count;
         int[] ids = new int[count];
+        for (int j = copy.parent.childCount - 1; j >= 0; j--) {
+            Transform old = copy.parent.GetChild(j);
+            if (old != copy) { old.parent = null; Destroy(old.gameObject); }
+        }
         for (int i = 0; i < count; i++) {
             CActivity now_ac = activitys[i];
             Transform copy_now = copy;

@@ -53,11 +53,15 @@ public class Special_Activity : MonoBehaviour {
     /// 设置信息
     /// </summary>
     public void Set_Info() {
-        // The first entry reuses the template and the rest are clones, so calling this twice adds
-        // a second set of clones beside the old ones.
+        // The first entry reuses the template and the rest are clones; clones from an earlier
+        // call are removed first.
         Dictionary<int, CActivity> dic = UISystemManager.uiManager.activity.everyday_list;
         int count = dic.Count;
         int[] id_List = new int[count];
+        for (int j = copy.parent.childCount - 1; j >= 0; j--) {
+            Transform old = copy.parent.GetChild(j);
+            if (old != copy) { old.parent = null; Destroy(old.gameObject); }
+        }
         for (int i = 0; i < count; i++) {
             CActivity item = dic[i];
             Transform tran = copy;
