@@ -117,7 +117,9 @@ public class SplashHandle: MonoBehaviour
         //转换登录类型
         SdkInit.g_loginType = (SdkInit.LoginType)System.Convert.ToInt32(param);
         m_loginType = SdkInit.g_loginType;
-        SetStatus(SdkInit.LoginStatus.VersionCheck);
+        if (Type.normal != m_type) {
+            SetStatus(SdkInit.LoginStatus.VersionCheck);
+        }
     }
 
     /// <summary>
