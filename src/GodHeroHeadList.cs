@@ -190,11 +190,13 @@ public class GodHeroHeadList : MonoBehaviour
 		name.text = string.Empty;
 		Rolehead.FindChild("Background").GetComponent<UISlicedSprite>().spriteName = "head_choose0";
 		this.choose = null;
-		// Destroy is deferred to the end of the frame, so GetChild indices stay stable while this
-		// loop runs.
-		for (int i = 1; i < mark; i++)
+		// Destroy runs at frame end, so old slots are detached first and the new clones follow
+		// slot 0 at once.
+		for (int i = mark - 1; i >= 1; i--)
 		{
-			UnityEngine.Object.Destroy(this.list_panel.GetChild(i).gameObject);
+			Transform old = this.list_panel.GetChild(i);
+			old.parent = null;
+			UnityEngine.Object.Destroy(old.gameObject);
 		}
 		// Five clones of the blanked slot 0 give six empty slots in total.
 		for (int j = 0; j < 5; j++)

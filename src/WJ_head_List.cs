@@ -229,12 +229,16 @@ public class WJ_head_List : MonoBehaviour {
 		_xian.enabled=false;
 		_level.text=string.Empty;
 		_name.text=string.Empty;
-		// Destroy runs at frame end, so the new clones are added after children that still count
-		// in the panel until then.
-		for(int i=1;i<panel_count;i++)
+		temp.FindChild("Background").GetComponent<UISlicedSprite>().spriteName="head_choose0";
+		choose=null;
+		// Destroy runs at frame end, so old cards are detached first and the new clones follow
+		// the first card at once.
+		for(int i=panel_count-1;i>=1;i--)
 		{
 
-			Destroy(list_panel.GetChild(i).gameObject);
+			Transform old=list_panel.GetChild(i);
+			old.parent=null;
+			Destroy(old.gameObject);
 		}
 		for (int i=0; i<5; i++) {
 			
