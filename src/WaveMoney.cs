@@ -26,10 +26,11 @@ public class WaveMoney : MonoBehaviour {
 		SetCurCount(wave.joinMoneyTreeCount);
 		SetMaxCount(wave.joinMoneyTreeMaxCount);
 		_time = wave.cooldownLeaveTime;
-		// Each call with a positive cooldown starts another coroutine chain, and all of them
-		// decrement the shared _time.
+		// Each call with a positive cooldown stops any running countdown chain and starts a new
+		// one, so only one chain decrements the shared _time.
 		if(_time > 0){
 			SetCoolTimeButton(true);
+			StopAllCoroutines();
 			StartCoroutine(SetTimeIE(_time));
 		}else{
 			SetCoolTimeButton(false);
