@@ -240,6 +240,7 @@ public class WeakGuide : MonoBehaviour
     private void NextStrongGuide()
     {
         Debug.Log(_type);
+        isSet = false;
         switch (_type)
         {
             case eWeakType.eWeak_1:         //主界面
@@ -302,8 +303,8 @@ public class WeakGuide : MonoBehaviour
 
         yield return new WaitForSeconds(1f);
 
-        // isSet is static and is never cleared here, so after the first arrow placement every
-        // later search stops right away.
+        // isSet is static and is cleared only when the guide advances a step, so after an arrow
+        // placement every later search for the same step stops right away.
         if (isSet)
             yield break;
         Transform t_ = null;                            
@@ -595,6 +596,11 @@ public class WeakGuide : MonoBehaviour
                 }
                 break;
             case eWeakType.eWeak_7:
+                if (UISystemManager.uiManager.friendUI == null)
+                {
+                    SetActive(arrow, false);
+                    break;
+                }
                 Transform tf_friend = UISystemManager.uiManager.friendUI.transform.FindChild("List_UI/NoFrindTips");
                 if (tf_friend == null)
                 {
@@ -615,6 +621,11 @@ public class WeakGuide : MonoBehaviour
                 }
                 break;
             case eWeakType.eWeak_8:
+                if (UISystemManager.uiManager.friendUI == null)
+                {
+                    SetActive(arrow, false);
+                    break;
+                }
                 Transform List_ = UISystemManager.uiManager.friendUI.transform.FindChild("List_UI/List");
                 if (List_ == null)
                 {
