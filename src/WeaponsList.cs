@@ -102,6 +102,7 @@ public class WeaponsList : MonoBehaviour
         MyBattlerCharantBeHaviour mBeHaviour = role.GetComponent<MyBattlerCharantBeHaviour>();
         int count = mBeHaviour.charactDate.appearance.stateAnimtions.Length;
         GameCharactAminInfo aim = new GameCharactAminInfo();
+        int idleIndex = -1;
 
         GameCharactAminInfo[] roles = mBeHaviour.charactDate.appearance.stateAnimtions;
 
@@ -111,6 +112,7 @@ public class WeaponsList : MonoBehaviour
             if (name == "Idle")
             {
                 aim = roles[i];
+                idleIndex = i;
             }
         }
 
@@ -136,22 +138,34 @@ public class WeaponsList : MonoBehaviour
             yield break;
         }
 
-        SpriteAnimationClip asss = aim.clip;
+        if (idleIndex < 0 || aim.clip == null)
+        {
+            yield break;
+        }
+        SpriteAnimationClip asss = Instantiate(aim.clip) as SpriteAnimationClip;
+        asss.name = aim.clip.name;
+        roles[idleIndex].clip = asss;
         for (int i = 0; i < asss.subComponents.Length; i++)
             {
                 if (asss.subComponents[i].name == "wing")
                 {
                     for (int j = 0; j < asss.subComponents[i].keyFrames.Length; j++)
                     {
-                        // This edits aim.clip in place, with no copy made, so the wing shows in
-                        // every character that shares that Idle clip asset. If no state is called
-                        // "Idle", aim stays a new GameCharactAminInfo and its clip is used as it
-                        // stands.
+                        // This edits this character's own copy of the Idle clip, so other
+                        // characters sharing the Idle clip asset are left as they were.
                         asss.subComponents[i].keyFrames[j].refClip = chib;
                         asss.subComponents[i].layer = SpriteAnimationComponentLayer.ChibangMagic;
                     }
                 }
             }
+        SpriteAnimation anm = role.GetComponent<SpriteAnimation>();
+        bool idlePlaying = anm.IsPlaying("Idle");
+        anm.RemoveClip(roles[idleIndex].stateName);
+        anm.AddClip(asss, roles[idleIndex].stateName);
+        if (idlePlaying)
+        {
+            anm.Play("Idle");
+        }
         mBeHaviour = null;
         yield break;
     }
