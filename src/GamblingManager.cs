@@ -335,7 +335,7 @@ public class GamblingManager : MonoBehaviour {
 		// 发送抽奖消息
 		_System.netWorld.Sendqestion("LuckyWheel.turnLuckyWheel",obj);
 		// 重制转盘
-		point.localRotation = new Quaternion(0,0,0,0);
+		point.localRotation = Quaternion.identity;
 
 		// 关闭所有光
 		for(int i=0;i<lights.Length;i++)
@@ -351,7 +351,7 @@ public class GamblingManager : MonoBehaviour {
 		obj.PutInt("type",type);
 		_System.netWorld.Sendqestion("LuckyWheel.turnLuckyWheel",obj);
 		// 重制转盘
-		point.localRotation = new Quaternion(0,0,0,0);
+		point.localRotation = Quaternion.identity;
 		
 		// 关闭所有光
 		for(int i=0;i<lights.Length;i++)

@@ -73,8 +73,8 @@ public class mm_instrustion : MonoBehaviour
 			tes.lineWidth = 318;
 			arrow_bg.enabled = true;
 			arrow_bg.transform.GetComponent<TweenPosition>().enabled = true;
-			// An all-zero quaternion is not a unit rotation.
-			instrustion.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			// The identity quaternion means no rotation.
+			instrustion.localRotation = Quaternion.identity;
 			// A negative x scale mirrors the guide.
 			instrustion.localScale = new Vector3(-1f, 1f, 1f);
 			instrustion.localPosition = new Vector3(-255f, -168f, 0f);
@@ -107,7 +107,7 @@ public class mm_instrustion : MonoBehaviour
 			tes.lineWidth = 318;
 			arrow_bg.enabled = true;
 			arrow_bg.transform.GetComponent<TweenPosition>().enabled = true;
-			instrustion.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			instrustion.localRotation = Quaternion.identity;
 			instrustion.localScale = new Vector3(-1f, 1f, 1f);
 			instrustion.localPosition = new Vector3(-276.5f, -51.17f, 0f);
 			btn.enabled = false;
@@ -123,7 +123,7 @@ public class mm_instrustion : MonoBehaviour
 			tes.lineWidth = 318;
 			arrow_bg.enabled = true;
 			arrow_bg.transform.GetComponent<TweenPosition>().enabled = true;
-			instrustion.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			instrustion.localRotation = Quaternion.identity;
 			instrustion.localScale = new Vector3(-1f, 1f, 1f);
 			instrustion.localPosition = new Vector3(-255f, -168f, 0f);
 			break;
