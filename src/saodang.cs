@@ -319,6 +319,7 @@ public class SaoDang : MonoBehaviour
 		
 		UISystemManager.uiManager.set_enable(warmming ,false, false);
 		UISystemManager.uiManager.set_enable(saodang_input_tran ,false, false);
+		SaodangTimesSave = Saodang_Times;
 		set_pass_times(0);
 		UISystemManager.uiManager.set_enable(pass_tran ,true, false);  //过场动画显示
 		
@@ -662,15 +663,14 @@ public class SaoDang : MonoBehaviour
 						if (itemsList[k] == names)
 						{
 							
-							// Counts drops, not amounts: each drop adds 1 and its goodscount value
-							// is ignored.
-							countList[k]++;
+							// Sums the dropped amounts given by goodscount.
+							countList[k] += goodscount[j];
 							break;
 						}
 						else if (itemsList[k] == string.Empty)
 						{
 							itemsList[k] = names;
-							countList[k]++;
+							countList[k] += goodscount[j];
 							break;
 						}						
 					}					

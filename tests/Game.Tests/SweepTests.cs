@@ -28,7 +28,7 @@ public class SweepTests
         Assert.Contains("server <- Dungeons.clearStrongHoldBatch {\"mainId\":2,\"subId\":3,\"count\":2}", output);
         Assert.Contains("Times \"[6C6C6C]掃蕩2次 [00CC00]勝2[-] [ff2222]敗0[-]\"", output);
         Assert.Contains("win_reward \"經驗 +150  [6C6C6C]銀兩[-] +2000  [00aeef]將魂[-] +15  [c4730a]聲望[-] +40  \"", output);
-        Assert.Contains("item_reward \"[00CC00]金創藥[-] x2  [00aeef]鐵礦石[-] x1  \"", output);
+        Assert.Contains("item_reward \"[00CC00]金創藥[-] x4  [00aeef]鐵礦石[-] x1  \"", output);
         Assert.Contains("gold \"876\"", output);
         Assert.Contains("ration \"36/150\"", output);
         Assert.Contains("Label \"4/4\"", output);
