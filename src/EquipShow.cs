@@ -230,7 +230,7 @@ public class EquipShow : MonoBehaviour
 
     /// <summary>
     /// The else-if chain returns only the first positive stat in this order; rates are shown as
-    /// truncated integers, not percentages.
+    /// percentages.
     /// </summary>
     private string fengmovalue(CitemInfo fengmovalues)
 	{
@@ -268,17 +268,17 @@ public class EquipShow : MonoBehaviour
 		else
 			if(fengmovalues.hitrate>0)
 			{
-				value= MutliLanguage.GetText("comm_attr_hitRate_twoWord")+"[00aeef]+"+(int)fengmovalues.hitrate+"[-]";
+				value= MutliLanguage.GetText("comm_attr_hitRate_twoWord")+"[00aeef]+"+fengmovalues.hitrate*100+"%[-]";
 			}
 		else
 			if(fengmovalues.critrate>0)
 			{
-				value= MutliLanguage.GetText("comm_attr_critRate_twoWord")+"[00aeef]+"+(int)fengmovalues.critrate+"[-]";
+				value= MutliLanguage.GetText("comm_attr_critRate_twoWord")+"[00aeef]+"+fengmovalues.critrate*100+"%[-]";
 			}
 		else
 			if(fengmovalues.dodgerate>0)
 			{
-				value= MutliLanguage.GetText("comm_attr_dodgeRate_twoWord")+"[00aeef]+"+(int)fengmovalues.dodgerate+"[-]";
+				value= MutliLanguage.GetText("comm_attr_dodgeRate_twoWord")+"[00aeef]+"+fengmovalues.dodgerate*100+"%[-]";
 			}
 		else
 			if(fengmovalues.fight>0)
@@ -288,7 +288,7 @@ public class EquipShow : MonoBehaviour
 		else
 			if(fengmovalues.fight_speed>0)
 			{
-				value= MutliLanguage.GetText("comm_attr_fight_speed_long")+"[00aeef]+"+(int)fengmovalues.fight_speed+"[-]";
+				value= MutliLanguage.GetText("comm_attr_fight_speed_long")+"[00aeef]+"+fengmovalues.fight_speed*100+"%[-]";
 			}
 		return value;
 	}
@@ -369,7 +369,7 @@ public class EquipShow : MonoBehaviour
 		}
 		if(fengmovalues.fight_speed>0)
 		{
-			value= value+MutliLanguage.GetText("comm_attr_fight_speed_long")+"[00aeef]+"+(int)fengmovalues.fight_speed+"[-] ";
+			value= value+MutliLanguage.GetText("comm_attr_fight_speed_long")+"[00aeef]+"+fengmovalues.fight_speed*100+"%[-] ";
 		}
 		if(fengmovalues.firstAttack>0)
 		{

@@ -179,7 +179,7 @@ public class windowmanager : MonoBehaviour {
 					
 				}else{
 					temp = add_hole;
-					add_hole = temp + "[6C6C6C]" + MutliLanguage.GetText("palace_code_windowmanager_hole",(i + 1).ToString()) + "[-]  " + MutliLanguage.GetText("palace_code_windowmanager_have_no_stone");
+					add_hole = temp + "[6C6C6C]" + MutliLanguage.GetText("palace_code_windowmanager_hole",(i + 1).ToString()) + "[-]  " + MutliLanguage.GetText("palace_code_windowmanager_have_no_stone") + "\n";
 				}
 			}
 			label.text = add_hole;
@@ -274,14 +274,15 @@ public class windowmanager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Colours the text from the first '+' onward. If there is no '+', IndexOf returns −1 and
-	/// Insert throws.
+	/// Colours the text from the first '+' onward. If there is no '+', the text is returned
+	/// uncoloured.
 	/// </summary>
 	string sub_plus(string des){
 		if(des == string.Empty || des == null){
 			return string.Empty;
 		}
 		int index = des.IndexOf("+");
+		if(index < 0) return des;
 		string tmp = des;
 		tmp = tmp.Insert(index,"[00aeef]") + "[-]";
 		return tmp;
@@ -307,15 +308,15 @@ public class windowmanager : MonoBehaviour {
 		}else if(fengmovalues.intelligence > 0){
 			value = MutliLanguage.GetText("comm_attr_intelligence_long") + "[00aeef]+" + ((int)fengmovalues.intelligence) + "[-]";
 		}else if(fengmovalues.hitrate > 0){
-			value = MutliLanguage.GetText("comm_attr_hitRate") + "[00aeef]+" + ((int)fengmovalues.hitrate) + "[-]";
+			value = MutliLanguage.GetText("comm_attr_hitRate") + "[00aeef]+" + (fengmovalues.hitrate * 100) + "%[-]";
 		}else if(fengmovalues.critrate > 0){
-			value = MutliLanguage.GetText("comm_attr_critRate") + "[00aeef]+" + ((int)fengmovalues.critrate) + "[-]";
+			value = MutliLanguage.GetText("comm_attr_critRate") + "[00aeef]+" + (fengmovalues.critrate * 100) + "%[-]";
 		}else if(fengmovalues.dodgerate > 0){
-			value = MutliLanguage.GetText("comm_attr_dodgeRate") + "[00aeef]+" + ((int)fengmovalues.dodgerate) + "[-]";
+			value = MutliLanguage.GetText("comm_attr_dodgeRate") + "[00aeef]+" + (fengmovalues.dodgerate * 100) + "%[-]";
 		}else if(fengmovalues.fight > 0){
 			value = MutliLanguage.GetText("comm_attr_fight") + "[00aeef]+" + ((int)fengmovalues.fight) + "[-]";
 		}else if(fengmovalues.fight_speed > 0){
-			value = MutliLanguage.GetText("comm_attr_fightSpeed") + "[00aeef]+" + ((int)fengmovalues.fight_speed) + "[-]";
+			value = MutliLanguage.GetText("comm_attr_fightSpeed") + "[00aeef]+" + (fengmovalues.fight_speed * 100) + "%[-]";
 		}
 		return value;
 	}
@@ -384,7 +385,7 @@ public class windowmanager : MonoBehaviour {
 		}
 		
 		if(fengmovalues.fight_speed > 0){
-			value += MutliLanguage.GetText("comm_attr_fight_speed_long") + "[00aeef]+" + ((int)fengmovalues.fight_speed) + "[-] ";
+			value += MutliLanguage.GetText("comm_attr_fight_speed_long") + "[00aeef]+" + (fengmovalues.fight_speed * 100) + "%[-] ";
 		}
 		
 		if(fengmovalues.firstAttack > 0){

@@ -32,7 +32,7 @@ public class JadeHallTests
         Assert.Contains("\"[00CC00]鑽孔成功！\"", output);
         Assert.Contains("server <- Jade.getMakeHoleInfo {\"myToolId\":702}", output);
         Assert.Contains("name \"[00aeef]明光鎧 [-](Lv5)\"", output);
-        Assert.Contains("value \"[6C6C6C]孔1[-]  未鑲嵌\"", output);
+        Assert.Contains("value \"[6C6C6C]孔1[-]  未鑲嵌\n\"", output);
     }
 
     [Fact]
