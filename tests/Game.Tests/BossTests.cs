@@ -49,11 +49,12 @@ public class BossTests
     [Fact]
     public void WorldBossNeedsLevel15()
     {
-        // "bosslevel12": the main data shows the player's boss up, the player is level 12.
+        // "bosslevel12": the main data shows the player's boss up, the player is level 12; the support costs gold (costJianghun -1).
         string output = GameRun.Run(GameRun.Over("bosslevel12"), ToBoss + "push worldBossRequest {\"msgType\":\"activityOpen\"}\nwait 2\n"
-            + "tap Boss\nwait 1\ntree UIManager/warm_object");
+            + "tap Boss\nwait 1\ntree UIManager/warm_object\nclick UIManager/WorldBossInfoUI/bosswar_ui/Support\nwait 1\ntree UIManager/WorldBossInfoUI/GoldUseTips");
         Assert.Contains("\"[ff2222]主公達到15級才能挑戰世界Boss\"", output);
         Assert.DoesNotContain("challageWorldBoss", output);
+        Assert.Contains("Label \"將魂不足，是否花費元寶鼓舞？\"", output);
     }
 
     [Fact]
@@ -82,6 +83,12 @@ public class BossTests
         string pushed = back.Substring(back.IndexOf("> push legionBossRequest"));
         Assert.Contains("server <- LegionBoss.getLegionBossInfo {}", pushed);
         Assert.Contains("Label \"軍團Boss火麒麟已出現\"", pushed);
+
+        // "legionboss-gold": the support is priced in gold (costJianghun -1): Support asks before it pays.
+        string gold = GameRun.Run(GameRun.Over("legionboss-gold"), ToLegionBoss + "click UIManager/ArmyBoss/AddContribution\nwait 1\nclick UIManager/ArmyBoss/GoldUseTips/Yes\nwait 1\n"
+            + "click UIManager/ArmyBoss/ClickCall\nwait 5\nclick UIManager/ArmyBossInfo/Support\nwait 1\ntree UIManager/ArmyBossInfo/GoldUseTips");
+        Assert.Contains("Label \"將魂不足，是否花費元寶鼓舞？\"", gold);
+        Assert.DoesNotContain("LegionBoss.useMyLegionBossAdditional", gold);
     }
 
     [Fact]
