@@ -89,6 +89,12 @@ public class EventTests
         Assert.Contains("info \"花費[c4730a]150元寶刷新龍宮？\"\n  warm \"刷新後探索進度重置\"", output);
         Assert.Contains("server <- Activities.getRefreshDragonTemple {}", output);
         Assert.Contains("name \"[6C6C6C]黃忠\"", output);
+
+        // "dragon-gold": the single search reaches the 龍王殿 and both searches give gold, a currency, not a tool.
+        string gold = GameRun.Run(GameRun.Over("dragon-gold"), ToSpecial + "click " + E + "Special_UI/list/19\nwait 2\nclick " + D + "search/search0\nwait 1\n"
+            + "tree " + D + "rewardP\nclick " + D + "rewardP/sure\nclick " + D + "search/search1\nwait 1\ntree " + D + "rewardP").Replace("\r", "");
+        Assert.Contains("Label \"[dd23ff]抵達龍王殿，獲得：元寶 x100\"", gold);
+        Assert.Contains("Label \"探寶獲得：[00CC00]金創藥 x3,元寶 x100\"", gold);
     }
 
     [Fact]
