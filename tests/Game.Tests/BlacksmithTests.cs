@@ -53,10 +53,12 @@ public class BlacksmithTests
     [Fact]
     public void EquipmentIsCastAndShortMaterialsLeadToTheirCity()
     {
-        string output = GameRun.Run(Server, ToSmith + "click " + S + "Main_UI/ZZ_UI\nwait 2\ntree " + S + "ZZ_UI\nclick " + S + "ZZ_UI/DZ_UI\nwait 1\n"
+        string output = GameRun.Run(Server, ToSmith + "click " + S + "Main_UI/ZZ_UI\nwait 2\ntree " + S + "ZZ_UI\nclick " + S + "ZZ_UI/eq1/weapon\nclick " + S + "ZZ_UI/DZ_UI\nwait 1\n"
             + "tree " + S + "DZ_UI\nclick " + S + "DZ_UI/bg/yes_dz\nwait 2\ntree " + S + "ZZ_UI/before\n"
             + "click " + S + "ZZ_UI/DZ_UI\nwait 1\nclick " + S + "DZ_UI/bg/no_dz\nwait 3\ntree UIManager/Duplicate/InnerCity/ChengName");
         Assert.Contains("server <- Blacksmith.castMetal {\"myToolId\":601,\"heroId\":0}", output);
+        // Tapping the chosen weapon again keeps its price: nothing is cast before the panel's yes.
+        Assert.DoesNotContain("confirmCastMetal", output.Substring(0, output.IndexOf("> click " + S + "DZ_UI/bg/yes_dz")));
         Assert.Contains("name \"[00aeef]青釭劍(藍)\"", output);
         Assert.Contains("name \"[dd23ff]倚天劍(紫)\"", output);
         Assert.Contains("level \"Lv[ff2222]5\"", output);
