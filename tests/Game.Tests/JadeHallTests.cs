@@ -33,6 +33,9 @@ public class JadeHallTests
         Assert.Contains("server <- Jade.getMakeHoleInfo {\"myToolId\":702}", output);
         Assert.Contains("name \"[00aeef]明光鎧 [-](Lv5)\"", output);
         Assert.Contains("value \"[6C6C6C]孔1[-]  未鑲嵌\n\"", output);
+        // An empty slot before a jade whose text has no '+': each slot keeps its own line.
+        output = GameRun.Run(GameRun.Over("jade_hitgem"), ToYst + "click " + DK + "/fangju_p/fangju\nwait 1\ntree UIManager/YST/windows");
+        Assert.Contains("value \"[6C6C6C]孔1[-]  未鑲嵌\n[6C6C6C]孔2[-]  命中提升(命中玉)[-]\n\"", output);
     }
 
     [Fact]
