@@ -17,6 +17,7 @@ public class ChatTests
         string output = GameRun.Run(Server, ToChat + "input UIManager/_Chat/input 你好\nclick UIManager/_Chat/face\nclick UIManager/_Chat/faceP/grid/click00\n"
             + "click UIManager/_Chat/Send\nwait 1\ntree UIManager/_Chat/input\n" + Pushes
             + "tree UIManager/_Chat\ntree UIManager/MiniChat/Printlist\ntree UIManager/Announcement\n"
+            + Pushes.Substring(0, Pushes.IndexOf('\n') + 1).Replace("Zhuge Liang", "Zhuge/01") + "wait 1\ntree UIManager/_Chat/list\ntree UIManager/MiniChat/Printlist\n"
             + "click UIManager/_Chat/list/copy(Clone)/world_name\nwait 1\ntree UIManager/make_friend\n"
             + "click UIManager/_Chat/private\nclick UIManager/_Chat/choose_friend\nwait 1\ntree UIManager/_Chat/ChooseList\n"
             + "click UIManager/_Chat/ChooseList/head_list/choose_head\ntree UIManager/_Chat/send_name\n"
@@ -29,6 +30,10 @@ public class ChatTests
         Assert.Contains("  legion_warm\n    legion_warm []\n    Label \"1\"", output);
         Assert.Contains("Printlist\n  copy(Clone)\n    " + line, output);
         Assert.Contains("announcement1\n    Label \"明日攻城/02\"", output);
+        // A face code in the sender's name (the header line) is placed too, in the chat window and in the mini chat.
+        string named = "蜀·Zhuge‘’♂<Wolong>\n[000000]明日攻城‘’\"\n    textest\n    vip [vip2]\n";
+        Assert.Contains(named + "    world_name \"\"\n    more\n    more2\n    facecopy(Clone) [01]\n    facecopy(Clone) [02]\n", output);
+        Assert.Contains(named + "    more\n    more2\n    facecopy(Clone) [01]\n    facecopy(Clone) [02]\n", output);
         Assert.Contains("announcement2\n    back\n    Label \"[00aeef]【軍團】[000000]集合\"", output);
         Assert.Contains("_make_friend\n    name \"Zhuge Liang\"", output);
         Assert.Contains("server <- Chat.getChatFriendList {}", output);
