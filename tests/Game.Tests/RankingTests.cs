@@ -81,6 +81,9 @@ public class RankingTests
         Assert.Contains("server <- CampTeamWar.giveFlowerCampTeamWarStageTwo {\"teamId\":14}", final);
         Assert.Contains("flowers \"[FFF200]鮮花：10\"\n  effect \"[00CC00]暴擊加成5%\"\n  give_flower\n", final);
         Assert.Contains("effect \"[00CC00]暴擊加成25%\"", final);
+        // A first match with one team only: the matches after it are filled all the same.
+        string bye = GameRun.Run(GameRun.Over("campwar-oneteam"), GameRun.ToCity + $"click UIManager/Main_UI/activity_List/16\nwait 2\ntree {O}con_2").Replace("\r", "");
+        Assert.Contains("team_name \"西涼鐵騎\"\n    name1 \"Ma Chao(Lv14)\"", bye);
     }
 
     [Fact]
