@@ -64,6 +64,11 @@ public class StartTests
         string output = GameRun.Run(GameRun.Data("badlogin"), ToLogin + "click CreateUser/Visiterlogin\nwait 1\ntree CreateUser/MessageBox");
         Assert.Contains("Label \"This account is locked.\"", output);
         Assert.DoesNotContain("level: Game", output);
+
+        // An empty guest-account reply: the loading overlay goes and the message box shows.
+        string empty = GameRun.Run(GameRun.Over("emptylogin"), ToLogin + "click CreateUser/Visiterlogin\nwait 1\ntree CreateUser");
+        Assert.Contains("  loading (inactive)", empty);
+        Assert.Contains("  MessageBox", empty);
     }
 
     [Fact]
