@@ -138,6 +138,11 @@ public class SearchHeroTests
         Assert.Contains("jianghun \"140\"", done);
         Assert.Contains("\"[00CC00]合魂成功\"", done);
         Assert.DoesNotContain("head_101", done);
+
+        // Three alike placed, then one taken out: the two left claim no same-soul bonus.
+        string two = GameRun.Run(Server, ToSearch + "click UIManager/SearchHero/Tab/Combain\nwait 1\n"
+            + string.Concat(Enumerable.Repeat("click " + C + "/souls/grid/RoleHead\n", 3)) + "click " + C + "/blanks/Blank2\nclick " + C + "/btn_combain\nwait 1");
+        Assert.Contains("server <- HeroSoul.compoundHeroSoulRate {\"quality\":1,\"isHadSameSoul\":false,", two);
     }
 
     [Fact]
