@@ -790,11 +790,11 @@ public class ArmyFarmManager : MonoBehaviour {
             // markers are cleared so that ConfirmGrow treats this confirmation as a seed purchase.
             speeduptemp = -1;
             openFieldNumTemp = -1;
-            Dictionary<string, string> ru = new Dictionary<string, string>();
-            ru.Add("color", "[ff2222]");
-            ru.Add("jianghun", string.Empty + cost_assets);
-            ru.Add("seedName", _System.dateBase.farmTreeInfo[seedId].seedname);
-            BuyPanel.FindChild("info").GetComponent<UILabel>().text = MutliLanguage.GetText("legion_farm_text_use_jianghun_buy_hint",ru);
+            Dictionary<string, string> args = new Dictionary<string, string>();
+            args.Add("color", "[ff2222]");
+            args.Add("jianghun", string.Empty + cost_assets);
+            args.Add("seedName", _System.dateBase.farmTreeInfo[seedId].seedname);
+            BuyPanel.FindChild("info").GetComponent<UILabel>().text = MutliLanguage.GetText("legion_farm_text_use_jianghun_buy_hint",args);
             UISystemManager.uiManager.set_enable(BuyPanel, true);
             myseedId = seedId;
             growfieldId = fieldId;
@@ -804,11 +804,11 @@ public class ArmyFarmManager : MonoBehaviour {
         {
             speeduptemp = -1;
             openFieldNumTemp = -1;
-            Dictionary<string, string> rv = new Dictionary<string, string>();
-            rv.Add("color", "[ff2222]");
-            rv.Add("jianghun", string.Empty + cost_reputation);
-            rv.Add("seedName", _System.dateBase.farmTreeInfo[seedId].seedname);
-            BuyPanel.FindChild("info").GetComponent<UILabel>().text = MutliLanguage.GetText("legion_farm_text_use_jianghun_buy_hint", rv);
+            Dictionary<string, string> args = new Dictionary<string, string>();
+            args.Add("color", "[ff2222]");
+            args.Add("jianghun", string.Empty + cost_reputation);
+            args.Add("seedName", _System.dateBase.farmTreeInfo[seedId].seedname);
+            BuyPanel.FindChild("info").GetComponent<UILabel>().text = MutliLanguage.GetText("legion_farm_text_use_jianghun_buy_hint", args);
             UISystemManager.uiManager.set_enable(BuyPanel, true);
             myseedId = seedId;
             growfieldId = fieldId;

@@ -169,9 +169,9 @@ public class QXZL_click : MonoBehaviour
             UISystemManager.uiManager.Load_Tx_Warming(MutliLanguage.GetText("qunxiong_text_hint_max_zan"), 2);
             return;
         }
-        SFSObject vq = new SFSObject();
-        vq.PutInt("campTeamWarInfoId", zan_memberId);
-        _System.netWorld.Sendqestion("CampTeamWar.supportCampTeamWarStageOnePlayer", vq, false);
+        SFSObject args = new SFSObject();
+        args.PutInt("campTeamWarInfoId", zan_memberId);
+        _System.netWorld.Sendqestion("CampTeamWar.supportCampTeamWarStageOnePlayer", args, false);
 
     }
 
@@ -180,9 +180,9 @@ public class QXZL_click : MonoBehaviour
     /// </summary>
     private void get_flower ()
     {
-        SFSObject vq = new SFSObject();
-        vq.PutInt("teamId", zan_memberId);
-        _System.netWorld.Sendqestion("CampTeamWar.giveFlowerCampTeamWarStageTwo", vq, false);
+        SFSObject args = new SFSObject();
+        args.PutInt("teamId", zan_memberId);
+        _System.netWorld.Sendqestion("CampTeamWar.giveFlowerCampTeamWarStageTwo", args, false);
     }
 
     #endregion

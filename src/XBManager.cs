@@ -103,12 +103,12 @@ public class XBManager : MonoBehaviour
             uisp.enabled = true;
             tt.FindChild("name").GetComponent<UILabel>().text = col;
         }
-        ISFSObject arr123 = result.GetSFSObject("xunbaoType");
+        ISFSObject xunbaoType = result.GetSFSObject("xunbaoType");
         // The server keys the three draw kinds as "1", "2" and "3", matching xunbao_type 1, 12
         // draws as 2, and 50 draws as 3.
-        cost1 = arr123.GetSFSObject("1").GetInt("cost");
-        cost12 = arr123.GetSFSObject("2").GetInt("cost");
-        cost50 = arr123.GetSFSObject("3").GetInt("cost");
+        cost1 = xunbaoType.GetSFSObject("1").GetInt("cost");
+        cost12 = xunbaoType.GetSFSObject("2").GetInt("cost");
+        cost50 = xunbaoType.GetSFSObject("3").GetInt("cost");
         int time_num = result.GetInt("freeCount");
         free_cost_time = time_num;
         if (time_num > 0)

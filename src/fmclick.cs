@@ -9,7 +9,7 @@ public class fmclick : MonoBehaviour {
     /// Maps each ball object name to the zero-based index used for pre_level_value and for the hint
     /// text.
     /// </summary>
-    static Dictionary<string, int> zx = new Dictionary<string, int>{
+    static Dictionary<string, int> ballIndex = new Dictionary<string, int>{
         {"ball1",0},
         {"ball2",1},
         {"ball3",2},
@@ -30,49 +30,49 @@ public class fmclick : MonoBehaviour {
 		case "ball1":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball2":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball3":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball4":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball5":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball6":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball7":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "ball8":
 			if (this.transform.GetComponent<UISprite> ().enabled)
             {
-                Set_mes(zx[str]);
+                Set_mes(ballIndex[str]);
             }
 			break;
 		case "btn_fm":
