@@ -256,7 +256,7 @@ public class DupHeroManager : MonoBehaviour
 			switch(mi.status)
 			{
 			// A question sprite is added once per item and removed when a reused item later opens.
-			case 0://未开放
+			case STATUS_NOTOPEN://未开放
 				if(item.FindChild("question"))
 					break;
 				monsterObj = new GameObject();
@@ -273,14 +273,14 @@ public class DupHeroManager : MonoBehaviour
 				monsterTran.localScale = new Vector3(168,203,1);
 				monsterSprite.depth = 3;
 				break;
-			case 1://开放的
+			case STATUS_OPENED://开放的
 				CreateBossShow(mi,item);
 				if(item.FindChild("question"))
 					Destroy(item.FindChild("question").gameObject);
 				if(item.FindChild("killed"))
 					Destroy(item.FindChild("killed").gameObject);
 				break;
-			case 2://击杀
+			case STATUS_KILLED://击杀
 				CreateBossShow(mi,item);
 				if(item.FindChild("question"))
 					Destroy(item.FindChild("question").gameObject);
