@@ -553,14 +553,11 @@ public class ChatDate : MonoBehaviour
             // System messages share the world link list. Unknown types also fall back to world.
             case Chat_Type.system:
             case Chat_Type.world:
-                link_type type1 = link_type.world_name;
-                return type1;
+                return link_type.world_name;
             case Chat_Type.legion:
-                link_type type2 = link_type.legion_name;
-                return type2;
+                return link_type.legion_name;
             case Chat_Type.Private:
-                link_type type3 = link_type.private_name;
-                return type3;
+                return link_type.private_name;
             default:
                 return link_type.world_name;
         }

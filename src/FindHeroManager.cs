@@ -88,7 +88,6 @@ public class FindHeroManager : MonoBehaviour {
 		if (commoncost == 1)
 		{
 			int zhaoxiancoust=common.GetInt("costZhaoxianling");
-			int zhaoxianlingCount = common.GetInt("zhaoxianlingCount");
 			zhaoxiancost.text = "x"+ zhaoxiancoust;
 			jianghun.enabled=false;
 			jianghuncost.enabled=false;

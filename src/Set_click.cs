@@ -34,7 +34,7 @@ public class Set_click : MonoBehaviour {
                 this.transform.parent.parent.GetComponent<ReturnLogin>().music_camera.audio.volume = 0;
                 // Writes 0 as a float so the float read in ReturnLogin.Awake matches the stored
                 // type.
-                PlayerPrefs.SetFloat("music_volue", (int)0f);
+                PlayerPrefs.SetFloat("music_volue", 0f);
                 break;
             case "SoundOpen":
                 Music_Manager.sound_volume = 1f;
@@ -42,15 +42,15 @@ public class Set_click : MonoBehaviour {
                 break;
             case "SoundClose":
                 Music_Manager.sound_volume = 0f;
-                PlayerPrefs.SetFloat("sound_volue", (int)0f);
+                PlayerPrefs.SetFloat("sound_volue", 0f);
                 break;
             case "ChatOpen":
                 // Chat is stored with SetInt, so it must also be read with GetInt.
-                PlayerPrefs.SetInt("ChatOpen", (int)1);
+                PlayerPrefs.SetInt("ChatOpen", 1);
                 AnnouncementManager.chatOpen = true;
                 break;
             case "ChatClose":
-                PlayerPrefs.SetInt("ChatOpen", (int)0);
+                PlayerPrefs.SetInt("ChatOpen", 0);
                 AnnouncementManager.chatOpen = false;
                 break;
             case "Signout":
