@@ -79,6 +79,20 @@ public class FanTiCreateAndLogin : MonoBehaviour
            transform.FindChild("Visiterlogin").GetComponentInChildren<UILabel>().text = "繼續體驗";
         }
     }
+    /// <summary>
+    /// The reply parsed as T; null when it is empty or not JSON, as after a failed request.
+    /// </summary>
+    public static T ParseReply<T>(string text) where T : class
+    {
+        try
+        {
+            return JsonMapper.ToObject<T>(text);
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
 #region king登入    
 
     public void CreateUser(string _account, string _password)
@@ -106,14 +120,7 @@ public class FanTiCreateAndLogin : MonoBehaviour
         Debug.Log(www.text);
 
         BindingInfo UserLog = new BindingInfo();
-        try
-        {
-            UserLog = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
-        }
-        catch (Exception)
-        {
-            UserLog = null;
-        }
+        UserLog = ParseReply<BindingInfo>(www.text.Trim());
           loading.SetActiveRecursively(false);
         if (UserLog == null || UserLog.isSucess == "0")
         {
@@ -152,14 +159,7 @@ public class FanTiCreateAndLogin : MonoBehaviour
         Debug.Log(www.text);
 
         CreateUserLog UserLog = new CreateUserLog();
-        try
-        {
-            UserLog = JsonMapper.ToObject<CreateUserLog>(www.text.Trim());
-        }
-        catch (Exception)
-        {
-            UserLog = null;
-        }
+        UserLog = ParseReply<CreateUserLog>(www.text.Trim());
 
         if (UserLog == null || UserLog.is_success == "0")
         {
@@ -209,14 +209,7 @@ public class FanTiCreateAndLogin : MonoBehaviour
 
         Debug.Log(www.text);
         UidLog Uid_Log = new UidLog();
-        try
-        {
-            Uid_Log = JsonMapper.ToObject<UidLog>(www.text.Trim());
-        }
-        catch (Exception)
-        {
-            Uid_Log = null;
-        }
+        Uid_Log = ParseReply<UidLog>(www.text.Trim());
         if (Uid_Log == null)
         {
             SdkInit.MessageBox(transform, string.IsNullOrEmpty(www.error) ? www.text : www.error, "close");
@@ -271,14 +264,7 @@ public class FanTiCreateAndLogin : MonoBehaviour
         yield return www;
 
         UidLog uid_log = new UidLog();
-        try
-        {
-            uid_log = JsonMapper.ToObject<UidLog>(www.text.Trim());
-        }
-        catch (Exception)
-        {
-            uid_log = null;
-        }
+        uid_log = ParseReply<UidLog>(www.text.Trim());
 
         if (uid_log == null || uid_log.is_success == "0")
         {
@@ -335,14 +321,7 @@ public class FanTiCreateAndLogin : MonoBehaviour
         Debug.Log(www.text);
 
         SelsarenAccount komaccount = new SelsarenAccount();
-        try
-        {
-            komaccount  = JsonMapper.ToObject<SelsarenAccount>(www.text);
-        }
-        catch (Exception)
-        {
-            komaccount = null;
-        }
+        komaccount = ParseReply<SelsarenAccount>(www.text);
 
         if(komaccount == null || komaccount.isSucess == "0")
         {

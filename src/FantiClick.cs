@@ -233,16 +233,9 @@ public class FantiClick : MonoBehaviour
         WWW www = new WWW(SdkInit.g_twofunfunCreate, form);
         yield return www;
 
-        BindingInfo bindinfo = null;
+        BindingInfo bindinfo = new BindingInfo();
         Debug.Log(www.text);
-        try
-        {
-            bindinfo = JsonMapper.ToObject<BindingInfo>(www.text.Trim());
-        }
-        catch (Exception e)
-        {
-            Debug.Log(e.Message);
-        }
+        bindinfo = FanTiCreateAndLogin.ParseReply<BindingInfo>(www.text.Trim());
         if (bindinfo == null || bindinfo.isSucess == "0")
         {
             SdkInit.MessageBox(transform.parent, bindinfo == null ? www.error : bindinfo.msg, "close");
