@@ -68,11 +68,9 @@ public class BattleRewardManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator SetBattleRewardInfo()
 	{
-		// GetCReward() is called here before the null check on battleReward below, so that check
-		// does not guard this call.
-		yield return SetItemIcon (_System.battle.battleReward.GetCReward ().goodsindex);
 		if(_System.battle.battleReward != null)
 		{
+			yield return SetItemIcon (_System.battle.battleReward.GetCReward ().goodsindex);
 			SetBattleRewardInfo(_System.battle.battleReward.GetCReward() , _System.battle.battleReward.GetResult() );
 		}
 	}

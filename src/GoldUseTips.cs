@@ -114,9 +114,8 @@ public class GoldUseTips : MonoBehaviour
 		
 		//给这条对话文字赋值
         labelText.text = text;
-        // This test is true for any scale except exactly 0.005, so the default 0 sets a zero
-        // scale; pass a real scale every time.
-        if (Mathf.Abs(scale - 0.0050f) > 0)
+        // The default 0 keeps the label's own scale.
+        if (Mathf.Abs(scale) > 0.0050f)
         {
 		    //设置对话文字的放大比例
             labelText.transform.localScale = new Vector3(scale, scale,1.0f);

@@ -187,23 +187,23 @@ public class SdkInit : MonoBehaviour
 
     public static AndroidJavaObject g_sdkObject = null;
 
-	public static string g_VerifyServer = "http://203.0.113.92:8090/selsaren_login_global/clientLogin"; //登录server
-    public static string g_verificationServer = "http://203.0.113.92:8090/selsaren_login_global/GetGameVersion";//验证server
-    public static string g_noticeServer = "http://203.0.113.92:8090/selsaren_login_global/GetGameNews";//公告server
-    public static string g_createOrderUrl = "http://203.0.113.92:8090/selsaren_login_global/CreatePayOrder";//订单创建server
-    public static string g_SelsarenAccountUrl = "http://203.0.113.92:8090/selsaren_login_global/VelneViaRegister";//创建正式账户url
-    public static string g_BindingUrl = "http://203.0.113.92:8090/selsaren_login_global/VelneViaTouristsLogin";//绑定正式账户url
-    public static string g_iapPayRequest = "http://203.0.113.92:8090/selsaren_payResponse_global/SetPayOrderTw";//IAP server 充值地址
-    public static string g_iapGetProduct = "http://203.0.113.92:8090/selsaren_payResponse_global/SelectProductColumn";//获取产品列表
-    public static string g_iapReceiptUrl = "http://203.0.113.92:8090/selsaren_payResponse_global/ValidateIosRecharge";//苹果充值地址
+	public static string g_VerifyServer = "https://203.0.113.92:8090/selsaren_login_global/clientLogin"; //登录server
+    public static string g_verificationServer = "https://203.0.113.92:8090/selsaren_login_global/GetGameVersion";//验证server
+    public static string g_noticeServer = "https://203.0.113.92:8090/selsaren_login_global/GetGameNews";//公告server
+    public static string g_createOrderUrl = "https://203.0.113.92:8090/selsaren_login_global/CreatePayOrder";//订单创建server
+    public static string g_SelsarenAccountUrl = "https://203.0.113.92:8090/selsaren_login_global/VelneViaRegister";//创建正式账户url
+    public static string g_BindingUrl = "https://203.0.113.92:8090/selsaren_login_global/VelneViaTouristsLogin";//绑定正式账户url
+    public static string g_iapPayRequest = "https://203.0.113.92:8090/selsaren_payResponse_global/SetPayOrderTw";//IAP server 充值地址
+    public static string g_iapGetProduct = "https://203.0.113.92:8090/selsaren_payResponse_global/SelectProductColumn";//获取产品列表
+    public static string g_iapReceiptUrl = "https://203.0.113.92:8090/selsaren_payResponse_global/ValidateIosRecharge";//苹果充值地址
 
-    public static string g_createuserUrl = "http://203.0.113.111/mobile_sdk/register.php";//fb创建正式账户
-    public static string g_GetUidUrl = "http://203.0.113.111/mobile_sdk/officiallogin.php";//fb通过游客uid取得正式uid
-    public static string g_FacebookuidUrl = "http://203.0.113.111/mobile_sdk/login.php";//fb通过facebook uid取得正式账户uid
+    public static string g_createuserUrl = "https://203.0.113.111/mobile_sdk/register.php";//fb创建正式账户
+    public static string g_GetUidUrl = "https://203.0.113.111/mobile_sdk/officiallogin.php";//fb通过游客uid取得正式uid
+    public static string g_FacebookuidUrl = "https://203.0.113.111/mobile_sdk/login.php";//fb通过facebook uid取得正式账户uid
 
-    public static string g_twofunfunCreate = "http://192.168.2.15:8090/selsaren_login_tw/TwoFunFunRegister";//创建正式账户
-    public static string g_twofunfunLogin = "http://192.168.2.15:8090/selsaren_login_tw/clientLogin";//twofunfun登陆地址
-    public static string g_twofunfunRecharge = "http://192.168.2.15:8090/selsaren_payResponse_tw/SetTwoFunFun";//twofunfun充值地址
+    public static string g_twofunfunCreate = "https://192.168.2.15:8090/selsaren_login_tw/TwoFunFunRegister";//创建正式账户
+    public static string g_twofunfunLogin = "https://192.168.2.15:8090/selsaren_login_tw/clientLogin";//twofunfun登陆地址
+    public static string g_twofunfunRecharge = "https://192.168.2.15:8090/selsaren_payResponse_tw/SetTwoFunFun";//twofunfun充值地址
 
     public static string g_downserver = "http://s1.login.example:8090/selsaren_login_tw/GetAddress"; //twofunfun sdk验证fb登陆地址
 

@@ -117,7 +117,7 @@ public class TaskClick : MonoBehaviour {
                 UISystemManager.uiManager.djtUI.DeleteObject();
                 break;
 
-            case "taget_hero_lianhun":
+            case "target_hero_lianhun":
                 //炼魂
                 UISystemManager.uiManager.jump_to_ui(jump_type.DJT_LH, jump_from.None);
                 break;

@@ -351,7 +351,9 @@ public class UpdateHandle : MonoBehaviour
 			m_labelDetail.text = "正在準備配置文件...";
 			www = new WWW(UpdateSystem.GetRemotePath(m_configFile));
 			yield return www;
-			WriteLocalFile(m_configFile, www.bytes);
+			// A failed download keeps the local list; only a first start writes what came.
+			if (string.IsNullOrEmpty(www.error) || !File.Exists(UpdateSystem.GetFileSystemPath(m_configFile)))
+				WriteLocalFile(m_configFile, www.bytes);
 		}
 	}
 	

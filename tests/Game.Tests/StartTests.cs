@@ -50,6 +50,16 @@ public class StartTests
     }
 
     [Fact]
+    public void FailedListDownloadKeepsTheLocalList()
+    {
+        Directory.CreateDirectory("/mnt/sdcard/selsaren");
+        File.WriteAllText("/mnt/sdcard/selsaren/update.txt", "name: kept\npath: test/kept.txt\nmd5: 0\nsize: 4\n");
+        string output = GameRun.Run(GameRun.Data("updatelost"), ToLogin);
+        Assert.Contains("http <- file://tests/Game.Tests/data/updatelost/http/Update_Andfanti/update.txt", output);
+        Assert.Equal("name: kept\npath: test/kept.txt\nmd5: 0\nsize: 4\n", File.ReadAllText("/mnt/sdcard/selsaren/update.txt"));
+    }
+
+    [Fact]
     public void GuestPlayLogsIn()
     {
         string output = GameRun.Run(GameRun.Data("login"), ToLogin + "click CreateUser/Visiterlogin\nwait 1");

@@ -35,7 +35,8 @@ public class TaskTests
             + Day + "task2/target_blacksmith_castmetal\nwait 2\ntree UIManager/SBF/ZZ_UI/after\nclick UIManager/SBF/Main_UI/FM_UI\nwait 2\nclick UIManager/SBF/Main_UI/close\nwait 2\n"
             + Day + "task3/target_yst_dakong\nwait 2\ntree UIManager/YST/DK_UI/drill_info\nclick UIManager/YST/close\nwait 2\n"
             + Day + "task4/target_blacksmith_mountjade\nwait 2\ntree UIManager/YST/XQ_UI\nclick UIManager/YST/close\nwait 2\n"
-            + Day + "task5/target_hero_main\nwait 2\ntree UIManager/DJT/Choose_general_UI/info");
+            + Day + "task5/target_hero_main\nwait 2\ntree UIManager/DJT/Choose_general_UI/info\nclick UIManager/DJT/Tab/Close\nwait 2\n"
+            + Day + "task6/target_hero_lianhun\nwait 2\ntree UIManager/DJT/LianHun_UI/general_list");
         Assert.Contains("server <- Task.getDailyTaskList {}", output);
         Assert.Contains("name \"每日征戰\"\n      progress \"攻打據點(2/5)\"\n      target_dungeons_main", output.Replace("\r", ""));
         Assert.Contains("name \"競技切磋\"\n      progress \"挑戰對手(3/3)     獲勝(1/2)\"\n      target_challenge_main", output.Replace("\r", ""));
@@ -49,6 +50,9 @@ public class TaskTests
         Assert.Contains("weapon [icon_yw1]", inlay);
         Assert.Contains("name \"防禦玉\"", inlay);
         Assert.Contains("des \"常山趙子龍，一身是膽\"", output.Substring(output.IndexOf("> tree UIManager/DJT")));
+        string refine = output.Substring(output.IndexOf("> click UIManager/_DayTask/list/task6"));
+        Assert.Contains("server <- hero.getHeroList {}", refine);
+        Assert.Contains("name \"[00aeef]主公\"", refine);
     }
 
     [Fact]
